@@ -1,0 +1,234 @@
+namespace GenAuPlusCalcLib
+{
+    #region Defines
+
+
+
+    /// <summary>
+    /// CHECK_GROESSER is 4 and CHECK_KLEINER is 5, so they do not collide with OK/NOK/HINT/NONE.
+    /// </summary>
+    public enum Check
+    {
+        CHECK_OK = 0,
+        CHECK_NOK = 1,
+        CHECK_HINT = 2,
+        CHECK_NONE = -1,
+        CHECK_GROESSER = 1 << 2,
+        CHECK_KLEINER = 1 << 2 | 1 << 0
+    }
+
+    public enum Result
+    {
+        RESULT_FAIL = 0,
+        RESULT_OK = 1
+    }
+
+    public enum VorgabeAuslegung
+    {
+        V_Leistung,
+        V_Modulanzahl,
+        V_Flaeche
+    }
+    #endregion
+    #region Structs
+
+    /// <summary>
+    ///  Wechselrichter  
+    /// </summary>
+    /// <summary>
+    /// Struktur zur Erfassung der Wechselrichterinformationen.Diese Struktur beinhaltet alle Informationen, welche weitergereicht bzw.verarbeitet werden sollen.
+    /// </summary>
+    public struct StructWR
+    {
+        /// <summary>
+        /// The arrays hold 3 entries per input. help_Function_10 uses only MaxDcStrom[0].
+        /// </summary>
+        public void Init_WR()
+        {
+            MaxDcStromKurzschluss = new double[3];
+
+            MaxDcStrom = new double[3];
+            VerschiebungsfaktorAktuell = 1;
+            VerschiebungsfaktorMin = 1;
+        }
+    //parodz. Wechselrichter
+    public string Bezeichnung;
+    public double EmpfohleneMaxPvLeistung;
+    public double MaxDcLeistung;
+    public double MaxDcSpannung;
+    public double PVSpannungsbereichMppMin;
+    public double PVSpannungsbereichMppMax;
+
+    public double[] MaxDcStrom;
+    public double[] MaxDcStromKurzschluss;
+
+    public double MaxStringanzahlParallelA;
+    public double MaxStringanzahlParallelB;
+    public double MaxStringanzahlParallelC;
+
+    public double MaxAcLeistung;
+    public double AcNennLeistung;
+
+    public string KlirrfaktorDesNetzstromes;
+
+
+    public double ArbeitsbereichNetzspannungVon;
+    public double ArbeitsbereichNetzspannungBis;
+    public double ArbeitsbereichNetzfrequenzVon;
+    public double ArbeitsbereichNetzfrequenzBis;
+    public double EinstellbereichNetzfrequenzVon;
+    public double EinstellbereichNetzfrequenzBis;
+
+    public double MaxWirkungsgrad;
+    public double WirkungsgradEu;
+    public string Schutzart;
+
+    public string Breite;
+    public string Hoehe;
+    public string Tiefe;
+    public string Gewicht;
+
+    public double MinMppSpannungVon;
+    public double MinMppSpannungBis;
+    public double MaxMppSpannung;
+    public double EmpfohleneMinSpannung;
+    public double EigenverbrauchBeiBetrieb;
+    public double EigenverbrauchImNachtbetrieb;
+    public double WirkungsgradNen;
+
+    public double ZulaessigeUmgebungsTemperaturVon;
+    public double ZulaessigeUmgebungsTemperaturBis;
+
+    public double Netzimpedanz;
+
+    public double MaxKabelQuerschnittDC;
+    public double MaxKabelQuerschnittAC;
+
+    public double k0;
+    public double k1;
+    public double k2;
+
+    public int KategorieCode;
+
+    public string Bild;
+
+    //Ergänzung 9-12-2004
+    public int GetrennteEingaenge;
+    /* Ergänzung  */
+    public double VerschiebungsfaktorAktuell;
+    public double VerschiebungsfaktorMin;
+    public object[] NetzSpannungsWerte;
+    public int NetzCode;
+    public double Netzspannung;
+    //USA
+    public double DCNennbetriebsspannung;
+    public int WR_ID;
+    public uint CountryCode;
+
+    public bool WR_InDB;
+    public int Kategorie;
+    }
+    /// <summary>
+    /// Struktur zur Erfassung der Modulinformationen. Diese Struktur beinhaltet die übergebenen Eingangswerte.
+    /// </summary>
+    public struct StructModule
+    {
+        /// <summary>
+        /// Sets defaults before values are loaded, with temperatures in °C. MinLeistung copies
+        /// Leistung, so it must be set after it.
+        /// </summary>
+        public void Init_Module()
+        {
+            this.ModuleID = 0;
+            this.Vorgabe_Auslegung = VorgabeAuslegung.V_Modulanzahl;
+            minerwarteteTemp= -10;
+            ArbeitsTemp = 50;
+            maxerwarteteTemp = 70;
+            Azimut= 0;
+            Leistung=0.3;
+            LeistungEinheit=0;
+            MinLeistung = Leistung;
+            Area_width = 1;
+            Area_length = 1;
+            Modulanzahl = 1;
+        }
+
+        public string Hersteller;
+        public string Modulbezeichnung;
+        public int ModuleID;
+        public string Material;
+        public string AnzahlZellenInModul;
+        public double ModulLaenge;
+        public double ModulBreite;
+        public double Flaeche;
+        public string Gewicht;
+        public double Nennleistung;
+        public double MppSpannung;
+        public double MppStrom;
+        public double Kurzschlussstrom;
+        public double Leerlaufspannung;
+
+        //Ergänzung 9-12-2004
+        public double StcWirkungsgrad;
+        public double ZulaessigeSystemspannungModul;
+        public double TemperaturkoeffizientLeerlaufspannung;
+        public double TemperaturkoeffizientKurzschlussstrom;
+
+        //Ergänzung 9-12-2004
+        public double TemperaturkoeffizientMppSpannung;
+        public double TemperaturkoeffizientMppStrom;
+        public double Toleranz_MppSpg;
+        public double Toleranz_MppStrom;
+        public double Toleranz_Kurzschlussstrom;
+        public double Toleranz_Leerlaufspg;
+        public int Kategorie;
+
+        public uint ModKategorie_PVSeite_eingestellt;
+        public bool User_Modul;
+        public bool Duennschichtmodul;
+        /// <summary>
+        /// This is the open-circuit voltage including tolerance. help_Function_12 divides by it, so
+        /// it must not be 0.
+        /// </summary>
+        public double LlSpg_inclTol;
+
+        public double Modulanzahl_Import;
+
+        public bool Modul_InDB;
+
+        public double minerwarteteTemp;
+        public double ArbeitsTemp;
+        public double maxerwarteteTemp;
+        public double Neigung;
+        public bool Optimiert;
+        public double Azimut;
+        public bool Nachfuehrung;
+        public VorgabeAuslegung Vorgabe_Auslegung;
+        public double MinLeistung;
+        public double Leistung;
+        public double Area_width;
+        public double Area_length;
+        public double Modulanzahl;
+        public int LeistungEinheit;
+        public double AnzahlDerStrings;
+        public double AnzahlModuleproString;
+    }
+
+    public struct StructModulParameter
+    {
+        public string[] Duennschicht;
+        public string[] Material;
+        public double[] Es;
+        public double[] Ukorr;
+        public double[] Cr;
+    }
+    public struct StructSingleModulParameter
+    {
+        public bool IsAvailable;
+        public string Material;
+        public double Es;
+        public double Ukorr;
+        public double Cr;
+    }
+    #endregion
+}

@@ -1,0 +1,6 @@
+namespace GenAuPlusCalcLib
+{
+    #region Ergebnis Structs
+
+    #endregion
+}

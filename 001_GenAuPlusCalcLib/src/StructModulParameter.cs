@@ -1,0 +1,6 @@
+namespace GenAuPlusCalcLib
+{
+    #region Mod_Param
+
+    #endregion
+}

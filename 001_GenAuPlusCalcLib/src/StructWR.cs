@@ -1,0 +1,6 @@
+namespace GenAuPlusCalcLib
+{
+    #region Wechselrichter
+
+    #endregion
+}
