@@ -14,7 +14,11 @@ namespace GenAuPlusCalcLib
         CHECK_HINT = 2,
         CHECK_NONE = -1,
         CHECK_GROESSER = 1 << 2,
-        CHECK_KLEINER = 1 << 2 | 1 << 0
+        CHECK_KLEINER = 1 << 2 | 1 << 0,
+        Aufgerundet = CHECK_GROESSER,
+        Abgerundet = CHECK_KLEINER,
+        Original = CHECK_OK,
+        Bemerkung = CHECK_HINT
     }
 
     public enum Result

@@ -43,7 +43,6 @@ namespace CalriNix {
 
 		protected override void OnValueChanged(EventArgs e) {
 			base.OnValueChanged(e);
-			base.OnValueChanged(e);
 		}
 
 		/// <summary>
