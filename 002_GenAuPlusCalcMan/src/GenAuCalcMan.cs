@@ -2299,6 +2299,83 @@ namespace GenAuPlusCalcMan
 			this.bNeueWerte = false;
 		}
 
+		/// <summary>
+		/// Writes the header and then the fields in the order and types that the non-import branch
+		/// of ProjektOeffnen reads them, trailing fields included.
+		/// </summary>
+		public void ProjektSpeichern(System.IO.BinaryWriter writer, string header, SunnyD_GUI_Strc.StructGUI_DruckOutput usersetting, int[] ergebnisTexte)
+		{
+			writer.Write(header);
+			writer.Write(this.GenCalc.S_Wetter.Land ?? "");
+			writer.Write(this.GenCalc.S_Wetter.Stadt ?? "");
+
+			StructModule mod = this.GenCalc.S_Mod[0];
+			writer.Write(mod.minerwarteteTemp);
+			writer.Write(mod.ArbeitsTemp);
+			writer.Write(mod.maxerwarteteTemp);
+			writer.Write(mod.Hersteller ?? "");
+			writer.Write(mod.User_Modul);
+			writer.Write(mod.Modulbezeichnung ?? "");
+			writer.Write((int)mod.Vorgabe_Auslegung);
+			writer.Write(mod.Modulanzahl);
+			writer.Write(mod.Leistung);
+			writer.Write(mod.Azimut);
+			writer.Write(mod.Nachfuehrung);
+			writer.Write(mod.Neigung);
+			writer.Write(mod.Optimiert);
+
+			writer.Write(this.GenCalc.S_WR.KategorieCode);
+			writer.Write(this.GenCalc.S_WR.Bezeichnung ?? "");
+			writer.Write(this.GenCalc.S_WR.Netzspannung);
+			writer.Write(this.GenCalc.S_Ergebnis.AnzahlDerWechselrichter);
+			writer.Write(mod.User_Modul);
+			writer.Write(this.GenCalc.S_Ergebnis.Multi[0].AnzahlStrings_berechnet);
+			writer.Write(this.GenCalc.S_Ergebnis.Multi[0].AnzahlModuleproString_berechnet);
+			writer.Write(this.GenCalc.S_Ergebnis.AnzahlModuleproString_Min);
+			writer.Write(this.GenCalc.S_Ergebnis.AnzahlModuleproString_Max);
+
+			StructKabel kabel = this.GenCalc.S_Kabel[0];
+			writer.Write(kabel.AutoBerechn);
+			writer.Write(kabel.DC_include);
+			writer.Write(kabel.Ldc);
+			writer.Write(kabel.Adc);
+			writer.Write(kabel.AC_include);
+			writer.Write(kabel.Lac);
+			writer.Write(kabel.Aac);
+
+			writer.Write(this.IsMultiString);
+			writer.Write(this.AnzMultiEingaenge);
+			if(this.IsMultiString)
+			{
+				for(int i = 1; i < this.AnzMultiEingaenge; i++)
+				{
+					mod = this.GenCalc.S_Mod[i];
+					writer.Write(mod.Hersteller ?? "");
+					writer.Write(mod.Modulbezeichnung ?? "");
+					writer.Write(mod.Azimut);
+					writer.Write(mod.Neigung);
+					writer.Write(mod.Nachfuehrung);
+					writer.Write(mod.Optimiert);
+					writer.Write(mod.User_Modul);
+					writer.Write(this.GenCalc.S_Ergebnis.Multi[i].AnzahlStrings_berechnet);
+					writer.Write(this.GenCalc.S_Ergebnis.Multi[i].AnzahlModuleproString_berechnet);
+				}
+			}
+
+			writer.Write(usersetting.Kommentar ?? "");
+			writer.Write(usersetting.Logo ?? "");
+			foreach(string[] infos in new string[][] {usersetting.ClientInfo, usersetting.UserInfo, usersetting.UserInfoExtra})
+			{
+				writer.Write(infos == null ? 0 : infos.Length);
+				if(infos != null) foreach(string info in infos) writer.Write(info ?? "");
+			}
+			writer.Write(ergebnisTexte == null ? 0 : ergebnisTexte.Length);
+			if(ergebnisTexte != null) foreach(int text in ergebnisTexte) writer.Write(text);
+			writer.Write(usersetting.UserLocation ?? "");
+			writer.Write(this.GenCalc.S_Mod[0].LeistungEinheit);
+			this.bNeueWerte = false;
+		}
+
 		private static int LeseAnzahl(System.IO.BinaryReader reader, long max)
 		{
 			int anzahl = reader.ReadInt32();
