@@ -110,17 +110,17 @@ namespace GenAU_DataLibXPath
 	public static void Init(String appPath)
 	{
 		m_sApplicationPath   = appPath;
-		m_sDatenPath         = m_sApplicationPath + @"\data\";
+		m_sDatenPath         = Path.Combine(m_sApplicationPath, "data") + Path.DirectorySeparatorChar;
 		// User module entries live under the user's local application data folder. The shipped
 		// databases live under the program folder.
-		m_sApplicationDataPath   = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + @"\SMA\SunnyDesign\";
+		m_sApplicationDataPath   = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "SMA", "SunnyDesign") + Path.DirectorySeparatorChar;
 		m_sModuleDatenXML    = "daten_xs2";
 		m_sWRAuswahlDatenXML = "daten_xs1";
         m_sModParaDaten      = "daten_xs5";
 		m_sNetzeDatenXML     = "daten_xs4";
 		m_sModuleUserXML     = "daten_xs99";
 		m_sStandortDatenXML  = "daten_xs3";
-		m_sWetterDatenPath   = m_sApplicationPath + @"\data\";
+		m_sWetterDatenPath   = Path.Combine(m_sApplicationPath, "data") + Path.DirectorySeparatorChar;
 		m_sWetterDateiName   = "daten_ps";
 		m_sWetterDateiSuffix = "";
 		standortWetterTabelle = new WetterDBInfo();
@@ -1688,6 +1688,7 @@ namespace GenAU_DataLibXPath
 			if( !infoFile.Exists )
 			{
 				XmlTextWriter textWriter = null;
+				Directory.CreateDirectory( m_sApplicationDataPath );
 				textWriter = new XmlTextWriter( m_sApplicationDataPath + m_sModuleUserXML, System.Text.Encoding.UTF8 );
 				textWriter.Formatting = Formatting.Indented;
 				textWriter.WriteStartDocument();
@@ -2337,14 +2338,17 @@ namespace GenAU_DataLibXPath
 			strLine = sr.ReadLine();
 			strLine = sr.ReadLine();
 
-			// The second pass stops at the first empty line. Only the Material column is filled,
-			// and Cr, Es and Ukorr stay at 0.
+			// The second pass stops at the first empty line. The columns are Material;Cr;Es;Ukorr,
+			// as the header line names them after name;version.
 			while( strLine != null && strLine.Length != 0 )
 			{
 				string[] rowValues = strLine.Split( ';' );
 				if( rowValues.Length >= 1)
 				{
 					ModPara.Material[ nZaehl  ]  = rowValues[0];
+					ModPara.Cr[ nZaehl ]         = Double.Parse( rowValues[1], provider );
+					ModPara.Es[ nZaehl ]         = Double.Parse( rowValues[2], provider );
+					ModPara.Ukorr[ nZaehl ]      = Double.Parse( rowValues[3], provider );
 					nZaehl++;
 				}
 				strLine = sr.ReadLine();
