@@ -15,6 +15,7 @@ namespace GenAU_Plus.Tests
     {
         private static readonly string[] Duenn = { "amorph", "a-Si", "CdTe", "CIS" };
         private readonly string temp = Path.Combine(Path.GetTempPath(), "genau-data-" + Guid.NewGuid().ToString("N"));
+        private readonly string xdgDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
 
         public DataTests()
         {
@@ -25,6 +26,7 @@ namespace GenAU_Plus.Tests
 
         public void Dispose()
         {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", xdgDataHome);
             if (Directory.Exists(temp))
                 Directory.Delete(temp, true);
         }
