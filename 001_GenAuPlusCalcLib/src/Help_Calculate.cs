@@ -90,12 +90,9 @@ namespace GenAuPlusCalcLib
                         // the horizontal. For example, Global = 500 with a sun height of 30° gives
                         // 0.5 / 684 ≈ 0.00073.
                         Delta = GlobalRadNormalize / (1368 * Math.Sin(s_Angles.h[i]));
-                        // The if on the 0.22 branch is not chained to the following if/else. For
-                        // Delta ≤ 0.22 the else branch below runs afterwards and overwrites
-                        // BeamRad with 0.165 × global.
                         if (Delta <= 0.22)
                             BeamRad = GlobalRadNormalize * (1 - 0.09 * Delta);
-                        if ((Delta > 0.22) & (Delta <= 0.8))
+                        else if ((Delta > 0.22) & (Delta <= 0.8))
                             BeamRad = GlobalRadNormalize * (0.9511 - 0.1604 * Delta + 4.388 * Math.Pow(Delta, 2) - 16.638 * Math.Pow(Delta, 3) + 12.336 * Math.Pow(Delta, 4));
                         else
                             BeamRad = GlobalRadNormalize * 0.165;
@@ -462,10 +459,8 @@ namespace GenAuPlusCalcLib
             int catWRGr;
 
             catWRGr = s_WR.KategorieCode & 4;
-            // The category-4 case requires EmpfohleneMinSpannung ≤ 0 here, unlike help_Function_6,
-            // which compares against it directly.
             if ((catWRGr == 4) && (picFunction6 == 1) &&
-                (s_WR.EmpfohleneMinSpannung <= 0) && ((s_MultiErg.StringMPPSpannungMin < s_WR.EmpfohleneMinSpannung)
+                (s_WR.EmpfohleneMinSpannung > 0) && ((s_MultiErg.StringMPPSpannungMin < s_WR.EmpfohleneMinSpannung)
                                                    | (s_MultiErg.StringMPPSpannungMax < s_WR.EmpfohleneMinSpannung)
                                                    | (s_MultiErg.StringMPPSpannungDesign < s_WR.EmpfohleneMinSpannung))
               )
@@ -561,7 +556,7 @@ namespace GenAuPlusCalcLib
                     // StcWirkungsgrad is set on the local struct copy only.
                     if ((s_Mod.StcWirkungsgrad == -99.9))                  // Berechnung STC Wirkungsgrad
                     {
-                        s_Mod.StcWirkungsgrad = 0.12;
+                        s_Mod.StcWirkungsgrad = 12;
                     }
                     // Temperature is stored ×1000. A value of -99.9 after scaling marks a missing
                     // ambient temperature, in which case 25 °C plus irradiance terms is used.

@@ -201,23 +201,23 @@ namespace GenAuPlusCalcMan
 			switch(vorgabe)
 			{
 				//Anlagenleistung wurde vorgegeben
-				case VorgabeAuslegung.Leistung:
+				case VorgabeAuslegung.V_Leistung:
 					this.GenCalc.S_Mod[0].Leistung = dAusl1;
-					this.GenCalc.S_Mod[0].Vorgabe_Auslegung = VorgabeAuslegung.Leistung;
+					this.GenCalc.S_Mod[0].Vorgabe_Auslegung = VorgabeAuslegung.V_Leistung;
 					// The power unit arrives as a double in dAusl2 and is truncated to int.
 					this.GenCalc.S_Mod[0].LeistungEinheit =  (int)dAusl2;
 					break;
 
 					//Anlagenleistung wird berechnet auf der gesamten Fläche
-				case VorgabeAuslegung.Flaeche:
-					this.GenCalc.S_Mod[0].Vorgabe_Auslegung = VorgabeAuslegung.Flaeche;
+				case VorgabeAuslegung.V_Flaeche:
+					this.GenCalc.S_Mod[0].Vorgabe_Auslegung = VorgabeAuslegung.V_Flaeche;
 					this.GenCalc.S_Mod[0].Area_width	= dAusl1;
 					this.GenCalc.S_Mod[0].Area_length	= dAusl2;
 					break;
 
 				// Anzahl Module wird direkt eingegeben ---> keine weitere rechnung nötig
-				case VorgabeAuslegung.anzModule:
-					this.GenCalc.S_Mod[0].Vorgabe_Auslegung = VorgabeAuslegung.anzModule;
+				case VorgabeAuslegung.V_Modulanzahl:
+					this.GenCalc.S_Mod[0].Vorgabe_Auslegung = VorgabeAuslegung.V_Modulanzahl;
 					this.GenCalc.S_Mod[0].Modulanzahl = dAusl1;
 					break;
 			}
@@ -398,7 +398,7 @@ namespace GenAuPlusCalcMan
 			catch( System.IO.FileLoadException)
 			{
 			}
-			if(this.IsModul)
+			if(this.GenCalc.S_Mod[id].Modulbezeichnung != null && this.IsModInDB(id))
 			{
 				// Step 13 is run for this input and step 5 is run immediately, which is why step
 				// 13 is cleared in both branches below.
@@ -460,7 +460,7 @@ namespace GenAuPlusCalcMan
 		}
 		public void NeueWinkelOpimiert(bool optimiert, int id)
 		{
-			this.GenCalc.S_Mod[id].Optimiert = optimiert;
+			this.NeuerNeigungswinkel(this.GenCalc.S_Mod[id].Neigung, optimiert, id);
 		}
 		public void NeuerNeigungswinkel(double dNeigung, bool bOptimiert, int id)
 		{
@@ -506,14 +506,9 @@ namespace GenAuPlusCalcMan
 		{
 			this.GenCalc.S_Mod[id].Nachfuehrung = bNachfuehrung;
 
-			// Switching tracking off only stores the flag. Steps 0, 8 and 12 are rerun only when
-			// tracking is switched on.
-			if (bNachfuehrung == true)
-			{
-				this.execCalcFunc[0] = true;
-				this.execCalcFunc[8] = true;
-				this.execCalcFunc[12] = true;
-			}
+			this.execCalcFunc[0] = true;
+			this.execCalcFunc[8] = true;
+			this.execCalcFunc[12] = true;
 
 			this.SetNeueWerte();
 		}
@@ -742,6 +737,7 @@ namespace GenAuPlusCalcMan
 					this.GenCalc.S_Mod[i].User_Modul = this.GenCalc.S_Mod[0].User_Modul;
 					this.GenCalc.S_Mod[i].Duennschichtmodul = this.GenCalc.S_Mod[0].Duennschichtmodul;
 					this.GenCalc.S_Mod[i].Kategorie = this.GenCalc.S_Mod[0].Kategorie;
+					this.GenCalc.S_Mod[i].Modul_InDB = this.GenCalc.S_Mod[0].Modul_InDB;
 					this.GenCalc.S_Mod[i].ModKategorie_PVSeite_eingestellt = this.GenCalc.S_Mod[0].ModKategorie_PVSeite_eingestellt;
 
 					this.GenCalc.calc_Function_13(i);
@@ -1419,7 +1415,7 @@ namespace GenAuPlusCalcMan
 				dw.TempDesign = (int)this.GenCalc.S_Mod[0].ArbeitsTemp;
 				dw.Temp_max = (int)this.GenCalc.S_Mod[0].maxerwarteteTemp;
 
-				dw.IsPvGenAnzModule = (this.GenCalc.S_Mod[0].Vorgabe_Auslegung == VorgabeAuslegung.anzModule);
+				dw.IsPvGenAnzModule = (this.GenCalc.S_Mod[0].Vorgabe_Auslegung == VorgabeAuslegung.V_Modulanzahl);
 				dw.PvGenAnzModule = (int)this.GenCalc.S_Mod[0].Modulanzahl;
 				dw.PvGenLeistung = this.GenCalc.S_Mod[0].Leistung;
 				dw.PvGenLeistungEinheit  = this.GenCalc.S_Mod[0].LeistungEinheit;
@@ -1476,7 +1472,7 @@ namespace GenAuPlusCalcMan
 				this.GenCalc.S_Mod[0].ArbeitsTemp = value.TempDesign;
 				this.GenCalc.S_Mod[0].maxerwarteteTemp = value.Temp_max;
 
-				this.GenCalc.S_Mod[0].Vorgabe_Auslegung = (value.IsPvGenAnzModule ? VorgabeAuslegung.anzModule : VorgabeAuslegung.Leistung);
+				this.GenCalc.S_Mod[0].Vorgabe_Auslegung = (value.IsPvGenAnzModule ? VorgabeAuslegung.V_Modulanzahl : VorgabeAuslegung.V_Leistung);
 				this.GenCalc.S_Mod[0].Modulanzahl = value.PvGenAnzModule;
 				this.GenCalc.S_Mod[0].Leistung = value.PvGenLeistung;
 				this.GenCalc.S_Mod[0].LeistungEinheit = value.PvGenLeistungEinheit;
@@ -1541,86 +1537,86 @@ namespace GenAuPlusCalcMan
 				struct_GUIErg.ErgBildIndex = this.GenCalc.S_Ergebnis.Figure_output;
 			struct_GUIErg.Netzliste = GenCalc.S_WR.NetzSpannungsWerte;
 
-			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.NennleistungPV, this.GenCalc.S_Ergebnis.NennleistungPV);
+			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.Nennleistung, this.GenCalc.S_Ergebnis.NennleistungPV);
 			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.GesamtPVGenArea, this.GenCalc.S_Ergebnis.GesamtPVGenArea);
 			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.AnzahlDerWechselrichter, this.GenCalc.S_Ergebnis.AnzahlDerWechselrichter);
-			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.MaxDCPowerWR, this.GenCalc.S_Ergebnis.WR_Max_DCPower);
-			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.MaxAcPowerWR, this.GenCalc.S_Ergebnis.WR_Max_ACPower);
-			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.WR_MaxNetzspgVon, this.GenCalc.S_WR.Netzspannung);
-			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.AnzahlDerModule, this.GenCalc.S_Ergebnis.AnzahPVModulen_berechnet);
+			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.WR_Max_DCPower, this.GenCalc.S_Ergebnis.WR_Max_DCPower);
+			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.WR_Max_ACPower, this.GenCalc.S_Ergebnis.WR_Max_ACPower);
+			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.Netzspannung, this.GenCalc.S_WR.Netzspannung);
+			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.AnzahPVModule, this.GenCalc.S_Ergebnis.AnzahPVModulen_berechnet);
 			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.Nennleistungsverhaeltnis, this.GenCalc.S_Ergebnis.Nennleistungsverhaeltnis);
 			struct_GUIErg.SetzeSingleWerteFarbe(SunnyD_GUI_Strc.ErgWertGUI.Nennleistungsverhaeltnis, (int)this.GenCalc.S_Ergebnis.Nennleistungsverhaeltnis_Check);
 			// Any non-zero ratio check overrides the colour with 2.
 			if((int)this.GenCalc.S_Ergebnis.Nennleistungsverhaeltnis_Check > 0) 
 				struct_GUIErg.SetzeSingleWerteFarbe(SunnyD_GUI_Strc.ErgWertGUI.Nennleistungsverhaeltnis, 2);
 			
-			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.WR_Verschiebungsfaktor, this.GenCalc.S_WR.VerschiebungsfaktorAktuell);
-			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.WR_NutzungsGrad, this.GenCalc.S_Ergebnis.WR_Nutzungsgrad);
+			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.Leistungsfaktor, this.GenCalc.S_WR.VerschiebungsfaktorAktuell);
+			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.WR_Nutzungsgrad, this.GenCalc.S_Ergebnis.WR_Nutzungsgrad);
 			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.EnergyFeedIntoGrid, this.GenCalc.S_Ergebnis.EnergyFeedIntoGrid);
 			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.Energienutzungsfaktor, this.GenCalc.S_Ergebnis.Energienutzungsfaktor);
-			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.PRWert, this.GenCalc.S_Ergebnis.PerformanceRatio);
-			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.EnergieErtag, this.GenCalc.S_Ergebnis.Energieertrag);
-			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.Verkabelung, this.GenCalc.S_Ergebnis.Cablelosses);
+			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.PerformanceRatio, this.GenCalc.S_Ergebnis.PerformanceRatio);
+			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.Energieertrag, this.GenCalc.S_Ergebnis.Energieertrag);
+			struct_GUIErg.SetzeSingleWerte(SunnyD_GUI_Strc.ErgWertGUI.Cablelosses, this.GenCalc.S_Ergebnis.Cablelosses);
 
 			for(int i = 0; i < GenCalc.S_WR.GetrennteEingaenge; i++)
 			{
-				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.PStringLeistung, i, this.GenCalc.S_Ergebnis.Multi[i].Stringleistung);
-				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.MultiNutzungsgrad, i, (double)this.GenCalc.S_Ergebnis.Multi[i].LoadingRatio_Input);
+				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.Stringleistung, i, this.GenCalc.S_Ergebnis.Multi[i].Stringleistung);
+				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.Leistungsanteil, i, (double)this.GenCalc.S_Ergebnis.Multi[i].LoadingRatio_Input);
 				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.MPPSpgMin, i, this.GenCalc.S_Ergebnis.Multi[i].StringMPPSpannungMin);
-				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.MPPSpgDesign, i, this.GenCalc.S_Ergebnis.Multi[i].StringMPPSpannungDesign);
+				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.MPPSpgArb, i, this.GenCalc.S_Ergebnis.Multi[i].StringMPPSpannungDesign);
 				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.MPPSpgMax, i, this.GenCalc.S_Ergebnis.Multi[i].StringMPPSpannungMax);
-				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.LeerlaufspgMin, i, this.GenCalc.S_Ergebnis.V_Inv_MPP_min);
-				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.LeerlaufspgMax, i, this.GenCalc.S_Ergebnis.Multi[i].StringLeerlaufSpannungMax);
-				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.AllegStrgEinhgSpg, i, this.GenCalc.S_Ergebnis.Multi[i].Max_system_Spannung);
-				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.GenMaxStrom, i, this.GenCalc.S_Ergebnis.Multi[i].MaxMoeglGeneratorstrom);
-				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.WRMaxStrom, i, this.GenCalc.S_Ergebnis.Multi[i].MaxDcStromWR);
-				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.AnzStrPParallel, i, this.GenCalc.S_Ergebnis.Multi[i].AnzahlStrings_berechnet);
-				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.AnzModPString, i, this.GenCalc.S_Ergebnis.Multi[i].AnzahlModuleproString_berechnet);
+				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.MinMPPSpg, i, this.GenCalc.S_Ergebnis.V_Inv_MPP_min);
+				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.StringLeerlaufspg, i, this.GenCalc.S_Ergebnis.Multi[i].StringLeerlaufSpannungMax);
+				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.MaxDCSpg, i, this.GenCalc.S_Ergebnis.Multi[i].Max_system_Spannung);
+				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.MaxPVGeneratorstrom, i, this.GenCalc.S_Ergebnis.Multi[i].MaxMoeglGeneratorstrom);
+				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.MaxDCStrom, i, this.GenCalc.S_Ergebnis.Multi[i].MaxDcStromWR);
+				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.Stringanzahl, i, this.GenCalc.S_Ergebnis.Multi[i].AnzahlStrings_berechnet);
+				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.Modulanzahl, i, this.GenCalc.S_Ergebnis.Multi[i].AnzahlModuleproString_berechnet);
 
 				struct_GUIErg.SetzeMultiWerteFarbe(SunnyD_GUI_Strc.ErgWertGUI.MPPSpgMin, i, (int)this.GenCalc.S_Ergebnis.Multi[i].StringMPPSpannungMin_Check);
-				struct_GUIErg.SetzeMultiWerteFarbe(SunnyD_GUI_Strc.ErgWertGUI.MPPSpgDesign, i, (int)this.GenCalc.S_Ergebnis.Multi[i].StringMPPSpannungDesign_Check);
+				struct_GUIErg.SetzeMultiWerteFarbe(SunnyD_GUI_Strc.ErgWertGUI.MPPSpgArb, i, (int)this.GenCalc.S_Ergebnis.Multi[i].StringMPPSpannungDesign_Check);
 				struct_GUIErg.SetzeMultiWerteFarbe(SunnyD_GUI_Strc.ErgWertGUI.MPPSpgMax, i, (int)this.GenCalc.S_Ergebnis.Multi[i].StringMPPSpannungMax_Check);
-				struct_GUIErg.SetzeMultiWerteFarbe(SunnyD_GUI_Strc.ErgWertGUI.LeerlaufspgMax, i, (int)this.GenCalc.S_Ergebnis.Multi[i].StringLeerlaufSpannungMax_Check);
-				struct_GUIErg.SetzeMultiWerteFarbe(SunnyD_GUI_Strc.ErgWertGUI.GenMaxStrom, i, (int)this.GenCalc.S_Ergebnis.Multi[i].MaxMoeglGeneratorstrom_Check);
+				struct_GUIErg.SetzeMultiWerteFarbe(SunnyD_GUI_Strc.ErgWertGUI.StringLeerlaufspg, i, (int)this.GenCalc.S_Ergebnis.Multi[i].StringLeerlaufSpannungMax_Check);
+				struct_GUIErg.SetzeMultiWerteFarbe(SunnyD_GUI_Strc.ErgWertGUI.MaxPVGeneratorstrom, i, (int)this.GenCalc.S_Ergebnis.Multi[i].MaxMoeglGeneratorstrom_Check);
 
 
 			}
 			
 			// zusätzliche Ergebnisinformationen, haben alle die selbe Farbe wie die wichtigen Zahlen
 			
-			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.WR_Verschiebungsfaktor, new double[] {this.GenCalc.S_WR.VerschiebungsfaktorMin <= 0 ? 0.9 : GenCalc.S_WR.VerschiebungsfaktorMin});
+			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.Leistungsfaktor, new double[] {this.GenCalc.S_WR.VerschiebungsfaktorMin <= 0 ? 0.9 : GenCalc.S_WR.VerschiebungsfaktorMin});
 			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.MPPSpgMin, new double[] {this.GenCalc.S_Ergebnis.ModuleMaxTemp});
-			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.MPPSpgDesign, new double[] {this.GenCalc.S_Ergebnis.ModuleDesignTemp});
+			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.MPPSpgArb, new double[] {this.GenCalc.S_Ergebnis.ModuleDesignTemp});
 			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.MPPSpgMax, new double[] {this.GenCalc.S_Ergebnis.ModuleMinTempKorrigiert});
-			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.LeerlaufspgMin, new double[] {this.GenCalc.S_WR.Netzspannung});
-			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.LeerlaufspgMax, new double[] {this.GenCalc.S_Ergebnis.ModuleMinTemp});
-			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.AllegStrgEinhgSpg, new double[4]);
-			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.AllegStrgEinhgSpg, 0, this.GenCalc.S_Ergebnis.maxDCVoltageWR_Text);
+			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.MinMPPSpg, new double[] {this.GenCalc.S_WR.Netzspannung});
+			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.StringLeerlaufspg, new double[] {this.GenCalc.S_Ergebnis.ModuleMinTemp});
+			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.MaxDCSpg, new double[4]);
+			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.MaxDCSpg, 0, this.GenCalc.S_Ergebnis.maxDCVoltageWR_Text);
 			for(int i = 0; i < GenCalc.S_WR.GetrennteEingaenge; i++)
 			{
-				struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.AllegStrgEinhgSpg, i+1, this.GenCalc.S_Ergebnis.Multi[i].Max_system_Spannung_Text);
+				struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.MaxDCSpg, i+1, this.GenCalc.S_Ergebnis.Multi[i].Max_system_Spannung_Text);
 			}
 			if(this.IsTriPower)
 			{
 				// For TriPower the first value is the input count minus 2, followed by the three
 				// per-input string limits.
 				double add = GenCalc.S_WR.GetrennteEingaenge - 2;
-				struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.AnzStrPParallel, new double[] {add, GenCalc.S_WR.MaxStringanzahlParallelA, GenCalc.S_WR.MaxStringanzahlParallelB, GenCalc.S_WR.MaxStringanzahlParallelC});
+				struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.Stringanzahl, new double[] {add, GenCalc.S_WR.MaxStringanzahlParallelA, GenCalc.S_WR.MaxStringanzahlParallelB, GenCalc.S_WR.MaxStringanzahlParallelC});
 			}
 			else
 			{
-				struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.AnzStrPParallel, new double[] {GenCalc.S_WR.MaxStringanzahlParallelA});
+				struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.Stringanzahl, new double[] {GenCalc.S_WR.MaxStringanzahlParallelA});
 			}
 			
-			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.AnzModPString, new double[] {GenCalc.S_Ergebnis.AnzahlModuleproString_Min, GenCalc.S_Ergebnis.AnzahlModuleproString_Max});
-			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.MaxDCPowerWR, new double[] {GenCalc.S_WR.VerschiebungsfaktorAktuell});
-			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.MaxAcPowerWR, new double[] {GenCalc.S_WR.VerschiebungsfaktorAktuell});
+			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.Modulanzahl, new double[] {GenCalc.S_Ergebnis.AnzahlModuleproString_Min, GenCalc.S_Ergebnis.AnzahlModuleproString_Max});
+			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.WR_Max_DCPower, new double[] {GenCalc.S_WR.VerschiebungsfaktorAktuell});
+			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.WR_Max_ACPower, new double[] {GenCalc.S_WR.VerschiebungsfaktorAktuell});
 			struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.Nennleistungsverhaeltnis, new double[] {(int)this.GenCalc.S_Ergebnis.Nennleistungsverhaeltnis_Check, this.GenCalc.S_Wetter.Nennleistungsverhaeltnis_von, this.GenCalc.S_Wetter.Nennleistungsverhaeltnis_bis});
 			
 			// FigureOutput11_Eingang is used as an index into the module, result and current
 			// arrays, so it must be a valid input index.
 			if( IsTriPower && GenCalc.S_Ergebnis.Figure_output > 0 )
-				struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.TriPower, new double[] {GenCalc.S_Ergebnis.FigureOutput11_Eingang, 
+				struct_GUIErg.SetzeAdditionalInfo(SunnyD_GUI_Strc.ErgWertGUI.KurzschlussstromTriPower, new double[] {GenCalc.S_Ergebnis.FigureOutput11_Eingang, 
 																										(GenCalc.S_Mod[GenCalc.S_Ergebnis.FigureOutput11_Eingang].Kurzschlussstrom * GenCalc.S_Ergebnis.Multi[GenCalc.S_Ergebnis.FigureOutput11_Eingang].AnzahlStrings_berechnet),
 																										GenCalc.S_WR.MaxDcStromKurzschluss[GenCalc.S_Ergebnis.FigureOutput11_Eingang] });
 
@@ -2072,11 +2068,11 @@ namespace GenAuPlusCalcMan
 				this.ausDatei = false;
 				
 				//jetzt testen ob Vorgabe fläche ob modul im Modul und falls die Flächenvorgabe stimmt, Flächeninformationen aktualisieren
-				if(this.GenCalc.S_Mod[0].Vorgabe_Auslegung == GenAuPlusCalcLib.VorgabeAuslegung.Flaeche && this.IsModInDB(0))
+				if(this.GenCalc.S_Mod[0].Vorgabe_Auslegung == GenAuPlusCalcLib.VorgabeAuslegung.V_Flaeche && this.IsModInDB(0))
 				{
 					this.GenCalc.calc_Function_5a();
 					this.GenCalc.S_Mod[0].Modulanzahl = this.GenCalc.S_Mod[0].Modulanzahl_Import;
-					this.GenCalc.S_Mod[0].Vorgabe_Auslegung = GenAuPlusCalcLib.VorgabeAuslegung.anzModule;
+					this.GenCalc.S_Mod[0].Vorgabe_Auslegung = GenAuPlusCalcLib.VorgabeAuslegung.V_Modulanzahl;
 				}
 
 				this.GenCalc.S_Mod[0].Neigung					= (double)(double)reader.ReadDecimal();

@@ -1,5 +1,13 @@
 namespace SunnyD_GUI_Strc {
     /// <summary>
+    /// Index of a cable run in StructGUI_VK_AC_DC.VK_Werte.
+    /// </summary>
+    public enum VK_Kabel {
+        DC = 0,
+        AC = 1
+    }
+
+    /// <summary>
     /// Cable data for the two cable runs, plus a flag for manual entry. Init must run before
     /// VK_Werte is indexed, because a default struct leaves the array null.
     /// </summary>
