@@ -60,7 +60,7 @@ namespace GenAU_Plus.Tests
         {
             c.calc_Function_13(0); c.calc_Function_5(); c.calc_Function_3();
             c.calc_Function_0(); c.calc_Function_12(); c.calc_Function_14(); c.calc_Function_5(); c.calc_Function_1();
-            c.calc_Function_4(); c.calc_Function_4b(); c.calc_Function_10(); c.calc_Function_9(); c.calc_Function_7();
+            c.calc_Function_4(); c.calc_Function_10(); c.calc_Function_9(); c.calc_Function_7();
             c.calc_Function_3(); c.calc_Function_11(); c.calc_Function_6(); c.calc_Function_8();
             return c;
         }
@@ -69,7 +69,9 @@ namespace GenAU_Plus.Tests
         private static GenAU_Calculate Auslege(GenAU_Calculate c)
         {
             c.calc_Function_13(0); c.calc_Function_5(); c.calc_Function_3();
-            c.calc_Function_11(); c.calc_Function_5(); c.calc_Function_1(); c.calc_Function_4(); c.calc_Function_4b(); c.calc_Function_6();
+            c.calc_Function_11(); c.calc_Function_5(); c.calc_Function_1(); c.calc_Function_4();
+            if ((c.S_WR.KategorieCode & 4) == 0) c.calc_Function_4b();
+            c.calc_Function_6();
             return c;
         }
 
@@ -87,6 +89,7 @@ namespace GenAU_Plus.Tests
             Assert.Equal(12, Array.IndexOf(h, h.Max()));
             Assert.InRange(h.Max() * 180 / Math.PI, 62, 63.5);
             Assert.True(h[0] < 0);
+            Assert.True(c.S_RadCalc.a[juni + 8] < 0 && c.S_RadCalc.a[juni + 16] > 0);   // east in the morning, west positive
             Assert.Equal(0, c.S_MultiRadCalc[0].Rad_PV_surface[juni]);
             Assert.InRange(c.S_MultiRadCalc[0].Rad_PV_surface[dezember + 12], 20, 40);
         }
