@@ -75,6 +75,15 @@ namespace GenAU_Plus
         public string[] wert;
     }
 
+    /// <summary>
+    /// One printed result row: its description and its value with unit.
+    /// </summary>
+    public struct GenauPrintEntry
+    {
+        public string Name;
+        public string Value;
+    }
+
     internal enum ImageFarbe
     {
         Aktiv,

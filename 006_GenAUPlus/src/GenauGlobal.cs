@@ -14,7 +14,7 @@ namespace GenAU_Plus
   class GenauGlobal
   {
     // Ressource Manager
-    static ResourceManager rm = new System.Resources.ResourceManager("Genau_Plus.LocalText", System.Reflection.Assembly.GetCallingAssembly());
+    static ResourceManager rm = new System.Resources.ResourceManager("GenAU_Plus.LocalText", System.Reflection.Assembly.GetCallingAssembly());
 
     /// <summary>
     /// Name and version are joined with ";" to form the last entry of strVersionen, so a version
@@ -22,12 +22,13 @@ namespace GenAU_Plus
     /// </summary>
     public static string m_sProgName = "Sunny Design", m_sVersionString = "V1.52"; // zweistellige V-Nr
     public static string DBInfo = string.Empty;
+    // Set before strVersionen, which reads it.
+    public static string strImportVersion = "SunnyDesign;V1.02";
     public static string[] strVersionen = new string[] { strImportVersion, "Sunny Design;V1.1", "Sunny Design;V1.2", "Sunny Design;V1.21", 
       "Sunny Design;V1.22", "Sunny Design;V1.3", "Sunny Design;V1.31", "Sunny Design;V1.4", "Sunny Design;V1.41", 
       "Sunny Design;V1.42", "Sunny Design;V1.43", "Sunny Design;V1.44", "Sunny Design;V1.45", 
       "Sunny Design;V1.46", "Sunny Design;V1.47", "Sunny Design;V1.48", "Sunny Design;V1.49", 
       "Sunny Design;V1.5", "Sunny Design;V1.51",  m_sProgName + ";" + m_sVersionString };
-    public static string strImportVersion = "SunnyDesign;V1.02";
 
     public static string strBINExtension = ".bin";
     public static string strNEWExtension = ".SDPR";
@@ -50,7 +51,7 @@ namespace GenAU_Plus
     public static string strUser = " *User*";
 
 
-    public static string m_sDatenPath = Directory.GetCurrentDirectory() + "\\data\\";
+    public static string m_sDatenPath = Path.Combine(Directory.GetCurrentDirectory(), "data") + Path.DirectorySeparatorChar;
     public static string m_sModuleDatenXML = "daten_xs2";
     public static string m_sModuleUserXML = "daten_xs99";
 
@@ -96,8 +97,8 @@ namespace GenAU_Plus
     public static string strQuadratmillimeter = "mm²";
     public static string strQuadratmeter = "m²";
 
-    public static string strImageNeigung = "\\w1";
-    public static string strImageKompass = "\\w2";
+    public static string strImageNeigung = Path.DirectorySeparatorChar + "w1";
+    public static string strImageKompass = Path.DirectorySeparatorChar + "w2";
 
     // Setze Texte der Controls
     public static void SetControlText(Control c)

@@ -346,7 +346,7 @@ namespace GenAU_Plus
             get
             {
                 if (_resultValue.IsBlindleistung)
-                    return GenauGlobal.GetCheckListTexte(20) + ": " + _resultValue.GetSingleWerte(ErgWertGUI.Verschiebungsfaktor);
+                    return GenauGlobal.GetCheckListTexte(20) + ": " + _resultValue.GetSingleWerte(ErgWertGUI.Leistungsfaktor);
                 return String.Empty;
             }
         }
@@ -623,6 +623,15 @@ namespace GenAU_Plus
 
         }
 
+        // One entry per input: manufacturer (marked when it is a user module), a line break, the type.
+        public void SetNeuerModultyp()
+        {
+            modultyp = new string[_systemWerte.Hersteller.Length];
+            for (int i = 0; i < modultyp.Length; i++)
+                modultyp[i] = _systemWerte.Hersteller[i] + (_systemWerte.user[i] ? GenauGlobal.strUser : "") +
+                    "\n" + _systemWerte.Modulbezeichnung[i];
+        }
+
         private void ErstellErgebnisArray()
         {
             // Overwrites the static translator set for the checklist. From here on, layouts
@@ -678,13 +687,13 @@ namespace GenAU_Plus
                 // The displacement factor always goes to slot 3, wherever it stands in the panel
                 // list. Without reactive power it is dropped, yet its slot still counts, so that
                 // slot stays with only an empty ChecklistResult.
-                if (name == ErgWertGUI.Verschiebungsfaktor && this.IsBlindleistung)
+                if (name == ErgWertGUI.Leistungsfaktor && this.IsBlindleistung)
                 {
                     ChecklistenResults[3].name = _resultValue.GetChecklistBeschreibung(ele);
                     ChecklistenResults[3].wert = new string[1] { _resultValue.GetSingleWerte(ele) };
                     ChecklistenResults[3].farbe = new int[1] { _resultValue.GetSingleWerteFarbe(name) };
                 }
-                else if (name != ErgWertGUI.Verschiebungsfaktor)
+                else if (name != ErgWertGUI.Leistungsfaktor)
                 {
 
                     ChecklistenResults[indexRess].name = _resultValue.GetChecklistBeschreibung(ele);

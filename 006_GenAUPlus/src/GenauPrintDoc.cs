@@ -107,7 +107,7 @@ namespace GenAU_Plus
                     // The six images are named dr0 to dr5 with no extension in the given folder.
                     // An unreadable or missing file leaves null, and GenauDruckImage skips null,
                     // so the page still prints without it.
-                    imgDruck[i] = Image.FromFile(strImagePfad + "\\dr" + i.ToString());
+                    imgDruck[i] = Image.FromFile(System.IO.Path.Combine(strImagePfad, "dr" + i.ToString()));
                 }
                 catch
                 {

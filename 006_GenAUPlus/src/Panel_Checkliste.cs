@@ -225,7 +225,7 @@ namespace GenAU_Plus
 		{
 			set
 			{
-				// Index 2 is the Mpp_WirkungsGrad_StringNominal row of InitPanelCheck. Each
+				// Index 2 is the AnzahlDerWechselrichter row of InitPanelCheck. Each
 				// assignment adds a handler, so assigning twice subscribes twice.
 				ergListPanel[2].NeueAnzahlWerte += value;
 			}
@@ -655,15 +655,15 @@ namespace GenAU_Plus
 			{
 				switch (ergListPanelInfo[i].Typ)
 				{
-					case FeldTyp.Wert:
+					case FeldTyp.NORMAL:
 						// Every FeldTyp must have a case here. Any other value leaves the entry
 						// null, and the first call after the switch throws.
 						ergListPanel[i] = new ErgTextPanel("CheckList" + i);
 						break;
-					case FeldTyp.Liste:
+					case FeldTyp.NUMERIC_UP_DOWN:
 						ergListPanel[i] = new ErgTextPanel(ergListPanelInfo[i].FeldInfo, "CheckList" + i);
 						break;
-					case FeldTyp.Zusatz:
+					case FeldTyp.COMBOBOX:
 						ergListPanel[i] = new ErgTextPanel(new object[] {}, "CheckList" + i);
 						break;
 				}
@@ -733,9 +733,9 @@ namespace GenAU_Plus
 				foreach (Struct_GUI_ErgebnisLayout ch in ergListPanelInfo)
 				{
 					ErgWertGUI loName = ch.Name;
-					if(loName == ErgWertGUI.Aem_cos_phi_min)
+					if(loName == ErgWertGUI.Leistungsfaktor)
 						ergListPanel[i].SetzeMinMax(0, Convert.ToDecimal((double)werte.GetAdditionalInfo(loName, 0)), 1.0m);
-					if (loName == ErgWertGUI.WR_Information || loName == ErgWertGUI.Aem_QuQn || loName == ErgWertGUI.Aem_Ps || loName == ErgWertGUI.Aem_PsPn || loName == ErgWertGUI.Aem_Qs || loName == ErgWertGUI.Aem_QsQn || loName == ErgWertGUI.NumberCalcString || loName == ErgWertGUI.NumberCalcModul)
+					if (loName == ErgWertGUI.MPPSpgMin || loName == ErgWertGUI.MPPSpgArb || loName == ErgWertGUI.MPPSpgMax || loName == ErgWertGUI.MinMPPSpg || loName == ErgWertGUI.StringLeerlaufspg || loName == ErgWertGUI.MaxDCSpg || loName == ErgWertGUI.Stringanzahl || loName == ErgWertGUI.Modulanzahl)
 					{
 						ergListPanel[i].SetzeBeschreibung(werte.GetChecklistBeschreibung(ergListPanelInfo[i]));
 					}
@@ -857,7 +857,7 @@ namespace GenAU_Plus
                         ergListPanel[i].ShowErgPanel(1);
                     }
 
-                    if (ergListPanelInfo[i].Name == ErgWertGUI.Aem_cos_phi_min)
+                    if (ergListPanelInfo[i].Name == ErgWertGUI.Leistungsfaktor)
                     {
                         if (isBlindleistung)
                         {
@@ -866,11 +866,11 @@ namespace GenAU_Plus
                         else
                         {
                             // Rows 4 and 20 share the spot (57, 462), so isBlindleistung picks
-                            // exactly one of Aem_cos_phi_min and Mpp_WirkungsGrad_Max to show.
+                            // exactly one of Leistungsfaktor and WR_Max_ACPower to show.
                             ergListPanel[i].Visible = false;
                         }
                     }
-                    else if (ergListPanelInfo[i].Name == ErgWertGUI.Mpp_WirkungsGrad_Max)
+                    else if (ergListPanelInfo[i].Name == ErgWertGUI.WR_Max_ACPower)
                     {
                         if (!isBlindleistung)
                         {
@@ -1374,37 +1374,37 @@ namespace GenAU_Plus
 		public void InitPanelCheck()
 		{
 			// The order of this array fixes the row indices used elsewhere: 2 is
-			// Mpp_WirkungsGrad_StringNominal, 5 Netzspannung, 18 NumberCalcString, 19
-			// NumberCalcModul and 20 Aem_cos_phi_min. The view switches loop over rows 8 to 19.
+			// AnzahlDerWechselrichter, 5 Netzspannung, 18 Stringanzahl, 19
+			// Modulanzahl and 20 Leistungsfaktor. The view switches loop over rows 8 to 19.
 			// Inserting or moving an entry shifts all of these, and also the "CheckList" + i
 			// tooltip keys.
 			ergListPanelInfo = new Struct_GUI_ErgebnisLayout[]
 				{
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Pmpp, Units.kW, 2, FeldTyp.Wert),	
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.NumberCalcWR, Units.Stk, 1, FeldTyp.Wert),	
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Mpp_WirkungsGrad_StringNominal, Units.None, 0, FeldTyp.Liste, new decimal [,] { {1.00m, 50000.00m}}),
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Mpp_WirkungsGrad_Min, Units.kW, 2, FeldTyp.Wert),	
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Mpp_WirkungsGrad_Max, Units.kW, 2, FeldTyp.Wert),	
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Netzspannung, Units.None, 0, FeldTyp.Zusatz),	
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Netzspannung_String, Units.None, 0, FeldTyp.Wert),
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.DC_SpannungsBereich, Units.V, 0, FeldTyp.Wert),	
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Nennleistung, Units.kwp, 2, FeldTyp.NORMAL),	
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.GesamtPVGenArea, Units.qm, 1, FeldTyp.NORMAL),	
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.AnzahlDerWechselrichter, Units.none, 0, FeldTyp.NUMERIC_UP_DOWN, new decimal [,] { {1.00m, 50000.00m}}),
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.WR_Max_DCPower, Units.kw, 2, FeldTyp.NORMAL),	
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.WR_Max_ACPower, Units.kw, 2, FeldTyp.NORMAL),	
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Netzspannung, Units.none, 0, FeldTyp.COMBOBOX),	
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.AnzahPVModule, Units.none, 0, FeldTyp.NORMAL),
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Nennleistungsverhaeltnis, Units.prozent, 0, FeldTyp.NORMAL),	
 
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Pac, Units.kW, 2, FeldTyp.Wert),	
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.DC_SpannungsBereich_Max, Units.V, 0, FeldTyp.Wert),	
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Aem_Ps, Units.kVA, 0, FeldTyp.Wert),	
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Aem_QuQn, Units.kVA, 0, FeldTyp.Wert),	
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.WR_Information, Units.kVA, 0, FeldTyp.Wert),	
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Aem_PsPn, Units.kVA, 0, FeldTyp.Wert),
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Aem_Qs, Units.kVA, 0, FeldTyp.Wert),
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Aem_QsQn, Units.kVA, 0, FeldTyp.Wert),
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Stringleistung, Units.kw, 2, FeldTyp.NORMAL),	
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Leistungsanteil, Units.prozent, 0, FeldTyp.NORMAL),	
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.MPPSpgMax, Units.v, 0, FeldTyp.NORMAL),	
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.MPPSpgArb, Units.v, 0, FeldTyp.NORMAL),	
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.MPPSpgMin, Units.v, 0, FeldTyp.NORMAL),	
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.MinMPPSpg, Units.v, 0, FeldTyp.NORMAL),
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.StringLeerlaufspg, Units.v, 0, FeldTyp.NORMAL),
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.MaxDCSpg, Units.v, 0, FeldTyp.NORMAL),
 
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.KLBetrag_P, Units.Prozent, 1, FeldTyp.Wert),
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.KLBetrag_Q, Units.Prozent, 1, FeldTyp.Wert),
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.NumberCalcString, Units.None, 0, FeldTyp.Liste, new decimal [,] { {1.00m, 10000.00m}, {0.00m, 10000.00m}, {0.00m, 10000.00m}}),
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.NumberCalcModul, Units.None, 0, FeldTyp.Liste, new decimal [,] { {1.00m, 10000.00m}, {0.00m, 10000.00m}, {0.00m, 10000.00m}}),
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.MaxPVGeneratorstrom, Units.a, 1, FeldTyp.NORMAL),
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.MaxDCStrom, Units.a, 1, FeldTyp.NORMAL),
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Stringanzahl, Units.none, 0, FeldTyp.NUMERIC_UP_DOWN, new decimal [,] { {1.00m, 10000.00m}, {0.00m, 10000.00m}, {0.00m, 10000.00m}}),
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Modulanzahl, Units.none, 0, FeldTyp.NUMERIC_UP_DOWN, new decimal [,] { {1.00m, 10000.00m}, {0.00m, 10000.00m}, {0.00m, 10000.00m}}),
 					
 					// ge鋘dert in cos_phi_min, weil der Wert im Label angepasst wird. W0465
-					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Aem_cos_phi_min, Units.None, 2, FeldTyp.Liste, new decimal [,] { {0.00m, 1.00m, 0.01m, 2.00m}})
+					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Leistungsfaktor, Units.none, 2, FeldTyp.NUMERIC_UP_DOWN, new decimal [,] { {0.00m, 1.00m, 0.01m, 2.00m}})
 
 				};
 		}

@@ -305,7 +305,7 @@ namespace GenAU_Plus {
             ergListPanel[mPanelNr].SetzeWert(0, werte.GetSingleWerte(layInfo));
             // Only these two rows get a text that depends on the current result values; every
             // other description stays as set at creation.
-            if((iEnum == ErgWertGUI.Verlust_Abschattg) || (iEnum == ErgWertGUI.Verlust_Netto)) {
+            if((iEnum == ErgWertGUI.WR_Max_DCPower) || (iEnum == ErgWertGUI.WR_Max_ACPower)) {
                // dynamische Beschriftung notwendig
                ergListPanel[mPanelNr].SetzeBeschreibung(werte.GetErgebnisBeschreibung(layInfo));
             }
@@ -352,19 +352,19 @@ namespace GenAU_Plus {
       /// </summary>
       private void InitPanelErg() {
          this.ergListPanelInfo = new Struct_GUI_ErgebnisLayout[] {
-                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Tageswerte,Units.kWh, 2, FeldTyp.Ausgang),
-                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Temp_Corr_Ratio, Units.Zahl, 0, FeldTyp.Ausgang),
-                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Nutzung_pro_kWp, Units.kWh_p_kWp, 1, FeldTyp.Ausgang),
-                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.EEG_Ertrag, Units.Zahl, 0, FeldTyp.Ausgang),
-                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Verlust_Abschattg, Units.kWh, 2, FeldTyp.Ausgang),
-                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Verlust_Netto, Units.kWh, 2, FeldTyp.Ausgang),
-                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Streufaktoren, Units.Prozent, 1, FeldTyp.Ausgang),
-                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Neigung_Opt, Units.Prozent, 0, FeldTyp.Ausgang),
-                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Wind, Units.Stundenkm, 0, FeldTyp.Ausgang),
-                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Pitch_Neigung, Units.Prozent, 1, FeldTyp.Ausgang),
-                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Schneehoehe, Units.Prozent, 0, FeldTyp.Ausgang),
-                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Schneetage, Units.Tage, 0, FeldTyp.Ausgang),
-                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Schneeverlust, Units.Prozent, 1, FeldTyp.Ausgang),};
+                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Nennleistung,Units.kwp, 2, FeldTyp.NORMAL),
+                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.AnzahPVModule, Units.none, 0, FeldTyp.NORMAL),
+                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.GesamtPVGenArea, Units.qm, 1, FeldTyp.NORMAL),
+                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.AnzahlDerWechselrichter, Units.none, 0, FeldTyp.NORMAL),
+                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.WR_Max_DCPower, Units.kw, 2, FeldTyp.NORMAL),
+                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.WR_Max_ACPower, Units.kw, 2, FeldTyp.NORMAL),
+                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.WR_Nutzungsgrad, Units.prozent, 1, FeldTyp.NORMAL),
+                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Nennleistungsverhaeltnis, Units.prozent, 0, FeldTyp.NORMAL),
+                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.EnergyFeedIntoGrid, Units.kwh, 0, FeldTyp.NORMAL),
+                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Energienutzungsfaktor, Units.prozent, 1, FeldTyp.NORMAL),
+                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.PerformanceRatio, Units.prozent, 0, FeldTyp.NORMAL),
+                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Energieertrag, Units.kwhkwp, 0, FeldTyp.NORMAL),
+                                        new Struct_GUI_ErgebnisLayout(ErgWertGUI.Cablelosses, Units.prozent, 1, FeldTyp.NORMAL),};
 
       }
    }

@@ -208,7 +208,7 @@ namespace GenAU_Plus
         private Label lblModHersteller;
         private Label lblModTyp;
         private Label lblModPeakleistung;
-        private SMANumericUpDownBox nudModPeakleistungStabil;
+        private RENMENONumericUpDownBox nudModPeakleistungStabil;
         private Label lblModMPPStrom;
         private Label lblModLeerlaufspg;
         private Label lblModKurzschlussstrom;
@@ -222,27 +222,27 @@ namespace GenAU_Plus
         private Label lblModZellTechUeberschrift;
         private Label lblModEinheitTK1;
         private Label lblModEinheitTK2;
-        private SMANumericUpDownBox nudModTKLeerC;
-        private SMANumericUpDownBox nudModTKLeermV;
+        private RENMENONumericUpDownBox nudModTKLeerC;
+        private RENMENONumericUpDownBox nudModTKLeermV;
         private ComboBox cmbModHersteller;
         private TextBox tbModTyp;
-        private SMANumericUpDownBox nudModWirkSTC;
+        private RENMENONumericUpDownBox nudModWirkSTC;
 
         #endregion
 
         #region Zu Erfassende Parameter
 
-        private SMANumericUpDownBox nudModMPPSpg;
-        private SMANumericUpDownBox nudModMPPStrom;
-        private SMANumericUpDownBox nudModLeerlaufspg;
-        private SMANumericUpDownBox nudModKurzschlussstrom;
-        private SMANumericUpDownBox nudModTKMPPSpgC;			// #383
-        private SMANumericUpDownBox nudModTKMPPSpgmV;			// #383
-        private SMANumericUpDownBox nudModTKKurzschlussstromC;	// #383
-        private SMANumericUpDownBox nudModTKKurzschlussstrommV;	// #383
-        private SMANumericUpDownBox nudModLaenge;
-        private SMANumericUpDownBox nudModBreite;
-        private SMANumericUpDownBox nudModZulSystemSpg;
+        private RENMENONumericUpDownBox nudModMPPSpg;
+        private RENMENONumericUpDownBox nudModMPPStrom;
+        private RENMENONumericUpDownBox nudModLeerlaufspg;
+        private RENMENONumericUpDownBox nudModKurzschlussstrom;
+        private RENMENONumericUpDownBox nudModTKMPPSpgC;			// #383
+        private RENMENONumericUpDownBox nudModTKMPPSpgmV;			// #383
+        private RENMENONumericUpDownBox nudModTKKurzschlussstromC;	// #383
+        private RENMENONumericUpDownBox nudModTKKurzschlussstrommV;	// #383
+        private RENMENONumericUpDownBox nudModLaenge;
+        private RENMENONumericUpDownBox nudModBreite;
+        private RENMENONumericUpDownBox nudModZulSystemSpg;
 
         private Button btnModAendern;
         private Button btnModDBCheck;
@@ -252,14 +252,14 @@ namespace GenAU_Plus
         private Label lblModHinweis;
         private Label lblModTolEinheit2;
         private Label lblModTolEinheit1;
-        private SMANumericUpDownBox nudModTolMppSpg_P;
-        private SMANumericUpDownBox nudModTolMppSpg_V;
-        private SMANumericUpDownBox nudModTolLlspg_V;
-        private SMANumericUpDownBox nudModTolLlspg_P;
-        private SMANumericUpDownBox nudModTolKurzschl_A;
-        private SMANumericUpDownBox nudModTolKurzschl_P;
-        private SMANumericUpDownBox nudModTolMppStrom_A;
-        private SMANumericUpDownBox nudModTolMppStrom_P;
+        private RENMENONumericUpDownBox nudModTolMppSpg_P;
+        private RENMENONumericUpDownBox nudModTolMppSpg_V;
+        private RENMENONumericUpDownBox nudModTolLlspg_V;
+        private RENMENONumericUpDownBox nudModTolLlspg_P;
+        private RENMENONumericUpDownBox nudModTolKurzschl_A;
+        private RENMENONumericUpDownBox nudModTolKurzschl_P;
+        private RENMENONumericUpDownBox nudModTolMppStrom_A;
+        private RENMENONumericUpDownBox nudModTolMppStrom_P;
         private Label lblModTolEinheit4;
         private Label lblModTolEinheit3;
         private Label lblModTolMppSpg;
@@ -319,14 +319,14 @@ namespace GenAU_Plus
             this.lblModHersteller = new System.Windows.Forms.Label();
             this.lblModTyp = new System.Windows.Forms.Label();
             this.lblModPeakleistung = new System.Windows.Forms.Label();
-            this.nudModPeakleistungStabil = new CalriNix.SMANumericUpDownBox();
+            this.nudModPeakleistungStabil = new CalriNix.RENMENONumericUpDownBox();
             this.lblModMPPSpg = new System.Windows.Forms.Label();
             this.lblModMPPStrom = new System.Windows.Forms.Label();
             this.lblModLeerlaufspg = new System.Windows.Forms.Label();
             this.lblModKurzschlussstrom = new System.Windows.Forms.Label();
             this.lblModSystemspg = new System.Windows.Forms.Label();
             this.lblModWirkSTC = new System.Windows.Forms.Label();
-            this.nudModZulSystemSpg = new CalriNix.SMANumericUpDownBox();
+            this.nudModZulSystemSpg = new CalriNix.RENMENONumericUpDownBox();
             this.lblModTempkoef = new System.Windows.Forms.Label();
             this.lblModTKLeerlaufspg = new System.Windows.Forms.Label();
             this.lblModTKMppSpg = new System.Windows.Forms.Label();
@@ -336,21 +336,21 @@ namespace GenAU_Plus
             this.lblModZellTechUeberschrift = new System.Windows.Forms.Label();
             this.lblModEinheitTK1 = new System.Windows.Forms.Label();
             this.lblModEinheitTK2 = new System.Windows.Forms.Label();
-            this.nudModTKLeerC = new CalriNix.SMANumericUpDownBox();
-            this.nudModTKLeermV = new CalriNix.SMANumericUpDownBox();
+            this.nudModTKLeerC = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModTKLeermV = new CalriNix.RENMENONumericUpDownBox();
             this.cmbModHersteller = new System.Windows.Forms.ComboBox();
             this.tbModTyp = new System.Windows.Forms.TextBox();
-            this.nudModWirkSTC = new CalriNix.SMANumericUpDownBox();
-            this.nudModMPPSpg = new CalriNix.SMANumericUpDownBox();
-            this.nudModMPPStrom = new CalriNix.SMANumericUpDownBox();
-            this.nudModLeerlaufspg = new CalriNix.SMANumericUpDownBox();
-            this.nudModKurzschlussstrom = new CalriNix.SMANumericUpDownBox();
-            this.nudModTKMPPSpgC = new CalriNix.SMANumericUpDownBox();
-            this.nudModTKMPPSpgmV = new CalriNix.SMANumericUpDownBox();
-            this.nudModTKKurzschlussstromC = new CalriNix.SMANumericUpDownBox();
-            this.nudModTKKurzschlussstrommV = new CalriNix.SMANumericUpDownBox();
-            this.nudModLaenge = new CalriNix.SMANumericUpDownBox();
-            this.nudModBreite = new CalriNix.SMANumericUpDownBox();
+            this.nudModWirkSTC = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModMPPSpg = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModMPPStrom = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModLeerlaufspg = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModKurzschlussstrom = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModTKMPPSpgC = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModTKMPPSpgmV = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModTKKurzschlussstromC = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModTKKurzschlussstrommV = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModLaenge = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModBreite = new CalriNix.RENMENONumericUpDownBox();
             this.lblModEinheitTK3 = new System.Windows.Forms.Label();
             this.btnModAendern = new System.Windows.Forms.Button();
             this.btnModDBCheck = new System.Windows.Forms.Button();
@@ -360,14 +360,14 @@ namespace GenAU_Plus
             this.lblModTolLeerlaufspg = new System.Windows.Forms.Label();
             this.lblModTolEinheit2 = new System.Windows.Forms.Label();
             this.lblModTolEinheit1 = new System.Windows.Forms.Label();
-            this.nudModTolMppSpg_P = new CalriNix.SMANumericUpDownBox();
-            this.nudModTolMppSpg_V = new CalriNix.SMANumericUpDownBox();
-            this.nudModTolLlspg_V = new CalriNix.SMANumericUpDownBox();
-            this.nudModTolLlspg_P = new CalriNix.SMANumericUpDownBox();
-            this.nudModTolKurzschl_A = new CalriNix.SMANumericUpDownBox();
-            this.nudModTolKurzschl_P = new CalriNix.SMANumericUpDownBox();
-            this.nudModTolMppStrom_A = new CalriNix.SMANumericUpDownBox();
-            this.nudModTolMppStrom_P = new CalriNix.SMANumericUpDownBox();
+            this.nudModTolMppSpg_P = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModTolMppSpg_V = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModTolLlspg_V = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModTolLlspg_P = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModTolKurzschl_A = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModTolKurzschl_P = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModTolMppStrom_A = new CalriNix.RENMENONumericUpDownBox();
+            this.nudModTolMppStrom_P = new CalriNix.RENMENONumericUpDownBox();
             this.lblModTolEinheit4 = new System.Windows.Forms.Label();
             this.lblModTolEinheit3 = new System.Windows.Forms.Label();
             this.lblModTolKurzschl = new System.Windows.Forms.Label();

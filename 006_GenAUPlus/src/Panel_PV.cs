@@ -91,14 +91,14 @@ namespace GenAU_Plus
         private System.Windows.Forms.ComboBox cmbPVLeistung;
         private System.Windows.Forms.Label lblPVRegion;
         private System.Windows.Forms.ComboBox cmbPVRegion;
-        private CalriNix.SMANumericUpDownBox nudPVTempMin;
+        private CalriNix.RENMENONumericUpDownBox nudPVTempMin;
         private System.Windows.Forms.Label lblPVNeigung;
         private System.Windows.Forms.PictureBox pcbPVNeigung;
         private System.Windows.Forms.CheckBox btnPVDetails;
         private System.Windows.Forms.Label lblPVOrt;
         private System.Windows.Forms.Label lblPVLand;
-        private CalriNix.SMANumericUpDownBox nudPVAzimut;
-        private CalriNix.SMANumericUpDownBox nudPVNeigung;
+        private CalriNix.RENMENONumericUpDownBox nudPVAzimut;
+        private CalriNix.RENMENONumericUpDownBox nudPVNeigung;
         private System.Windows.Forms.CheckBox chbPVNeigung;
         private System.Windows.Forms.CheckBox chbPVAzimut;
         private System.Windows.Forms.Label lblPVModultyp;
@@ -106,10 +106,10 @@ namespace GenAU_Plus
         private System.Windows.Forms.ComboBox cmbPVModulTyp;
         private System.Windows.Forms.ComboBox cmbPVHersteller;
         private System.Windows.Forms.Label lblPVTempArbeit;
-        private CalriNix.SMANumericUpDownBox nudPVTempArbeit;
+        private CalriNix.RENMENONumericUpDownBox nudPVTempArbeit;
         private System.Windows.Forms.Label lblPVTempMax;
         private System.Windows.Forms.Label lblPVTempMin;
-        private CalriNix.SMANumericUpDownBox nudPVTempMax;
+        private CalriNix.RENMENONumericUpDownBox nudPVTempMax;
         private System.Windows.Forms.ComboBox cmbPVStadt;
         private System.Windows.Forms.ComboBox cmbPVLand;
         private System.Windows.Forms.RadioButton rdbPVLeistung;
@@ -125,10 +125,10 @@ namespace GenAU_Plus
         private System.Windows.Forms.Label lblPVTemperatur;
         private System.Windows.Forms.Label lblPVAzimutwinkel;
         private System.Windows.Forms.Label lblPVAnlage;
-        private CalriNix.SMANumericUpDownBox nudPVLeistung;
-        private CalriNix.SMANumericUpDownBox nudPVModule;
-        private CalriNix.SMANumericUpDownBox nudPVLaenge;
-        private CalriNix.SMANumericUpDownBox nudPVBreite;
+        private CalriNix.RENMENONumericUpDownBox nudPVLeistung;
+        private CalriNix.RENMENONumericUpDownBox nudPVModule;
+        private CalriNix.RENMENONumericUpDownBox nudPVLaenge;
+        private CalriNix.RENMENONumericUpDownBox nudPVBreite;
         private System.Windows.Forms.Button btnModNeu;
         private System.Windows.Forms.Button btnModBearb;
         private System.Windows.Forms.CheckBox cbModArchiv;
@@ -651,14 +651,14 @@ namespace GenAU_Plus
         /// </summary>
         private void InitializeComponent()
         {
-            this.nudPVTempMin = new CalriNix.SMANumericUpDownBox();
+            this.nudPVTempMin = new CalriNix.RENMENONumericUpDownBox();
             this.lblPVNeigung = new System.Windows.Forms.Label();
             this.pcbPVNeigung = new System.Windows.Forms.PictureBox();
             this.btnPVDetails = new System.Windows.Forms.CheckBox();
             this.lblPVOrt = new System.Windows.Forms.Label();
             this.lblPVLand = new System.Windows.Forms.Label();
-            this.nudPVAzimut = new CalriNix.SMANumericUpDownBox();
-            this.nudPVNeigung = new CalriNix.SMANumericUpDownBox();
+            this.nudPVAzimut = new CalriNix.RENMENONumericUpDownBox();
+            this.nudPVNeigung = new CalriNix.RENMENONumericUpDownBox();
             this.chbPVNeigung = new System.Windows.Forms.CheckBox();
             this.chbPVAzimut = new System.Windows.Forms.CheckBox();
             this.lblPVModultyp = new System.Windows.Forms.Label();
@@ -666,10 +666,10 @@ namespace GenAU_Plus
             this.cmbPVModulTyp = new System.Windows.Forms.ComboBox();
             this.cmbPVHersteller = new System.Windows.Forms.ComboBox();
             this.lblPVTempArbeit = new System.Windows.Forms.Label();
-            this.nudPVTempArbeit = new CalriNix.SMANumericUpDownBox();
+            this.nudPVTempArbeit = new CalriNix.RENMENONumericUpDownBox();
             this.lblPVTempMax = new System.Windows.Forms.Label();
             this.lblPVTempMin = new System.Windows.Forms.Label();
-            this.nudPVTempMax = new CalriNix.SMANumericUpDownBox();
+            this.nudPVTempMax = new CalriNix.RENMENONumericUpDownBox();
             this.cmbPVStadt = new System.Windows.Forms.ComboBox();
             this.cmbPVLand = new System.Windows.Forms.ComboBox();
             this.rdbPVLeistung = new System.Windows.Forms.RadioButton();
@@ -685,10 +685,10 @@ namespace GenAU_Plus
             this.lblPVTemperatur = new System.Windows.Forms.Label();
             this.lblPVAzimutwinkel = new System.Windows.Forms.Label();
             this.lblPVAnlage = new System.Windows.Forms.Label();
-            this.nudPVLeistung = new CalriNix.SMANumericUpDownBox();
-            this.nudPVModule = new CalriNix.SMANumericUpDownBox();
-            this.nudPVLaenge = new CalriNix.SMANumericUpDownBox();
-            this.nudPVBreite = new CalriNix.SMANumericUpDownBox();
+            this.nudPVLeistung = new CalriNix.RENMENONumericUpDownBox();
+            this.nudPVModule = new CalriNix.RENMENONumericUpDownBox();
+            this.nudPVLaenge = new CalriNix.RENMENONumericUpDownBox();
+            this.nudPVBreite = new CalriNix.RENMENONumericUpDownBox();
             this.btnModNeu = new System.Windows.Forms.Button();
             this.btnModBearb = new System.Windows.Forms.Button();
             this.cbModArchiv = new System.Windows.Forms.CheckBox();

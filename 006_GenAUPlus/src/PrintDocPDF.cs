@@ -21,6 +21,8 @@ namespace GenAU_Plus
         private string _imagePath;
         private string _speicherPfad;
         private string _dateiname;
+        // iTextSharp.LGPLv2.Core flushes but does not close the file on doc.Close(), so it is closed here.
+        private FileStream _pdfStream;
         
         public string m_sApplicationPath;
         
@@ -171,7 +173,7 @@ namespace GenAU_Plus
             try
             {
                 PdfWriter writer =
-                    PdfWriter.GetInstance(doc, new FileStream(_speicherPfad + "\\" + _dateiname, FileMode.Create, FileAccess.Write));
+                    PdfWriter.GetInstance(doc, _pdfStream = new FileStream(Path.Combine(_speicherPfad, _dateiname), FileMode.Create, FileAccess.Write));
 
                 if (writer == null)
                 {   // Fehler !!
@@ -227,6 +229,7 @@ namespace GenAU_Plus
             // Close writes the rest of the PDF and the encryption data. The file is only complete
             // after this call.
             doc.Close();
+            _pdfStream.Close();
 
         }
 
@@ -243,7 +246,7 @@ namespace GenAU_Plus
             try
             {
                 PdfWriter writer =
-                    PdfWriter.GetInstance(doc, new FileStream(_speicherPfad + "\\" + _dateiname, FileMode.Create, FileAccess.Write));
+                    PdfWriter.GetInstance(doc, _pdfStream = new FileStream(Path.Combine(_speicherPfad, _dateiname), FileMode.Create, FileAccess.Write));
                 if (writer == null)
                 {   // Fehler !!
                     throw new NullReferenceException("no PDF-writer for " + _dateiname); 
@@ -304,7 +307,7 @@ namespace GenAU_Plus
 
                 cb.BeginText();
                 cb.SetFontAndSize(bf_fett, FontSize_gross);
-                cb.SetColorFill(iTextSharp.text.Color.BLACK);
+                cb.SetColorFill(iTextSharp.text.BaseColor.Black);
                 cb.ShowTextAligned(Element.ALIGN_LEFT, GenauGlobal.GetText("lblPVTemperaturText"), x_pos[0], y_pos[0] - (zeilenabstand * 6), 0f);
                 cb.SetFontAndSize(bf, FontSize_klein);
                 cb.ShowTextAligned(Element.ALIGN_LEFT, GenData.TempMin,x_pos[0], y_pos[0] - (zeilenabstand * 7), 0f);
@@ -367,7 +370,7 @@ namespace GenAU_Plus
                 string szHilfetxt = GenData.CheckHilfetxt;
                 // The checklist picture file name is built from the image folder, a "d" prefix and
                 // the graphic name. If the file is missing, the picture is left out.
-                string strCheckbild = _imagePath + @"\d" + GenData.CheckGrafik;
+                string strCheckbild = Path.Combine(_imagePath, "d" + GenData.CheckGrafik);
 
                 cb.EndText();
                 // Solar Info
@@ -384,7 +387,7 @@ namespace GenAU_Plus
                 }
 
                 // Hilfetext: erste Zeile als Überschrift, Rest als Spaltentext
-                cb.SetColorFill(iTextSharp.text.Color.BLACK);
+                cb.SetColorFill(iTextSharp.text.BaseColor.Black);
                 // The first line of the help text becomes a white heading inside the picture. The
                 // remaining non-empty lines are joined into the text column.
                 string[] lines = szHilfetxt.Split('\n');
@@ -398,14 +401,14 @@ namespace GenAU_Plus
                 }
                 cb.SetFontAndSize(bf_fett, FontSize_klein);
                 //Weisse Schrift im Kasten als Überschrift
-                cb.SetColorFill(iTextSharp.text.Color.WHITE);
+                cb.SetColorFill(iTextSharp.text.BaseColor.White);
                 cb.BeginText();
                 // White text is only readable on top of the dark box in the picture, so the
                 // picture must be drawn before this text.
                 cb.ShowTextAligned(Element.ALIGN_LEFT, lines[0], 112, 235f, 0f);
                 cb.EndText();
 
-                cb.SetColorFill(iTextSharp.text.Color.BLACK);
+                cb.SetColorFill(iTextSharp.text.BaseColor.Black);
                 ColumnText ct = new ColumnText(cb);
                 int yPos = 250;
                 phrase = new Phrase(szErstinst, new Font(bf, FontSize_klein));
@@ -419,7 +422,7 @@ namespace GenAU_Plus
                 
          
                 cb.BeginText();
-                cb.SetColorFill(iTextSharp.text.Color.BLACK);
+                cb.SetColorFill(iTextSharp.text.BaseColor.Black);
                 cb.SetFontAndSize(bf, FontSize_klein);
                 // The table starts at 690 - 140 = 550 and moves down 13 points per named row. Rows
                 // without a name take no space.
@@ -507,6 +510,7 @@ namespace GenAU_Plus
             }
             
             doc.Close();
+            _pdfStream.Close();
 
         }
 
@@ -607,7 +611,7 @@ namespace GenAU_Plus
                 y_System = new[]{ 343, 446, 474, 484, 586};
                 ColumnText ct = new ColumnText(cb);
                 cb.SetFontAndSize(bf_fett, FontSize_gross);
-                cb.SetColorFill(iTextSharp.text.Color.RED);
+                cb.SetColorFill(iTextSharp.text.BaseColor.Red);
                 Phrase hint = new Phrase(GenData.HinweisErgebnisTxt, new Font(bf_fett, FontSize_gross));
                 ct.SetSimpleColumn((float)x_System[2], (float)(y_System[0] - 30), (float)(x_System[2] + 400), (float)y_System[0], (float)zeilenabstand, Element.ALIGN_CENTER);
                 ct.AddText(hint);
@@ -618,8 +622,8 @@ namespace GenAU_Plus
 
             // The frame images dr0 and dr1 are expected in the given folder. GetInstance throws if
             // a file is missing.
-            iTextSharp.text.Image d_r0 = iTextSharp.text.Image.GetInstance(pfad + @"\dr0");
-            iTextSharp.text.Image d_r1 = iTextSharp.text.Image.GetInstance(pfad + @"\dr1");
+            iTextSharp.text.Image d_r0 = iTextSharp.text.Image.GetInstance(Path.Combine(pfad, "dr0"));
+            iTextSharp.text.Image d_r1 = iTextSharp.text.Image.GetInstance(Path.Combine(pfad, "dr1"));
 
             d_r0.ScalePercent(48f);
             d_r1.ScalePercent(48f);
@@ -644,7 +648,7 @@ namespace GenAU_Plus
             cb.BeginText();
             cb.SetFontAndSize(bf, FontSize_klein);
             // CMYK 0xFF in every channel gives a black fill.
-            cb.SetCMYKColorFill(0xFF, 0xFF, 0xFF, 0xFF);
+            cb.SetCmykColorFill(0xFF, 0xFF, 0xFF, 0xFF);
             // The module temperature text sits 120 points below the heading, shifted 40 points
             // right.
             cb.ShowTextAligned(Element.ALIGN_LEFT, GenData.ModTemp, x_System[1]+ 40, y_System[4] - 120, 0f);
@@ -655,9 +659,9 @@ namespace GenAU_Plus
             cb.SetFontAndSize(bf_fett, FontSize_ueberschriften);
             // CMYK all zero gives a white fill for the heading over the picture. The next line
             // restores black.
-            cb.SetCMYKColorFill(0x00, 0x00, 0x00, 0x00);
+            cb.SetCmykColorFill(0x00, 0x00, 0x00, 0x00);
             cb.ShowTextAligned(Element.ALIGN_LEFT, GenData.TitelSysUeb, x_System[1], y_System[4], 0f);
-            cb.SetCMYKColorFill(0xFF, 0xFF, 0xFF, 0xFF);
+            cb.SetCmykColorFill(0xFF, 0xFF, 0xFF, 0xFF);
 
             cb.EndText();
 
@@ -712,9 +716,9 @@ namespace GenAU_Plus
             int len = GenData.ErgebnisEntries.Length - GenData.ErgebnisEntries.Length/2;
             PdfContentByte cb = writer.DirectContent;
             
-            iTextSharp.text.Image d_r2 = iTextSharp.text.Image.GetInstance(pfad + @"\dr2");
-            iTextSharp.text.Image d_r3 = iTextSharp.text.Image.GetInstance(pfad + @"\dr3");
-            iTextSharp.text.Image d_r4 = iTextSharp.text.Image.GetInstance(pfad + @"\dr4");
+            iTextSharp.text.Image d_r2 = iTextSharp.text.Image.GetInstance(Path.Combine(pfad, "dr2"));
+            iTextSharp.text.Image d_r3 = iTextSharp.text.Image.GetInstance(Path.Combine(pfad, "dr3"));
+            iTextSharp.text.Image d_r4 = iTextSharp.text.Image.GetInstance(Path.Combine(pfad, "dr4"));
 
             d_r2.ScalePercent(48f);
             d_r3.ScalePercent(48f);
@@ -726,9 +730,9 @@ namespace GenAU_Plus
             // Überschrift
             cb.BeginText();
             cb.SetFontAndSize(bf_fett, FontSize_ueberschriften);
-            cb.SetCMYKColorFill(0x00, 0x00, 0x00, 0x00);
+            cb.SetCmykColorFill(0x00, 0x00, 0x00, 0x00);
             cb.ShowTextAligned(Element.ALIGN_LEFT, GenData.TitelTechDat, x_Ergebnisse[0]+x_ErgLinkerRand, y_Ergebnisse[1], 0f);
-            cb.SetCMYKColorFill(0xFF, 0xFF, 0xFF, 0xFF);
+            cb.SetCmykColorFill(0xFF, 0xFF, 0xFF, 0xFF);
 
             // Spalte is 1 while the next row is the first one of its column.
             int Spalte = 1;
@@ -850,7 +854,7 @@ namespace GenAU_Plus
                 return;
             }
 
-            iTextSharp.text.Image d_r5 = iTextSharp.text.Image.GetInstance(pfad + @"\dr5");
+            iTextSharp.text.Image d_r5 = iTextSharp.text.Image.GetInstance(Path.Combine(pfad, "dr5"));
 
             d_r5.ScalePercent(48f);
             d_r5.SetAbsolutePosition(x_System[0], y_Comments[0]);
@@ -858,7 +862,7 @@ namespace GenAU_Plus
           
             PdfContentByte cb = writer.DirectContent;
             cb.BeginText();
-            cb.SetColorFill(iTextSharp.text.Color.BLACK);
+            cb.SetColorFill(iTextSharp.text.BaseColor.Black);
             cb.SetFontAndSize(bf_fett, FontSize_ueberschriften);
             cb.ShowTextAligned(Element.ALIGN_LEFT, GenData.TitelNotizen, x_System[0]+3, y_Comments[1], 0f);
             float width = bf_fett.GetWidthPoint(GenData.TitelNotizen, FontSize_ueberschriften);
@@ -901,19 +905,19 @@ namespace GenAU_Plus
         private void DrawMainFrame( int x_pos, int y_pos, int width_rect, int height_rect, string titel, PdfWriter writer)
         {
             PdfContentByte cb = writer.DirectContent;
-            cb.SetRGBColorFill(238, 238, 238);
-            cb.SetRGBColorStroke(72, 87, 121);
+            cb.SetRgbColorFill(238, 238, 238);
+            cb.SetRgbColorStroke(72, 87, 121);
             // Rounded frame with corner radius 10. The title bar starts 10 points below the top
             // and is 15 points high, so it reaches 5 points above the frame.
             cb.RoundRectangle(x_pos, y_pos, width_rect, height_rect, 10);
             cb.FillStroke();
 
-            cb.SetRGBColorFill(62, 91, 121);
+            cb.SetRgbColorFill(62, 91, 121);
             cb.Rectangle(x_pos, y_pos + height_rect - 10, width_rect, 15);
             cb.FillStroke();
 
             // Ueberschrift
-            cb.SetColorFill(iTextSharp.text.Color.WHITE);
+            cb.SetColorFill(iTextSharp.text.BaseColor.White);
             cb.SetFontAndSize(bf_fett, FontSize_ueberschriften);
             cb.BeginText();
             // The title baseline is 5 points below the top of the frame, inside the title bar.

@@ -42,7 +42,7 @@ namespace GenAU_Plus {
 		private System.Windows.Forms.Label lblVerlustleistgP2;
 		private bool bEingabe;
 		private System.Windows.Forms.CheckBox chbBerechnung;
-		private CalriNix.SMANumericUpDownBox nudLaenge;
+		private CalriNix.RENMENONumericUpDownBox nudLaenge;
 		private System.ComponentModel.Container components;
 
 		public VerkabelungWRPanel (CallBackWerte neueKabelwerte, ImageList imgLED, 
@@ -198,7 +198,7 @@ namespace GenAU_Plus {
 			this.lblVerlustleistgW2 = new System.Windows.Forms.Label();
 			this.lblVerlustleistgP2 = new System.Windows.Forms.Label();
 			this.chbBerechnung = new System.Windows.Forms.CheckBox();
-			this.nudLaenge = new CalriNix.SMANumericUpDownBox();
+			this.nudLaenge = new CalriNix.RENMENONumericUpDownBox();
 			((System.ComponentModel.ISupportInitialize)(this.nudLaenge)).BeginInit();
 			this.SuspendLayout();
 			// 

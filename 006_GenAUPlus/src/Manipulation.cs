@@ -1,0 +1,15 @@
+// The action ids that Panel_Modul_Eingabe hands to GenAuCalcMan.ModulManipulation:
+// 0 adds, 1 changes, 2 deletes a user module.
+namespace CalculateLibMan
+{
+  public enum Manipulation
+  {
+    Speichern,
+    Aendern,
+    Loeschen
+  }
+}
+
+namespace CalculateLib
+{
+}
