@@ -14,7 +14,7 @@ namespace GenAU_Plus
   class GenauGlobal
   {
     // Ressource Manager
-    static ResourceManager rm = new System.Resources.ResourceManager("GenAU_Plus.LocalText", System.Reflection.Assembly.GetCallingAssembly());
+    static ResourceManager rm = new System.Resources.ResourceManager("GenAU_Plus.LocalText", typeof(GenauGlobal).Assembly);
 
     /// <summary>
     /// Name and version are joined with ";" to form the last entry of strVersionen, so a version

@@ -19,12 +19,6 @@ namespace GenAU_Plus.Tests
     {
         static readonly string Bilder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
 
-        // GenauGlobal reads its texts from the assembly that first uses it, as in the program: 006 itself.
-        static GuiTests()
-        {
-            new dlgNutzungInfo(new ToolTip()).Dispose();
-        }
-
         static ImageList Leds()
         {
             ImageList list = new ImageList();
