@@ -59,7 +59,7 @@ namespace GenAU_Plus.Tests
             };
             string[][] names =
             {
-                new[] { "lblPVRegion", "btnModNeu" },
+                new[] { "lblPVStandort", "btnModNeu" },
                 new[] { "btnModSpeichern", "lblModHersteller" },
                 new[] { "btnKat", "headerPnlChecklist0", "CheckList0" },
                 new[] { "headerPnlWRMulti0", "lblWR_MultiHersteller" },
