@@ -446,10 +446,10 @@ namespace GenAU_Plus
       ZeigeSystem();
     }
 
+    // The cabling panels fetch their new values through GetVKWerte after each event.
     void NeueKabel()
     {
       calcMan.BerechneVerkabelung(calcMan.IsVKAuto);
-      pnlVerkabelung.Kabelwerte = calcMan.VKPanelWerte;
     }
     #endregion
 
