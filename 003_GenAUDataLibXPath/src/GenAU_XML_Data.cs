@@ -1442,7 +1442,8 @@ namespace GenAU_DataLibXPath
 					}
 					else if( strName == "Bild" )
 					{
-						wR.Bild = strValue;      
+						// The picture's file name, in the data folder; its readers take it as a path.
+						wR.Bild = m_sDatenPath + strValue;      
 					}
 					else if( strName == "GetrennteEingaenge" )
 					{
