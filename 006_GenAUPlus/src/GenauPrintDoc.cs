@@ -402,7 +402,6 @@ namespace GenAU_Plus
                 }
             }
 
-            int cnt = 0;
             for (int i = 0; i < GenData.ErgebnisEntries.Length; ++i)
             {
                 string strErg = GenData.ErgebnisEntries[i].Name + " : " + GenData.ErgebnisEntries[i].Value;
@@ -431,12 +430,11 @@ namespace GenAU_Plus
                         // nur Name und Value verwenden
                         //
 
-                        GenauDruckText(g, x_Ergebnisse[spalte] + 1, ertr_y + (float)1.0, GenData.ErgebnisEntries[cnt].Name + " :");
-                        GenauDruckText(g, x_Ergebnisse[spalte] + 1 + maxWidth[spalte], ertr_y + (float)1.0, GenData.ErgebnisEntries[cnt].Value);
+                        GenauDruckText(g, x_Ergebnisse[spalte] + 1, ertr_y + (float)1.0, GenData.ErgebnisEntries[i].Name + " :");
+                        GenauDruckText(g, x_Ergebnisse[spalte] + 1 + maxWidth[spalte], ertr_y + (float)1.0, GenData.ErgebnisEntries[i].Value);
                     }
                     j = j - 1;
                     ertr_y += ertr_y_max;
-                    cnt++;
                 }
 
                 // This closes the left table with the footer image, draws the right header, and
