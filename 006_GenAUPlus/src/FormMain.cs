@@ -580,6 +580,19 @@ namespace GenAU_Plus
 
     internal void Druckassistent()
     {
+      using (FormPrintAssistant dlg = new FormPrintAssistant(this))
+        dlg.ShowDialog(this);
+    }
+
+    /// <summary>
+    /// Writes the result, or the checklist, as a PDF file.
+    /// </summary>
+    internal void PdfSchreiben(string datei, bool checkliste)
+    {
+      if (!bErgOK) return;
+      PrintDocPDF pdf = new PrintDocPDF(imagePath, ErstellePrintDaten(true), Path.GetDirectoryName(Path.GetFullPath(datei)), Path.GetFileName(datei));
+      if (checkliste) pdf.PrintChecklistePDF();
+      else pdf.PrintErgebnisPDF();
     }
     #endregion
   }

@@ -200,7 +200,7 @@ namespace GenAU_Plus.Tests
             }
         }
 
-        static string PdfText(string file)
+        internal static string PdfText(string file)
         {
             iTextSharp.text.pdf.PdfReader reader = new iTextSharp.text.pdf.PdfReader(file, System.Text.Encoding.ASCII.GetBytes(GenauGlobal.strPDFpasswort));
             return System.Text.Encoding.GetEncoding(1252).GetString(reader.GetPageContent(1));
