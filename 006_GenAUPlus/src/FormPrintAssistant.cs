@@ -36,41 +36,41 @@ namespace GenAU_Plus
       MaximizeBox = MinimizeBox = false;
       StartPosition = FormStartPosition.CenterParent;
 
-      Control grb = Neu<GroupBox>(this, "grbWerte", 10, 10, 420, 320);
-      lsbQuelle = Neu<ListBox>(grb, "lsbQuelle", 10, 40, 165, 240);
-      Knopf(grb, "btnEinsZiel", ">", 183, 80, 50, delegate { if (lsbQuelle.SelectedIndex >= 0) ziel.Add(quelle[lsbQuelle.SelectedIndex]); Fuelle(); });
-      Knopf(grb, "btnAlleZiel", ">>", 183, 110, 50, delegate { ziel.AddRange(quelle); Fuelle(); });
-      Knopf(grb, "btnEinsQuelle", "<", 183, 160, 50, delegate { if (lsbZielDruck.SelectedIndex >= 0) ziel.RemoveAt(lsbZielDruck.SelectedIndex); Fuelle(); });
-      Knopf(grb, "btnAlleQuelle", "<<", 183, 190, 50, delegate { ziel.Clear(); Fuelle(); });
-      Neu<Label>(grb, "lblWerteDruck", 240, 20, 165, 18);
-      lsbZielDruck = Neu<ListBox>(grb, "lsbZielDruck", 240, 40, 165, 240);
-      Knopf(grb, "btnEintragOben", "^", 240, 285, 80, delegate { Tausche(-1); });
-      Knopf(grb, "btnEintragUnten", "v", 325, 285, 80, delegate { Tausche(1); });
+      Control grb = Neu<GroupBox>(this, "grbWerte", 10, 10, 440, 320);
+      lsbQuelle = Neu<ListBox>(grb, "lsbQuelle", 10, 40, 180, 240);
+      Knopf(grb, "btnEinsZiel", ">", 197, 80, 40, delegate { if (lsbQuelle.SelectedIndex >= 0) ziel.Add(quelle[lsbQuelle.SelectedIndex]); Fuelle(); });
+      Knopf(grb, "btnAlleZiel", ">>", 197, 110, 40, delegate { ziel.AddRange(quelle); Fuelle(); });
+      Knopf(grb, "btnEinsQuelle", "<", 197, 160, 40, delegate { if (lsbZielDruck.SelectedIndex >= 0) ziel.RemoveAt(lsbZielDruck.SelectedIndex); Fuelle(); });
+      Knopf(grb, "btnAlleQuelle", "<<", 197, 190, 40, delegate { ziel.Clear(); Fuelle(); });
+      Neu<Label>(grb, "lblWerteDruck", 244, 20, 186, 18);
+      lsbZielDruck = Neu<ListBox>(grb, "lsbZielDruck", 244, 40, 186, 240);
+      Knopf(grb, "btnEintragOben", "^", 244, 285, 90, delegate { Tausche(-1); });
+      Knopf(grb, "btnEintragUnten", "v", 340, 285, 90, delegate { Tausche(1); });
 
       StructGUI_DruckOutput u = main.userSetting;
-      grb = Neu<GroupBox>(this, "grbAdressInfo", 10, 340, 205, 130);
-      txtAdresse = Feld(grb, "txtAdresse", 10, 20, 185, 100, Vorgabe(u.ClientInfo, "AdresseDefText"));
-      grb = Neu<GroupBox>(this, "grbKommentar", 225, 340, 205, 130);
-      txtKommentar = Feld(grb, "txtKommentar", 10, 20, 185, 100, u.Kommentar ?? GenauGlobal.GetText("KommentarDefText"));
+      grb = Neu<GroupBox>(this, "grbAdressInfo", 10, 340, 215, 130);
+      txtAdresse = Feld(grb, "txtAdresse", 10, 20, 195, 100, Vorgabe(u.ClientInfo, "AdresseDefText"));
+      grb = Neu<GroupBox>(this, "grbKommentar", 235, 340, 215, 130);
+      txtKommentar = Feld(grb, "txtKommentar", 10, 20, 195, 100, u.Kommentar ?? GenauGlobal.GetText("KommentarDefText"));
 
-      grb = Neu<GroupBox>(this, "grbAbsenderInfo", 440, 10, 330, 320);
-      Neu<Label>(grb, "lblBriefkopf", 10, 20, 300, 18);
-      txtBriefkopf = Feld(grb, "txtBriefkopf", 10, 40, 150, 90, Vorgabe(u.UserInfo, "BriefkopfDefText"));
-      txtBriefkopfExtra = Feld(grb, "txtBriefkopfExtra", 170, 40, 150, 90, Vorgabe(u.UserInfoExtra, "BriefkopfExtraDefText"));
+      grb = Neu<GroupBox>(this, "grbAbsenderInfo", 460, 10, 310, 320);
+      Neu<Label>(grb, "lblBriefkopf", 10, 20, 290, 18);
+      txtBriefkopf = Feld(grb, "txtBriefkopf", 10, 40, 140, 90, Vorgabe(u.UserInfo, "BriefkopfDefText"));
+      txtBriefkopfExtra = Feld(grb, "txtBriefkopfExtra", 160, 40, 140, 90, Vorgabe(u.UserInfoExtra, "BriefkopfExtraDefText"));
       Knopf(grb, "btnLogo", "", 10, 140, 100, delegate { WaehleLogo(); });
-      chbLogo = Neu<CheckBox>(grb, "chbLogo", 120, 142, 200, 20);
-      pcbLogo = Neu<PictureBox>(grb, "pcbLogo", 10, 170, 310, 140);
+      chbLogo = Neu<CheckBox>(grb, "chbLogo", 120, 142, 180, 20);
+      pcbLogo = Neu<PictureBox>(grb, "pcbLogo", 10, 170, 290, 140);
       pcbLogo.SizeMode = PictureBoxSizeMode.Zoom;
       pcbLogo.BorderStyle = BorderStyle.FixedSingle;
       ZeigeLogo(u.Logo);
       chbLogo.Checked = !string.IsNullOrEmpty(u.Logo);
 
-      Knopf(this, "btnVorschau", "", 440, 340, 105, delegate { Uebernehmen(); main.Vorschau(); });
-      Knopf(this, "btnDruck", "", 552, 340, 105, delegate { Uebernehmen(); main.Drucken(); });
-      Knopf(this, "btnOK", "", 665, 340, 105, delegate { Uebernehmen(); Close(); });
-      Knopf(this, "btnPDF1", "", 440, 372, 160, delegate { Pdf(false); });
-      Knopf(this, "btnPDF2", "", 610, 372, 160, delegate { Pdf(true); });
-      TextBox info = Feld(this, "tbPDFInfo", 440, 405, 330, 65, "");
+      Knopf(this, "btnVorschau", "", 460, 340, 98, delegate { Uebernehmen(); main.Vorschau(); });
+      Knopf(this, "btnDruck", "", 566, 340, 98, delegate { Uebernehmen(); main.Drucken(); });
+      Knopf(this, "btnOK", "", 672, 340, 98, delegate { Uebernehmen(); Close(); });
+      Knopf(this, "btnPDF1", "", 460, 372, 150, delegate { Pdf(false); });
+      Knopf(this, "btnPDF2", "", 620, 372, 150, delegate { Pdf(true); });
+      TextBox info = Feld(this, "tbPDFInfo", 460, 405, 310, 65, "");
       info.ReadOnly = true;
       info.BorderStyle = BorderStyle.None;
       info.BackColor = BackColor;
@@ -164,7 +164,7 @@ namespace GenAU_Plus
     /// <summary>
     /// Hands the chosen rows and the printout's texts and logo to the main form.
     /// </summary>
-    internal void Uebernehmen()
+    void Uebernehmen()
     {
       main.ergebnisTexte = ziel.ToArray();
       StructGUI_DruckOutput u = main.userSetting;
