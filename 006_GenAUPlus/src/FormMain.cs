@@ -372,7 +372,9 @@ namespace GenAU_Plus
       if (view == "pnlWRChecklist")
       {
         pnlCheckliste.PanelToolTip = tp;
+        SetzeModulGrenzen(true);
         pnlCheckliste.ChecklistenWerte = calcMan.GUIErgebnisse(false);
+        SetzeModulGrenzen(false);
       }
       else if (view == "pnlWRMulti")
       {
@@ -439,11 +441,23 @@ namespace GenAU_Plus
 
     void NeueCheckliste()
     {
+      SetzeModulGrenzen(true);
       pnlCheckliste.AnzeigeChecklist(calcMan.GUIErgebnisse(false));
-      StructGUI_DruckWerte dw = calcMan.DruckWerte;
-      for (int i = 0; i < calcMan.AnzMultiEingaenge; i++)
-        pnlCheckliste.SetzteModuleMinMax(i, dw.AnzahlModuleProStringMin, dw.AnzahlModuleProStringMax);
+      SetzeModulGrenzen(false);
       ZeigeSystem();
+    }
+
+    /// <summary>
+    /// The modules-per-string spinners are opened to their full range before new values are
+    /// shown (the new design's counts may lie outside the old limits), then narrowed to the
+    /// allowed range of the new design.
+    /// </summary>
+    void SetzeModulGrenzen(bool frei)
+    {
+      StructGUI_DruckWerte dw = calcMan.DruckWerte;
+      bool grenzen = !frei && calcMan.IsWR && dw.AnzahlModuleProStringMax >= dw.AnzahlModuleProStringMin;
+      for (int i = 0; i < 3; i++)
+        pnlCheckliste.SetzteModuleMinMax(i, grenzen ? dw.AnzahlModuleProStringMin : 0, grenzen ? dw.AnzahlModuleProStringMax : 10000);
     }
 
     // The cabling panels fetch their new values through GetVKWerte after each event.

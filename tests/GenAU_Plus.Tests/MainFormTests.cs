@@ -86,6 +86,20 @@ namespace GenAU_Plus.Tests
         }
     
         [Fact]
+        public void InverterSwitch_MultiInputAndBack_ShowsEachInvertersLayout()
+        {
+            Design("Mitteleuropa", "Deutschland", "Kassel");
+            Select(form.pnlCheckliste, "cmbWRAuswahl", "Wandelwerk WW 10000 TL3");
+            Assert.True(form.calcMan.IsMultiString);
+            form.ZeigeWR("pnlWRMulti");
+            Assert.True(form.pnlMulti.Visible);
+            form.ZeigeWR("pnlWRChecklist");
+            Select(form.pnlCheckliste, "cmbWRAuswahl", "Wandelwerk WW 3000");
+            Assert.False(form.calcMan.IsMultiString);
+            Assert.Equal(20, form.calcMan.GUIErgebnisse(false).GetSingleWerte(ErgWertGUI.AnzahPVModule));
+        }
+
+        [Fact]
         public void ChecklistSpinners_ChangeTheStringLayout()
         {
             Design("Mitteleuropa", "Deutschland", "Kassel");
