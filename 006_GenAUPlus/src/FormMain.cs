@@ -396,8 +396,9 @@ namespace GenAU_Plus
     void ZeigeSystem()
     {
       lblSystemBox.Visible = lblSystem.Visible = step == 1 && !pnlCheckliste.MultiSiteShow && calcMan.IsWR;
-      if (lblSystemBox.Visible)
-        lblSystemBox.Text = string.Join("\n", ErstellePrintDaten(false).strSystemUebersicht);
+      if (!lblSystemBox.Visible) return;
+      calcMan.BerechneSystemuebersicht();
+      lblSystemBox.Text = string.Join("\n", ErstellePrintDaten(false).strSystemUebersicht);
     }
 
     void ZeigeModulEditor(bool bearbeiten)
