@@ -126,13 +126,18 @@ namespace GenAU_Plus
             set { GenData = value; }
         }
 
+        const float MmProZoll = 25.4f;
+
         protected override void OnPrintPage(PrintPageEventArgs e)
         {
             Graphics g = e.Graphics;
 
             // All layout constants in this class are millimetres from the page origin, and they
             // depend on this unit.
-            g.PageUnit = GraphicsUnit.Millimeter;     // bestimmt Maß in mm
+            // Millimetres through the world transform rather than PageUnit: Mono's libgdiplus
+            // leaves text positions unscaled under a page unit of millimetres.
+            g.PageUnit = GraphicsUnit.Pixel;
+            g.ScaleTransform(g.DpiX / MmProZoll, g.DpiY / MmProZoll);
             Rectangle r = e.PageBounds;
 
             // PageBounds comes in hundredths of an inch. Multiplying by 10 gives thousandths so
@@ -178,10 +183,11 @@ namespace GenAU_Plus
         protected override void OnBeginPrint(PrintEventArgs e)
         {
             DefaultPageSettings.Landscape = false;
-            textFont = new Font(schriftart, ptTextFont, GraphicsUnit.Point);
-            textFontKlein = new Font(schriftart, ptTextFont - 3, GraphicsUnit.Point);
-            titelFont = new Font(schriftart, ptTitelFont, GraphicsUnit.Point);
-            titelFontFett = new Font(schriftart, ptTitelFont, FontStyle.Bold, GraphicsUnit.Point);
+            // Sizes in points, given in the world unit (mm) that OnPrintPage sets.
+            textFont = new Font(schriftart, ptTextFont * MmProZoll / 72, GraphicsUnit.World);
+            textFontKlein = new Font(schriftart, (ptTextFont - 3) * MmProZoll / 72, GraphicsUnit.World);
+            titelFont = new Font(schriftart, ptTitelFont * MmProZoll / 72, GraphicsUnit.World);
+            titelFontFett = new Font(schriftart, ptTitelFont * MmProZoll / 72, FontStyle.Bold, GraphicsUnit.World);
             p = new Pen(lienen_farbe, linienbr);
         }
 
@@ -609,7 +615,7 @@ namespace GenAU_Plus
                 if (System.IO.File.Exists(strImageName))
                 {
                     ig = Image.FromFile(strImageName);
-                    g.DrawImage(ig, new PointF(x_img, y_img));
+                    GenauDruckImage(g, x_img, y_img, ig);
                 }
         }
 
@@ -622,8 +628,9 @@ namespace GenAU_Plus
         /// <param name="image">die zu druckende Grafik</param>
         private void GenauDruckImage(Graphics g, float x_img, float y_img, Image image)
         {
+            // Drawn at its physical size, in mm.
             if (image != null)
-                g.DrawImage(image, new PointF(x_img, y_img));
+                g.DrawImage(image, x_img, y_img, image.Width * MmProZoll / image.HorizontalResolution, image.Height * MmProZoll / image.VerticalResolution);
         }
         #endregion
     }
