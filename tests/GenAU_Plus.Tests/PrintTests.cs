@@ -95,6 +95,12 @@ namespace GenAU_Plus.Tests
             Bitmap bild = new Vorschau(main.ErstellePrintDaten(true)).Seite();
             // the signature line, 26 mm above the page bottom
             Assert.NotEqual(Color.White.ToArgb(), bild.GetPixel(500, (int)((297 - 26) / 25.4 * 100)).ToArgb());
+            // the result rows' text, 180 mm to 230 mm down the page
+            int dunkel = 0;
+            for (int y = 710; y < 900; y += 2)
+                for (int x = 80; x < 400; x += 2)
+                    if (bild.GetPixel(x, y).GetBrightness() < 0.3) dunkel++;
+            Assert.True(dunkel > 100);
         }
 
         [Fact]
