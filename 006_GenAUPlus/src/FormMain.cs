@@ -276,11 +276,10 @@ namespace GenAU_Plus
 
     internal void Sprache(string kultur)
     {
-      StructGUI_PV pv = calcMan.PVPanelWerte;
       Thread.CurrentThread.CurrentUICulture = new CultureInfo(kultur);
       calcMan.IsDeutsch = IsDeutsch;
       calcMan.GetWetterDBInfo();
-      pv = calcMan.PVPanelWerte;
+      StructGUI_PV pv = calcMan.PVPanelWerte;
       pnlPV.SpezielleSprachumschaltung(calcMan.GetRegion(), pv.Region, calcMan.GetLandByRegion(pv.Region), pv.Land,
         calcMan.GetStandortByLand(pv.Land), pv.Stadt);
       pnlCheckliste.SpezielleSprachumschaltung();
@@ -518,12 +517,9 @@ namespace GenAU_Plus
         MessageBox.Show(this, string.Join("\n", valuesFromFile), Text);
       projektDatei = datei;
       bErgOK = false;
+      // Showing the checklist once tells whether the opened design may show results.
+      if (calcMan.IsWR) ZeigeSchritt(1);
       ZeigeSchritt(0);
-      if (calcMan.IsWR)
-      {
-        ZeigeSchritt(1);
-        ZeigeSchritt(0);
-      }
     }
 
     internal bool Speichern(bool unter)
