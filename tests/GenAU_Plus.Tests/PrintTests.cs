@@ -63,6 +63,7 @@ namespace GenAU_Plus.Tests
             }
             Assert.InRange(ertrag, 500, 1500);
             Assert.Contains("(" + ertrag.ToString("0") + " kWh/kWp)", ergebnis);
+            Assert.Contains(" V / 50 Hz)", ergebnis);
             Assert.Contains("(" + GenauGlobal.GetText("PrintChecklistText") + ")", checkliste);
         }
 
@@ -93,8 +94,9 @@ namespace GenAU_Plus.Tests
         public void Preview_DrawsTheResultPage()
         {
             Bitmap bild = new Vorschau(main.ErstellePrintDaten(true)).Seite();
-            // the signature line, 26 mm above the page bottom
-            Assert.NotEqual(Color.White.ToArgb(), bild.GetPixel(500, (int)((297 - 26) / 25.4 * 100)).ToArgb());
+            // the signature line, 26 mm above the page bottom: a 60 mm row of ink from x = 117 mm,
+            // looked for in a band of rows from 265 mm to 276 mm
+            Assert.Contains(Enumerable.Range(1043, 42), y => Enumerable.Range(470, 220).Count(x => bild.GetPixel(x, y).ToArgb() != Color.White.ToArgb()) > 200);
             // the result rows' text, 180 mm to 230 mm down the page
             int dunkel = 0;
             for (int y = 710; y < 900; y += 2)
