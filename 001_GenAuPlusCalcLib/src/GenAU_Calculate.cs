@@ -225,14 +225,16 @@ namespace GenAuPlusCalcLib
 
         /// <summary>
         /// String checks per input (help_Function_6, picture by GetPictureNumber), then the system:
-        /// generator area, module count against the requested one, nominal power and the nominal
-        /// power ratio (inverter AC rating over PV rating, %) against the site's range. The overall
+        /// generator area, module count against the requested one, nominal power, each input's share
+        /// of it (%) and the nominal power ratio (inverter AC rating over PV rating, %) against the
+        /// site's range. The overall
         /// picture is the first that makes the design invalid, else the first that is not 1.
         /// </summary>
         public void calc_Function_6()
         {
             double anzWR = S_Ergebnis.AnzahlDerWechselrichter;
             double pv = 0, module = 0, flaeche = 0;
+            double[] pEingang = new double[Eingaenge];
             S_Ergebnis.Figure_output = 1;
             S_Ergebnis.maxDCVoltageWR_Text = 0;
             for (int i = 0; i < Eingaenge; i++)
@@ -258,9 +260,11 @@ namespace GenAuPlusCalcLib
                 if (S_Ergebnis.Figure_output == 1 || (Gueltig(S_Ergebnis.Figure_output) && !Gueltig(e.Figure_output))) S_Ergebnis.Figure_output = e.Figure_output;
                 S_Ergebnis.maxDCVoltageWR_Text = Math.Max(S_Ergebnis.maxDCVoltageWR_Text, text);
                 module += e.AnzahlStrings_berechnet * e.AnzahlModuleproString_berechnet;
-                pv += e.AnzahlStrings_berechnet * e.AnzahlModuleproString_berechnet * S_Mod[i].Nennleistung;
+                pEingang[i] = e.AnzahlStrings_berechnet * e.AnzahlModuleproString_berechnet * S_Mod[i].Nennleistung;
+                pv += pEingang[i];
                 flaeche += e.PVGenArea;
             }
+            for (int i = 0; i < Eingaenge; i++) S_Ergebnis.Multi[i].LoadingRatio_Input = pv > 0 ? pEingang[i] / pv * 100 : 0;
             S_Ergebnis.Figure_output_Check = !Gueltig(S_Ergebnis.Figure_output) ? Check.CHECK_NOK : S_Ergebnis.Figure_output == 1 ? Check.CHECK_OK : Check.CHECK_HINT;
             S_Ergebnis.GesamtPVGenArea = flaeche * anzWR;
             S_Ergebnis.AnzahPVModulen_berechnet = module * anzWR;
@@ -337,7 +341,7 @@ namespace GenAuPlusCalcLib
             double pNenn = S_WR.AcNennLeistung;
             double pAcMax = S_Ergebnis.WR_Max_ACPower * 1000;
             double pDCNenn = 0, eSoll = 0, eDC = 0, eWR = 0, eBegrenzt = 0, eAC = 0;
-            double[] anzahl = new double[n], eEingang = new double[n];
+            double[] anzahl = new double[n];
             for (int i = 0; i < n; i++)
             {
                 if (!S_Mod[i].Modul_InDB) continue;
@@ -353,9 +357,7 @@ namespace GenAuPlusCalcLib
                 for (int i = 0; i < n; i++)
                 {
                     if (anzahl[i] == 0) continue;
-                    double p = S_MultiRadCalc[i].V_MPP[t] * S_MultiRadCalc[i].I_MPP[t] * anzahl[i];
-                    eEingang[i] += p * dt;
-                    pdc += p;
+                    pdc += S_MultiRadCalc[i].V_MPP[t] * S_MultiRadCalc[i].I_MPP[t] * anzahl[i];
                 }
                 if (S_Kabel[0].DC_include) pdc -= S_Ergebnis.PP_Loss_DC / 100 * pdc * pdc / pDCNenn;
                 double x = pdc / pNenn;
@@ -378,7 +380,6 @@ namespace GenAuPlusCalcLib
             S_Ergebnis.PerformanceRatio = eSoll > 0 ? Math.Max(0, eAC) / eSoll * 100 : 0;
             S_Ergebnis.WR_Nutzungsgrad = eDC > 0 ? eWR / eDC * 100 : 0;
             S_Ergebnis.Energienutzungsfaktor = eWR > 0 ? eBegrenzt / eWR * 100 : 0;
-            for (int i = 0; i < n; i++) S_Ergebnis.Multi[i].LoadingRatio_Input = eEingang.Sum() > 0 ? eEingang[i] / eEingang.Sum() * 100 : 0;
         }
 
         /// <summary>

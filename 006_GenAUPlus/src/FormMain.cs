@@ -154,7 +154,7 @@ namespace GenAU_Plus
       pnlModEing = new Panel_Modul_Eingabe(calcMan.GetModulHersteller(1, GenauGlobal.strUser), calcMan.GetModulMaterial(),
         delegate(object s) { calcMan.ModuleSpeichern(s); savedModule = (StructGUI_User_Module)s; },
         delegate(object s) { calcMan.ModuleAendern(s); savedModule = (StructGUI_User_Module)s; },
-        delegate(object s) { calcMan.ModuleLoeschen(s); savedModule = new StructGUI_User_Module(); });
+        delegate(object s) { calcMan.ModuleLoeschen(s); calcMan.ResetModule(); savedModule = new StructGUI_User_Module(); });
       pnlModEing.Location = GenauGlobal.Pos_Panels;
       pnlModEing.Image_Path = imagePath;
       pnlModEing.Visible = false;
@@ -486,6 +486,7 @@ namespace GenAU_Plus
     {
       if (!FrageSpeichern()) return;
       calcMan.ResetAll();
+      calcMan.LeseModPara(GenauGlobal.strDuennschichtmodule);
       projektDatei = null;
       userSetting = new StructGUI_DruckOutput();
       ergebnisTexte = null;
@@ -510,6 +511,7 @@ namespace GenAU_Plus
         bool import = GenauGlobal.ImportFromV102(header);
         if (!import && !GenauGlobal.ImportFromV1x(header)) throw new InvalidDataException(header);
         calcMan.ResetAll();
+        calcMan.LeseModPara(GenauGlobal.strDuennschichtmodule);
         calcMan.ProjektOeffnen(reader, GenauGlobal.strUser, GenauGlobal.strDuennschichtmodule, import,
           out userSetting, out ergebnisTexte, out valuesFromFile);
       }

@@ -187,7 +187,7 @@ namespace GenAU_Plus.Tests
         }
 
         [Fact]
-        public void MultiString_SplitsModulesOverInputs_AndSharesTheYield()
+        public void MultiString_SplitsModulesOverInputs_AndSharesThePower()
         {
             GenAU_Calculate c = Anlage(1075);
             c.S_WR.KategorieCode |= 4;
@@ -198,9 +198,9 @@ namespace GenAU_Plus.Tests
 
             c.S_Mod[1] = c.S_Mod[0];   // as CopyMultiString does
             c.S_Mod[1].Azimut = -90;
-            Rechne(c);
+            Auslege(c);   // the design alone gives each input its share of the PV power
             Assert.Equal(5, c.S_Ergebnis.NennleistungPV, 9);
-            Assert.InRange(c.S_Ergebnis.Multi[1].LoadingRatio_Input, 30, 50);
+            Assert.Equal(50, c.S_Ergebnis.Multi[1].LoadingRatio_Input, 9);
             Assert.Equal(100, c.S_Ergebnis.Multi[0].LoadingRatio_Input + c.S_Ergebnis.Multi[1].LoadingRatio_Input, 9);
         }
 

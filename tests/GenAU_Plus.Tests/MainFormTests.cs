@@ -56,17 +56,18 @@ namespace GenAU_Plus.Tests
         }
 
         // Site, module, size and inverter chosen as a user does; returns the checklist.
-        void Design(string region, string land, string stadt)
+        void Design(string region, string land, string stadt, string hersteller = "Quarzfeld Solar", string modul = "QF-250P60",
+            int anzahl = 20, string wr = "Wandelwerk WW 3000")
         {
             Select(form.pnlPV, "cmbPVRegion", region);
             Select(form.pnlPV, "cmbPVLand", land);
             Select(form.pnlPV, "cmbPVStadt", stadt);
-            Select(form.pnlPV, "cmbPVHersteller", "Quarzfeld Solar");
-            Select(form.pnlPV, "cmbPVModulTyp", "QF-250P60");
+            Select(form.pnlPV, "cmbPVHersteller", hersteller);
+            Select(form.pnlPV, "cmbPVModulTyp", modul);
             Find<RadioButton>(form.pnlPV, "rdbPVModule").Checked = true;
-            Find<NumericUpDown>(form.pnlPV, "nudPVModule").Value = 20;
+            Find<NumericUpDown>(form.pnlPV, "nudPVModule").Value = anzahl;
             form.ZeigeSchritt(1);
-            Select(form.pnlCheckliste, "cmbWRAuswahl", "Wandelwerk WW 3000");
+            Select(form.pnlCheckliste, "cmbWRAuswahl", wr);
         }
 
         [Fact]
@@ -84,6 +85,16 @@ namespace GenAU_Plus.Tests
             Struct_GUI_Ergebnisse erg = form.calcMan.GUIErgebnisse(true);
             Assert.InRange(erg.GetSingleWerte(ErgWertGUI.Energieertrag), 900, 1100);
         }
+
+        [Fact]
+        public void NewProject_ThinFilmModule_GivesResults()
+        {
+            form.Neu();
+            Design("Mitteleuropa", "Deutschland", "Kassel", "Lamivolt", "LV-CT85", 40, "Wandelwerk WW 10000 TL3");
+            form.ZeigeSchritt(2);
+            Assert.Equal(2, form.step);
+            Assert.True(form.calcMan.GUIErgebnisse(true).GetSingleWerte(ErgWertGUI.Energieertrag) > 0);
+        }
     
         [Fact]
         public void InverterSwitch_MultiInputAndBack_ShowsEachInvertersLayout()
@@ -91,6 +102,9 @@ namespace GenAU_Plus.Tests
             Design("Mitteleuropa", "Deutschland", "Kassel");
             Select(form.pnlCheckliste, "cmbWRAuswahl", "Wandelwerk WW 10000 TL3");
             Assert.True(form.calcMan.IsMultiString);
+            Struct_GUI_Ergebnisse check = form.calcMan.GUIErgebnisse(false);
+            Assert.InRange(check.GetMultiWerte(ErgWertGUI.Leistungsanteil, 0), 1, 99);
+            Assert.Equal(100, check.GetMultiWerte(ErgWertGUI.Leistungsanteil, 0) + check.GetMultiWerte(ErgWertGUI.Leistungsanteil, 1), 6);
             form.ZeigeWR("pnlWRMulti");
             Assert.True(form.pnlMulti.Visible);
             form.ZeigeWR("pnlWRChecklist");
@@ -164,8 +178,7 @@ namespace GenAU_Plus.Tests
             Assert.Equal("Central Europe", region.Text);
         }
 
-        [Fact]
-        public void UserModule_SavedInTheEditor_AppearsInTheManufacturerList()
+        void SpeichereEigenesModul()
         {
             Design("Mitteleuropa", "Deutschland", "Kassel");
             form.ZeigeSchritt(0);
@@ -180,11 +193,36 @@ namespace GenAU_Plus.Tests
             foreach (var (name, wert) in datenblatt)
                 Find<NumericUpDown>(form.pnlModEing, name).Value = wert;
             Find<Button>(form.pnlModEing, "btnModSpeichern").PerformClick();
+        }
 
+        [Fact]
+        public void UserModule_SavedInTheEditor_AppearsInTheManufacturerList()
+        {
+            SpeichereEigenesModul();
             Assert.True(form.pnlPV.Visible, "pv");
             ComboBox hersteller = Find<ComboBox>(form.pnlPV, "cmbPVHersteller");
             Assert.Contains("Eigenbau" + GenauGlobal.strUser, hersteller.Items.Cast<object>().Select(o => o.ToString()));
             Assert.Equal("EB-240", form.pnlPV.Modultyp);
+        }
+
+        [Fact]
+        public void Manual_LiesWhereTheHelpMenuOpensIt()
+        {
+            string datei = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, GenauGlobal.strHandbuchPfad, GenauGlobal.strHandbuchFile);
+            Assert.StartsWith("%PDF-", File.ReadAllText(datei));
+        }
+
+        [Fact]
+        public void UserModule_Deleted_LeavesTheDesignWithoutIt()
+        {
+            SpeichereEigenesModul();
+            Find<ComboBox>(form.pnlPV, "cmbPVModulTyp").SelectedIndex = 0;
+            Select(form.pnlPV, "cmbPVModulTyp", "EB-240");
+            Find<Button>(form.pnlPV, "btnModBearb").PerformClick();
+            Find<Button>(form.pnlModEing, "btnModLoeschen").PerformClick();
+            Assert.True(form.pnlPV.Visible, "pv");
+            Assert.DoesNotContain("Eigenbau" + GenauGlobal.strUser, Find<ComboBox>(form.pnlPV, "cmbPVHersteller").Items.Cast<object>().Select(o => o.ToString()));
+            Assert.Null(form.calcMan.PVPanelWerte.Modulbezeichnung);
         }
     }
 }
