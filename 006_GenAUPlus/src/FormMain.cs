@@ -203,9 +203,12 @@ namespace GenAU_Plus
     void ErstellePanelPV()
     {
       if (pnlPV != null) { Controls.Remove(pnlPV); pnlPV.Dispose(); }
+      StructGUI_PV pv = calcMan.PVPanelWerte;
       pnlPV = new Panel_PV(calcMan.GetRegion(), calcMan.GetModulHersteller(0, GenauGlobal.strUser),
         calcMan.GetLandByRegion, calcMan.GetStandortByLand, calcMan.GetNeigungCB, calcMan.GetAzimutByOrtAsObject,
         calcMan.GetModulTypByHersteller, calcMan.GetModulInfo);
+      // GetRegion forgets the chosen region and country; the site stays chosen, as in Sprache.
+      if (pv.Land != null) { calcMan.GetLandByRegion(pv.Region); calcMan.GetStandortByLand(pv.Land); }
       pnlPV.Location = GenauGlobal.Pos_Panels;
       pnlPV.PV_Neigungswinkel = imagePath + GenauGlobal.strImageNeigung;
       pnlPV.PV_Azimut = imagePath + GenauGlobal.strImageKompass;

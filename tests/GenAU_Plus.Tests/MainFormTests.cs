@@ -203,6 +203,7 @@ namespace GenAU_Plus.Tests
             ComboBox hersteller = Find<ComboBox>(form.pnlPV, "cmbPVHersteller");
             Assert.Contains("Eigenbau" + GenauGlobal.strUser, hersteller.Items.Cast<object>().Select(o => o.ToString()));
             Assert.Equal("EB-240", form.pnlPV.Modultyp);
+            Assert.True(form.pnlPV.PflichtfelderOK, "the site stays chosen");
         }
 
         [Fact]
