@@ -227,8 +227,8 @@ namespace GenAuPlusCalcLib
         /// String checks per input (help_Function_6, picture by GetPictureNumber), then the system:
         /// generator area, module count against the requested one, nominal power, each input's share
         /// of it (%) and the nominal power ratio (inverter AC rating over PV rating, %) against the
-        /// site's range. The overall
-        /// picture is the first that makes the design invalid, else the first that is not 1.
+        /// site's range. The overall picture is the first that makes the design invalid, else the
+        /// first that is not 1.
         /// </summary>
         public void calc_Function_6()
         {
