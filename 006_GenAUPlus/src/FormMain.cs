@@ -490,6 +490,9 @@ namespace GenAU_Plus
       if (!FrageSpeichern()) return;
       calcMan.ResetAll();
       calcMan.LeseModPara(GenauGlobal.strDuennschichtmodule);
+      // The site lists start again from the fresh manager, as after a module save.
+      ErstellePanelPV();
+      GenauGlobal.SetControlText(pnlPV);
       projektDatei = null;
       userSetting = new StructGUI_DruckOutput();
       ergebnisTexte = null;

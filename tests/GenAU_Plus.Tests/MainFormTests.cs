@@ -89,8 +89,14 @@ namespace GenAU_Plus.Tests
         [Fact]
         public void NewProject_ThinFilmModule_GivesResults()
         {
+            Design("Mitteleuropa", "Deutschland", "Kassel");
+            form.calcMan.NeueWerte = false;
             form.Neu();
+            Assert.Equal(0, Find<ComboBox>(form.pnlPV, "cmbPVRegion").SelectedIndex);
+            Assert.Empty(Find<ComboBox>(form.pnlPV, "cmbPVLand").Items);
             Design("Mitteleuropa", "Deutschland", "Kassel", "Lamivolt", "LV-CT85", 40, "Wandelwerk WW 10000 TL3");
+            // About 294 % nominal power ratio: the note names the inverter too large.
+            Assert.Contains("zu groß", form.calcMan.GUIErgebnisse(false).GetHilfeText());
             form.ZeigeSchritt(2);
             Assert.Equal(2, form.step);
             Assert.True(form.calcMan.GUIErgebnisse(true).GetSingleWerte(ErgWertGUI.Energieertrag) > 0);
