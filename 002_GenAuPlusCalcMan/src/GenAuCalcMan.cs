@@ -2109,8 +2109,8 @@ namespace GenAuPlusCalcMan
 				valuesFromFile = new String[2+(2*zahl)];
 				valuesFromFile[0] = this.GenCalc.S_Wetter.Land;
 				valuesFromFile[1] = this.GenCalc.S_Wetter.Stadt;
-				// At this point only module 0 has been read. The entries for later inputs hold the
-				// values from before the load.
+				// At this point only module 0 has been read. The entries for later inputs are
+				// written as they are read below.
 				for(int i = 0; i < zahl; i++)
 				{
 					valuesFromFile[2*(i+1)] = this.GenCalc.S_Mod[i].Hersteller;
@@ -2123,6 +2123,8 @@ namespace GenAuPlusCalcMan
 					{
 						this.GenCalc.S_Mod[i].Hersteller		= reader.ReadString();
 						this.GenCalc.S_Mod[i].Modulbezeichnung	= reader.ReadString();
+						valuesFromFile[2*(i+1)] = this.GenCalc.S_Mod[i].Hersteller;
+						valuesFromFile[2*(i+1)+1] = this.GenCalc.S_Mod[i].Modulbezeichnung;
 						this.GenCalc.S_Mod[i].Azimut				= reader.ReadDouble();
 						this.GenCalc.S_Mod[i].Neigung			= reader.ReadDouble();
 						this.GenCalc.S_Mod[i].Nachfuehrung		= reader.ReadBoolean();
@@ -2750,8 +2752,8 @@ namespace GenAuPlusCalcMan
 						{
 							// Blocks the caller until the weather thread clears
 							// WaitForReadWeather, polling every 100 ms, so calc_Function_0 never
-							// runs on half-loaded weather data. The flag is set only inside the
-							// thread, so a thread that has not started yet is not waited for.
+							// runs on half-loaded weather data. The flag is set before the
+							// thread starts, so a thread that has not run yet is waited for too.
 							while(this.WaitForReadWeather)
 							{
 								System.Threading.Thread.Sleep(100);
@@ -2964,9 +2966,9 @@ namespace GenAuPlusCalcMan
 
 		private void CreateAndStartReadWeatherThread()
 		{
-			// The flag is cleared here and set again only when DoReadWeatherReading starts, so
-			// between Start and that first line a caller sees no read in progress.
-			this.WaitForReadWeather = false;
+			// The flag is set before Start, so a caller waits for the read even before the thread
+			// has run its first line.
+			this.WaitForReadWeather = true;
 			
 			System.Threading.ThreadStart threadStart = new System.Threading.ThreadStart(DoReadWeatherReading);
 			

@@ -62,6 +62,7 @@ namespace CalriNix {
 			} catch {
 				// Ignore Bad Values
 			}
+			base.OnTextChanged(e);
 		}
 	
 		/// <summary>

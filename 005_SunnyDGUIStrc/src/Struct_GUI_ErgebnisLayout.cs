@@ -85,15 +85,15 @@ namespace SunnyD_GUI_Strc {
         [XmlIgnore()]
         public static CallBackUebersetzung Translator;
         /// <summary>
-        /// Each of the three text tables has one entry per ErgWertGUI value below MAX, 27 in all.
+        /// Each of the three text tables has one entry per ErgWertGUI value below MAX, 28 in all.
         /// An entry of -1 means "no text", and the name is used instead.
         /// </summary>
         [XmlIgnore()]
-        public static int[] ChecklistTexteIndex = { 0, 1, 2, 3, 4, 5, 6, 7, -1, -1, -1, -1, -1, -1, 20, 8, 9, 10, 11, 12, MULTI_MAX, 14, SINGLE_MAX, 16, 17, 18, 19 };
+        public static int[] ChecklistTexteIndex = { 0, 1, 2, 3, 4, 5, 6, 7, -1, -1, -1, -1, -1, -1, 20, 8, 9, 10, 11, 12, MULTI_MAX, 14, SINGLE_MAX, 16, 17, 18, 19, -1 };
         [XmlIgnore()]
-        public static int[] ErgebnisTexteIndex = { 0, 2, 3, 4, 5, -1, 1, 7, 6, 8, 9, 10, 11, 12, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
+        public static int[] ErgebnisTexteIndex = { 0, 2, 3, 4, 5, -1, 1, 7, 6, 8, 9, 10, 11, 12, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
         [XmlIgnore()]
-        public static int[] BlindleistungTexteIndex = { 0, 2, 3, MULTI_MAX, 14, -1, 1, 7, 6, 8, 9, 10, 11, 12, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
+        public static int[] BlindleistungTexteIndex = { 0, 2, 3, MULTI_MAX, 14, -1, 1, 7, 6, 8, 9, 10, 11, 12, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
         /// <summary>
         /// These entries are indexed by Units and must stay in the same order as that enum.
         /// </summary>

@@ -22,6 +22,10 @@ namespace GenAU_Plus.Tests
                 // No result text for a multi value: the name stands in.
                 Assert.Equal("MPPSpgArb", multi.GetTextForErgebnis(false));
                 Assert.False(row.IsMultiValue);
+                // The last value below MAX has no text of its own either.
+                Struct_GUI_ErgebnisLayout tri = new Struct_GUI_ErgebnisLayout(ErgWertGUI.KurzschlussstromTriPower, Units.a, 1);
+                Assert.Equal("KurzschlussstromTriPower", tri.GetTextForChecklist());
+                Assert.Equal("KurzschlussstromTriPower", tri.GetTextForErgebnis(true));
             }
             finally
             {
@@ -46,15 +50,18 @@ namespace GenAU_Plus.Tests
         }
 
         [Fact]
-        public void NumericUpDownBox_RaisesValueChangedOncePerChange()
+        public void NumericUpDownBox_RaisesValueChangedOncePerChange_AndTextChanged()
         {
-            int raised = 0;
+            int raised = 0, textChanged = 0;
             using (CalriNix.RENMENONumericUpDownBox box = new CalriNix.RENMENONumericUpDownBox())
             {
                 box.ValueChanged += (s, e) => raised++;
+                box.TextChanged += (s, e) => textChanged++;
                 box.Value = 5;
+                box.Text = "7";
             }
-            Assert.Equal(1, raised);
+            Assert.Equal(2, raised);
+            Assert.True(textChanged > 0);
         }
     }
 }
