@@ -196,7 +196,7 @@ namespace GenAU_DataLibXPath
 		{
 			m_sModuleDatenVersion    = GetVersion( m_sModuleDatenXML );
 		}
-		catch(FileLoadException)
+		catch(Exception)
 		{
 			_error = true;
 		}
@@ -204,7 +204,7 @@ namespace GenAU_DataLibXPath
 		{
 			m_sModuleUserVersion    = GetUserVersion( m_sModuleUserXML );
 		}
-		catch(FileLoadException)
+		catch(Exception)
 		{
 			_error = true;					
 		}
@@ -212,7 +212,7 @@ namespace GenAU_DataLibXPath
 		{
 			m_sWRAuswahlDatenVersion = GetVersion( m_sWRAuswahlDatenXML );
 		}
-		catch(FileLoadException)
+		catch(Exception)
 		{
 			_error = true;
 		}
@@ -220,7 +220,7 @@ namespace GenAU_DataLibXPath
 		{
 			m_sNetzeDatenVersion = GetVersion( m_sNetzeDatenXML );
 		}
-		catch(FileLoadException)
+		catch(Exception)
 		{
 			_error = true;
 		}
@@ -228,7 +228,7 @@ namespace GenAU_DataLibXPath
         {
             ReadModulParaVersion();
         }
-        catch (FileLoadException)
+        catch (Exception)
         {
             _error = true;
         }
@@ -1907,15 +1907,18 @@ namespace GenAU_DataLibXPath
         if( infoFile.Exists )
         {
             XPathDocument Doc;
-            // Only id 1 reads the user file as plain XML. Other positive ids send the same path
-            // through decryption.
-            if (id == 1)
+            // Every positive id reads the user file as plain XML; id 0 decrypts the shipped file.
+            if (id > 0)
             {
                 Doc = LoadXPathDocument( strPath );
             }
             else
             {
                 Doc = CreateXPathDocument( strPath );
+            }
+            if( Doc == null )
+            {
+                throw new FileLoadException();
             }
 
             XPathNavigator   myNav = Doc.CreateNavigator();
@@ -2206,14 +2209,13 @@ namespace GenAU_DataLibXPath
                         string[] rowValues = strLine.Split( ';' );
                         if( rowValues.Length >= 5 )
                         {
-                            // Convert uses the current culture here, not provider, so a decimal
-                            // separator that the thread culture does not recognise makes the parse
-                            // throw.
+                            // The doubles are read with provider, like the other data files, so
+                            // the thread culture does not change them.
                             wetter.Monat[ iRowCount ]  = Convert.ToInt32( rowValues[0] );
                             wetter.Tag[ iRowCount ]    = Convert.ToInt32( rowValues[1] );
-							wetter.Minute[ iRowCount ] = Convert.ToDouble( rowValues[2] );
-                            wetter.Global[ iRowCount ] = Convert.ToDouble( rowValues[3] );
-                            wetter.Temp[ iRowCount ]   = Convert.ToDouble( rowValues[4] );
+							wetter.Minute[ iRowCount ] = Convert.ToDouble( rowValues[2], provider );
+                            wetter.Global[ iRowCount ] = Convert.ToDouble( rowValues[3], provider );
+                            wetter.Temp[ iRowCount ]   = Convert.ToDouble( rowValues[4], provider );
 
                             ++iRowCount;
 						}
@@ -2241,8 +2243,8 @@ namespace GenAU_DataLibXPath
     	string strFileName, strLine;
     	strFileName = m_sDatenPath + m_sModParaDaten;
     	FileInfo infoFile = new FileInfo(strFileName);
-    	// A missing file throws ArgumentException, not FileLoadException, so the per-file catch in
-    	// DatenbankAktualisieren does not catch it.
+    	// A missing file throws ArgumentException, which the per-file catch in
+    	// DatenbankAktualisieren takes like any other failure.
     	if(!infoFile.Exists)
     	{
     		throw new System.ArgumentException( "Datei \n" +
@@ -2375,11 +2377,12 @@ namespace GenAU_DataLibXPath
 	}
 
 	/// <summary>
-	/// Reads sun angles from a fixed CSV path, one row per hour of the year (8760).
+	/// Reads sun angles from the site's CSV file in the data folder (ort + ".csv"), one row per
+	/// hour of the year (8760).
 	/// </summary>
 	public static void ReadWinkeldaten( string ort, out Double[] solarAltitude, out Double[] solarAzimuth )
 	{
-        string strDateiName2 = @"D:\SunnyDesign\Berechnungsmodell\AzimuthFehler\DresdenTest_0_35_neu.csv";
+        string strDateiName2 = m_sDatenPath + ort + ".csv";
         System.IO.FileStream fsock = new FileStream(strDateiName2,
                                           System.IO.FileMode.Open,
                                           System.IO.FileAccess.Read);
@@ -2434,6 +2437,10 @@ namespace GenAU_DataLibXPath
 		catch( Exception ex )
 		{
 			throw ex;
+		}
+		finally
+		{
+			sr.Close();
 		}
 	}
 
@@ -2695,6 +2702,10 @@ namespace GenAU_DataLibXPath
             else
             {
                 Doc = CreateXPathDocument( strPath );
+            }
+            if( Doc == null )
+            {
+                throw new FileLoadException();
             }
 
             XPathNavigator   myNav = Doc.CreateNavigator();

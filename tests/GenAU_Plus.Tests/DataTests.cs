@@ -140,6 +140,26 @@ namespace GenAU_Plus.Tests
             GenAU_XML_Data.DatenbankAktualisieren();
             Assert.Equal(new[] { "Module: V1.0", "Modulparameter: V1.0", "Wechselrichter: V1.0", "Netze: V1.0", "Standorte: V1.0", "-" },
                 GenAU_XML_Data.GetDatenbankInfo());
+
+            // A missing module parameter file ends in FileLoadException like any other failure.
+            string data = Path.Combine(temp, "data");
+            Directory.CreateDirectory(data);
+            foreach (string datei in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"), "daten_xs*"))
+                if (Path.GetFileName(datei) != "daten_xs5") File.Copy(datei, Path.Combine(data, Path.GetFileName(datei)));
+            GenAU_XML_Data.Init(temp);
+            Assert.Throws<FileLoadException>(() => GenAU_XML_Data.DatenbankAktualisieren());
+        }
+
+        [Fact]
+        public void SunAngles_OfASite_ComeFromItsFileInTheDataFolder()
+        {
+            Directory.CreateDirectory(Path.Combine(temp, "data"));
+            File.WriteAllLines(Path.Combine(temp, "data", "Kassel.csv"), new[] { "a", "b", "c", "d", "1;1;30;45;90", "1;1;90;30,5;-90" });
+            GenAU_XML_Data.Init(temp);
+            GenAU_XML_Data.ReadWinkeldaten("Kassel", out double[] hoehe, out double[] azimut);
+            Assert.Equal(Math.PI / 4, hoehe[0], 9);
+            Assert.Equal(30.5 * Math.PI / 180, hoehe[1], 9);
+            Assert.Equal(-Math.PI / 2, azimut[1], 9);
         }
 
         [Fact]
