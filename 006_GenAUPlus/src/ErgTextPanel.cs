@@ -135,6 +135,7 @@ namespace GenAU_Plus
 				cmbVarWerte[i].Size = lblWert.Size;
 				cmbVarWerte[i].Tag = i;
 				cmbVarWerte[i].TabIndex = 2000+i*100+this.index;
+				cmbVarWerte[i].Items.AddRange(listenWerte);
 				cmbVarWerte[i].SelectedIndexChanged += new System.EventHandler(this.cmbVarWert_Changed);
 				cmbVarWerte[i].Validated += new System.EventHandler(this.cmbVarWert_Changed);
 				cmbVarWerte[i].KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cmbVarWert_Key);
@@ -535,7 +536,8 @@ namespace GenAU_Plus
 		public void SetzeWert(int index,string wert)
 		{ bEingabe = true;
 			// In spinner mode, wert must parse as a decimal within Minimum..Maximum, or an
-			// exception is thrown.
+			// exception is thrown; bEingabe is cleared all the same.
+			try {
 			if(cmbVarWerte != null && cmbVarWerte[index] != null)
 				cmbVarWerte[index].Text = wert;
 			else if(nudVarWerte != null && nudVarWerte[index] != null)
@@ -553,7 +555,9 @@ namespace GenAU_Plus
 					lblWert3.Text = wert;
 					break;
 			}
+			} finally {
 			bEingabe = false;
+			}
 		}
 	}
 }

@@ -85,11 +85,8 @@ namespace GenAU_Plus {
 		
 		public double Kabellaenge {
 			get {
-				// Only an empty box counts as 0. Any other text that double.Parse rejects throws
-				// here.
-				if (txtLaenge.Text != String.Empty)
-					return (double.Parse(txtLaenge.Text));
-				return 0;
+				// The spinner holds the length the user sees and changes, clamped to 1 to 10000.
+				return (double)nudLaenge.Value;
 			}
 			set {
 				bEingabe = true;

@@ -162,6 +162,26 @@ namespace GenAU_Plus.Tests
         }
 
         [Fact]
+        public void RowsAndCableLength_HoldWhatTheirControlsShow()
+        {
+            ErgTextPanel liste = new ErgTextPanel(new object[] { "230", "400" }, "Netz");
+            Assert.Equal(3, liste.Controls.OfType<ComboBox>().Count(c => c.Items.Count == 2));
+
+            // a value the spinner cannot take leaves it reporting the user's later changes
+            ErgTextPanel zahl = new ErgTextPanel(new decimal[,] { { 0, 10, 1, 0 } }, "Anzahl");
+            int gemeldet = 0;
+            zahl.NeueAnzahlWerte += delegate { gemeldet++; };
+            Assert.Throws<FormatException>(() => zahl.SetzeWert(0, "viele"));
+            zahl.Controls.OfType<NumericUpDown>().First(n => (int)n.Tag == 0).Value = 5;
+            Assert.True(gemeldet > 0);
+
+            Panel_Verkabelung kabel = new Panel_Verkabelung(new double[] { 2.5, 4 }, null, Leds(), new ToolTip());
+            NumericUpDown laenge = (NumericUpDown)kabel.Controls.Find("nudLaengeDC", true).Single();
+            laenge.Value = 25;
+            Assert.Equal(25, ((VerkabelungWRPanel)laenge.Parent).Kabellaenge);
+        }
+
+        [Fact]
         public void Pdf_PrintsModulesChecklistAndResults()
         {
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
