@@ -301,12 +301,13 @@ namespace GenAU_Plus
                     cmbPVLand.Text = value.Land;
 
                     // A stored city that is missing from the freshly filled list falls back to the
-                    // placeholder at index 0, which leaves the required fields unmet.
+                    // placeholder at index 0, which leaves the required fields unmet. A country
+                    // missing from its list leaves the city list empty, with nothing to select.
                     if (cmbPVStadt.Items.Contains(value.Stadt))
                     {
                         cmbPVStadt.Text = value.Stadt;
                     }
-                    else
+                    else if (cmbPVStadt.Items.Count > 0)
                     {
                         cmbPVStadt.SelectedIndex = 0;
                     }

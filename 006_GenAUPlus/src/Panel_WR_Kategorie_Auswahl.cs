@@ -422,7 +422,7 @@ namespace GenAU_Plus
 
 		/// <summary>
 		/// Sets each box from its bit, so bits no box owns are dropped on the next read of
-		/// KategorieCode.
+		/// KategorieCode. The country box owns no bit and keeps its state.
 		/// </summary>
 		private void KategorieEintragen()
 		{
@@ -434,7 +434,7 @@ namespace GenAU_Plus
 					foreach (CheckBox chb in gb.Controls)
 						chb.Checked = ((uint) chb.Tag & uiKategorie) != 0;
 				}
-				else if (c is CheckBox)
+				else if (c is CheckBox && c != chbWRLand)
 				{
 					CheckBox chb = (CheckBox) c;
 					chb.Checked = ((uint) chb.Tag & uiKategorie) != 0;

@@ -182,6 +182,22 @@ namespace GenAU_Plus.Tests
         }
 
         [Fact]
+        public void StoredSettings_UnknownCountryAndCountryFilter_AreTakenWithoutLoss()
+        {
+            CallBackCmbBox liste = s => new object[] { "A" };
+            Panel_PV pv = new Panel_PV(new object[] { "Europa" }, new object[] { "H" }, liste, s => s == "A" ? new object[] { "S" } : new object[0],
+                () => new object[] { 30 }, liste, (s, i, u) => new object[] { "M" }, liste);
+            pv.PVWerte = new StructGUI_PV { Region = "Europa", Land = "Atlantis", Stadt = "S", Neigung = 40, Azimut = 180, ArbeitsTemp = 25, maxerwarteteTemp = 70, minerwarteteTemp = -10 };
+            Assert.Equal(40, ((NumericUpDown)pv.Controls.Find("nudPVNeigung", true).Single()).Value);
+            Assert.False(pv.PflichtfelderOK);
+
+            Panel_WR_Kategorie_Auswahl kategorie = new Panel_WR_Kategorie_Auswahl(2u) { IgnoreCountry = true };
+            kategorie.KategorieCode = 2u | 1024u;
+            Assert.True(kategorie.IgnoreCountry);
+            Assert.Equal(2u | 1024u, kategorie.KategorieCode);
+        }
+
+        [Fact]
         public void Pdf_PrintsModulesChecklistAndResults()
         {
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
