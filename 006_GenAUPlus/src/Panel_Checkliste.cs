@@ -1206,9 +1206,10 @@ namespace GenAU_Plus
 			}
 			else
 			{
-				// With the placeholder selected, the info panel is cleared and everything below is
-				// skipped, including the multi-input query and the mandatory-field check.
+				// With the placeholder selected, the info panel is cleared, the mandatory-field
+				// check reports no inverter, and the multi-input query below is skipped.
 				pnlWRInfo.Reset();
+				CheckPVPflichtfelder();
                 return;
 			}
 			

@@ -117,6 +117,10 @@ namespace GenAU_Plus.Tests
             Select(form.pnlCheckliste, "cmbWRAuswahl", "Wandelwerk WW 3000");
             Assert.False(form.calcMan.IsMultiString);
             Assert.Equal(20, form.calcMan.GUIErgebnisse(false).GetSingleWerte(ErgWertGUI.AnzahPVModule));
+            // back to the placeholder: no inverter, no results
+            Assert.True(Find<Button>(form, "btnErgPanel").Enabled);
+            Find<ComboBox>(form.pnlCheckliste, "cmbWRAuswahl").SelectedIndex = 0;
+            Assert.False(Find<Button>(form, "btnErgPanel").Enabled);
         }
 
         [Fact]
