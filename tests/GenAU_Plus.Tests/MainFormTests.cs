@@ -174,6 +174,8 @@ namespace GenAU_Plus.Tests
             foreach (ErgWertGUI wert in new[] { ErgWertGUI.AnzahPVModule, ErgWertGUI.AnzahlDerWechselrichter, ErgWertGUI.Nennleistung })
                 Assert.Equal(vorher.GetSingleWerte(wert), nachher.GetSingleWerte(wert));
             Assert.Equal(9, nachher.GetMultiWerte(ErgWertGUI.Modulanzahl, 0));
+            // the header of a V1.02 project counts among the known versions
+            Assert.True(GenauGlobal.ImportFromV1x(GenauGlobal.strImportVersion));
         }
 
         [Fact]
