@@ -530,17 +530,14 @@ namespace GenAU_Plus
         {
             get
             {
-                // Index 0 is refused along with out-of-range values. So entry 0 can only be read
-                // through ErgebnisEntries directly.
-                if (index > 0 && index < ErgebnisEntries.Length)
+                if (index >= 0 && index < ErgebnisEntries.Length)
                     return ErgebnisEntries[index];
                 throw new ArgumentException("GenauPrintEntry: Index ouf of range!!");
             }
             set
             {
-                // Out-of-range writes, and writes to index 0, are silently ignored, unlike the
-                // getter, which throws.
-                if (index > 0 && index < ErgebnisEntries.Length)
+                // Out-of-range writes are silently ignored, unlike the getter, which throws.
+                if (index >= 0 && index < ErgebnisEntries.Length)
                     ErgebnisEntries[index] = value;
             }
         }

@@ -425,12 +425,13 @@ namespace GenAU_Plus
                 foreach (string singleStrErg in strErgString)
                 {
                     // For French, each split line is printed as it is. For other cultures, name
-                    // and value are drawn in two aligned columns using maxWidth.
+                    // and value are drawn once, on the entry's first line, in two aligned columns
+                    // using maxWidth; the further lines of a value run on into the rows below.
                     if (culture == "fr")
                     {
                         GenauDruckText(g, x_Ergebnisse[spalte] + 1, ertr_y + (float)1.0, singleStrErg);
                     }
-                    else
+                    else if (ReferenceEquals(singleStrErg, strErgString[0]))
                     {
                         //
                         // nur Name und Value verwenden

@@ -106,6 +106,27 @@ namespace GenAU_Plus.Tests
         }
 
         [Fact]
+        public void Preview_ResultWithATwoLineValue_NamesItOnce()
+        {
+            GenauPrintDaten daten = main.ErstellePrintDaten(true);
+            Func<string, int> tinte = wert =>
+            {
+                daten.ErgebnisEntries = new GenauPrintEntry[1];
+                daten[0] = new GenauPrintEntry { Name = "Nennleistung des Generators", Value = wert };
+                Bitmap bild = new Vorschau(daten).Seite();
+                // the name column, 21 mm to 40 mm across, 175 mm to 230 mm down the page
+                int dunkel = 0;
+                for (int y = 690; y < 905; y++)
+                    for (int x = 83; x < 157; x++)
+                        if (bild.GetPixel(x, y).GetBrightness() < 0.5) dunkel++;
+                return dunkel;
+            };
+            int eineZeile = tinte("5 kWp");
+            Assert.True(eineZeile > 50);
+            Assert.InRange(tinte("5 kWp\n20 Module"), eineZeile * 0.8, eineZeile * 1.2);
+        }
+
+        [Fact]
         public void Assistant_ChosenRowsAndAddress_AreWhatPrints()
         {
             using (FormPrintAssistant dlg = new FormPrintAssistant(main))
