@@ -49,7 +49,7 @@ namespace GenAU_Plus
         private readonly int[] x_System = new int[] { 23, 33, 23, 74, 81 };
         /// <summary>
         /// This is not readonly, because a result notice replaces it with a block shifted 8 mm
-        /// higher.
+        /// higher; a page without a notice puts it back.
         /// </summary>
         private int[] y_System = new int[] { 88, 100, 137 };
         private readonly float zeilenabstand_system = (float)5.0;
@@ -121,8 +121,8 @@ namespace GenAU_Plus
         /// </summary>
         public GenauPrintDaten PrintDocDaten
         {
-            // A new data set can be assigned before the next print job. Layout state such as
-            // y_System is kept between jobs.
+            // A new data set can be assigned before the next print job. y_System is set again
+            // on each page.
             set { GenData = value; }
         }
 
@@ -239,8 +239,8 @@ namespace GenAU_Plus
                 img = Image.FromFile(GenData.LogoName);
                 // Converting pixels to mm uses 25.4 / dpi. For example, 600x300 px at 96 dpi gives
                 // about 159 x 79 mm.
-                float hi = img.Height * 25.4F / img.HorizontalResolution;
-                float wi = img.Width * 25.4F / img.VerticalResolution;
+                float hi = img.Height * 25.4F / img.VerticalResolution;
+                float wi = img.Width * 25.4F / img.HorizontalResolution;
                 float ratio = (float)img.Height / (float)img.Width;
 
                 // The height is clamped first and then the width, keeping the aspect ratio. The
@@ -259,6 +259,7 @@ namespace GenAU_Plus
 
                 RectangleF logoRect = new RectangleF(new PointF(x_Logo, y_Logo), new SizeF(wi, hi));
                 g.DrawImage(img, logoRect);
+                img.Dispose();
             }
             // UserInfo2:
             f = y_UserInfo2[0];
@@ -296,6 +297,8 @@ namespace GenAU_Plus
                 fmt.Alignment = StringAlignment.Center;
                 g.DrawString(GenData.HinweisErgebnisTxt, this.titelFontFett, Brushes.Red, r, fmt);
             }
+            else
+                y_System = new int[] { 88, 100, 137 };
 
             // The header image for the system overview is drawn before its title, so the white
             // title text lands on top of it.
@@ -394,7 +397,7 @@ namespace GenAU_Plus
 
                 SizeF strSize = new SizeF();
                 strSize = g.MeasureString(strErgName, textFont);
-                if (strSize.Width > maxWidth[sp])
+                if (strSize.Width * 0.97F > maxWidth[sp])
                 {
                     // The stored width is 97 % of the measured width, so the value column starts
                     // slightly inside the widest "Name :" label.
@@ -597,6 +600,7 @@ namespace GenAU_Plus
             SolidBrush b;
             b = new SolidBrush(c);
             g.DrawString(txt, titelFontFett, b, x, y, strformat);
+            b.Dispose();
         }
 
         /// <summary>

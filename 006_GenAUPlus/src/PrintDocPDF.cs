@@ -225,11 +225,13 @@ namespace GenAU_Plus
                 Console.Error.WriteLine(ioe.Message);
                 throw new Exception("PrintErgebnisPDF; IOExecption",ioe);
             }
-
-            // Close writes the rest of the PDF and the encryption data. The file is only complete
-            // after this call.
-            doc.Close();
-            _pdfStream.Close();
+            finally
+            {
+                // Close writes the rest of the PDF and the encryption data. The file is only complete
+                // after this call. After an error it still runs, so the file is not left open.
+                doc.Close();
+                _pdfStream?.Close();
+            }
 
         }
 
@@ -508,9 +510,12 @@ namespace GenAU_Plus
             {
                 throw new Exception("PrintChecklistePDF; NullReference",nre);
             }
-            
-            doc.Close();
-            _pdfStream.Close();
+            finally
+            {
+                // As in PrintErgebnisPDF, the file is closed after an error too.
+                doc.Close();
+                _pdfStream?.Close();
+            }
 
         }
 
