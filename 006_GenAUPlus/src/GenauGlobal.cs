@@ -267,9 +267,10 @@ namespace GenAU_Plus
     public static Image SetPicture(int iPicNumber, string strGifName)
     {
       Image iImg = null;
+      Bitmap strPicGif = null;
       try
       {
-        Bitmap strPicGif = new Bitmap(strGifName);
+        strPicGif = new Bitmap(strGifName);
         FrameDimension dim = new FrameDimension(strPicGif.FrameDimensionsList[0]);
         int iTotalFrames = strPicGif.GetFrameCount(dim);
         // A frame index outside 0 to frames minus 1 returns null.
@@ -284,6 +285,12 @@ namespace GenAU_Plus
       }
       catch (Exception ex)
       {
+      }
+      finally
+      {
+        // The frame copy lives in the stream; the bitmap of the file is no longer needed.
+        if (strPicGif != null)
+          strPicGif.Dispose();
       }
       return iImg;
     }
@@ -395,13 +402,13 @@ namespace GenAU_Plus
       if (img == null) return null;
       float bmHeight = pcb.Height;
       float bmWidth = pcb.Width;
-      float W = 0;
-      float H = 0;
+      float W = img.Width;
+      float H = img.Height;
       // Ratio is height over width. Example: a 400x200 image in a 190x130 box has ratio 0.5.
       // Height 200 > 130 gives 260x130, then width 260 > 190 gives 190x95.
       float Ratio = (float)img.Height / (float)img.Width;
-      // If the image is no taller than the box, W and H stay 0. The Bitmap constructor then
-      // throws, and the original image is returned unscaled.
+      // W and H start at the image size, so an image no taller than the box is still narrowed
+      // to its width, and one that fits is copied unscaled.
       if (img.Height > bmHeight)
       {
         H = bmHeight;

@@ -22,11 +22,15 @@ namespace GenAU_Plus
     {
       set
       {
-        // A path that does not exist clears the picture instead of throwing.
+        // A path that does not exist clears the picture instead of throwing. The previous
+        // picture is disposed, which releases its file.
+        Image alt = pcbWRAuswahl.Image;
         if (File.Exists(value))
           pcbWRAuswahl.Image = Image.FromFile(value);
         else 
           pcbWRAuswahl.Image = null;
+        if (alt != null)
+          alt.Dispose();
       }
     }
     public string WR_Info_Text
@@ -50,6 +54,8 @@ namespace GenAU_Plus
 
     public void Reset()
     {
+      if (pcbWRAuswahl.Image != null)
+        pcbWRAuswahl.Image.Dispose();
       pcbWRAuswahl.Image = null;
       txtWRAuswahl.Text = string.Empty;
     }
