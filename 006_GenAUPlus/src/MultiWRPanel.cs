@@ -668,9 +668,9 @@ namespace GenAU_Plus
         {
             nudWR_MultiNeigung.Enabled = !chbWR_MultiNeigung.Checked;
 
-            // This is raised whether or not bEingabe is set, so programmatic changes to
-            // Optimierung also notify the host.
-            if (MultiNeuNeigungOptimiert != null)
+            // Like the other events, this is raised only for user changes, not while bEingabe is
+            // set.
+            if (bEingabe == false && MultiNeuNeigungOptimiert != null)
                 MultiNeuNeigungOptimiert(this, new EventArgs());
 
             // When the box is unchecked, the tilt keeps its last value and is only re-enabled.

@@ -772,7 +772,7 @@ namespace GenAU_Plus
 			// end of this method, so rows are only rearranged on the first call or after a
 			// selection change.
 			if(Zeilengeaendert)
-				ZeilenAnzeigen(werte.WR_Typ == null, werte.IsMulti, werte.IsBlindleistung);
+				ZeilenAnzeigen(string.IsNullOrEmpty(werte.WR_Typ), werte.IsMulti, werte.IsBlindleistung);
 
 			SetzeErgGrafik(werte.ErgBildIndex);
 			tp.SetToolTip(this.lblWRChecklistGrafik, werte.GetHilfeText());

@@ -1639,6 +1639,7 @@ namespace GenAU_Plus
         {
             lblModHinweis.Visible = false;
             cmbModHersteller.BackColor = System.Drawing.SystemColors.Window;
+            cmbModZellTechn.BackColor = System.Drawing.SystemColors.Window;
             tbModTyp.BackColor = System.Drawing.SystemColors.Window;
             nudModPeakleistungStabil.BackColor = System.Drawing.SystemColors.Window;
             nudModMPPSpg.BackColor = System.Drawing.SystemColors.Window;

@@ -1548,9 +1548,8 @@ namespace GenAU_Plus
             {
                 if ((this.cmbPVLand.SelectedIndex >= 0) && (this.PVNeuLand != null))
                 {
-                    // This raises PVNeuLand with the city text, not the country text, and it runs
-                    // after the city list has been rebuilt.
-                    this.PVNeuLand(this.cmbPVStadt.Text, new EventArgs());
+                    // This runs after the city list has been rebuilt.
+                    this.PVNeuLand(this.cmbPVLand.Text, new EventArgs());
                 }
 
 
