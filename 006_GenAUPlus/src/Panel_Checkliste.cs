@@ -772,7 +772,7 @@ namespace GenAU_Plus
 			// end of this method, so rows are only rearranged on the first call or after a
 			// selection change.
 			if(Zeilengeaendert)
-				ZeilenAnzeigen(werte.WR_Typ == null, werte.IsMulti, werte.IsBlindleistung);
+				ZeilenAnzeigen(string.IsNullOrEmpty(werte.WR_Typ), werte.IsMulti, werte.IsBlindleistung);
 
 			SetzeErgGrafik(werte.ErgBildIndex);
 			tp.SetToolTip(this.lblWRChecklistGrafik, werte.GetHilfeText());
@@ -1206,9 +1206,10 @@ namespace GenAU_Plus
 			}
 			else
 			{
-				// With the placeholder selected, the info panel is cleared and everything below is
-				// skipped, including the multi-input query and the mandatory-field check.
+				// With the placeholder selected, the info panel is cleared, the mandatory-field
+				// check reports no inverter, and the multi-input query below is skipped.
 				pnlWRInfo.Reset();
+				CheckPVPflichtfelder();
                 return;
 			}
 			

@@ -162,6 +162,42 @@ namespace GenAU_Plus.Tests
         }
 
         [Fact]
+        public void RowsAndCableLength_HoldWhatTheirControlsShow()
+        {
+            ErgTextPanel liste = new ErgTextPanel(new object[] { "230", "400" }, "Netz");
+            Assert.Equal(3, liste.Controls.OfType<ComboBox>().Count(c => c.Items.Count == 2));
+
+            // a value the spinner cannot take leaves it reporting the user's later changes
+            ErgTextPanel zahl = new ErgTextPanel(new decimal[,] { { 0, 10, 1, 0 } }, "Anzahl");
+            int gemeldet = 0;
+            zahl.NeueAnzahlWerte += delegate { gemeldet++; };
+            Assert.Throws<FormatException>(() => zahl.SetzeWert(0, "viele"));
+            zahl.Controls.OfType<NumericUpDown>().First(n => (int)n.Tag == 0).Value = 5;
+            Assert.True(gemeldet > 0);
+
+            Panel_Verkabelung kabel = new Panel_Verkabelung(new double[] { 2.5, 4 }, null, Leds(), new ToolTip());
+            NumericUpDown laenge = (NumericUpDown)kabel.Controls.Find("nudLaengeDC", true).Single();
+            laenge.Value = 25;
+            Assert.Equal(25, ((VerkabelungWRPanel)laenge.Parent).Kabellaenge);
+        }
+
+        [Fact]
+        public void StoredSettings_UnknownCountryAndCountryFilter_AreTakenWithoutLoss()
+        {
+            CallBackCmbBox liste = s => new object[] { "A" };
+            Panel_PV pv = new Panel_PV(new object[] { "Europa" }, new object[] { "H" }, liste, s => s == "A" ? new object[] { "S" } : new object[0],
+                () => new object[] { 30 }, liste, (s, i, u) => new object[] { "M" }, liste);
+            pv.PVWerte = new StructGUI_PV { Region = "Europa", Land = "Atlantis", Stadt = "S", Neigung = 40, Azimut = 180, ArbeitsTemp = 25, maxerwarteteTemp = 70, minerwarteteTemp = -10 };
+            Assert.Equal(40, ((NumericUpDown)pv.Controls.Find("nudPVNeigung", true).Single()).Value);
+            Assert.False(pv.PflichtfelderOK);
+
+            Panel_WR_Kategorie_Auswahl kategorie = new Panel_WR_Kategorie_Auswahl(2u) { IgnoreCountry = true };
+            kategorie.KategorieCode = 2u | 1024u;
+            Assert.True(kategorie.IgnoreCountry);
+            Assert.Equal(2u | 1024u, kategorie.KategorieCode);
+        }
+
+        [Fact]
         public void Pdf_PrintsModulesChecklistAndResults()
         {
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;

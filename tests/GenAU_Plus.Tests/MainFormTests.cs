@@ -117,6 +117,10 @@ namespace GenAU_Plus.Tests
             Select(form.pnlCheckliste, "cmbWRAuswahl", "Wandelwerk WW 3000");
             Assert.False(form.calcMan.IsMultiString);
             Assert.Equal(20, form.calcMan.GUIErgebnisse(false).GetSingleWerte(ErgWertGUI.AnzahPVModule));
+            // back to the placeholder: no inverter, no results
+            Assert.True(Find<Button>(form, "btnErgPanel").Enabled);
+            Find<ComboBox>(form.pnlCheckliste, "cmbWRAuswahl").SelectedIndex = 0;
+            Assert.False(Find<Button>(form, "btnErgPanel").Enabled);
         }
 
         [Fact]
@@ -170,6 +174,8 @@ namespace GenAU_Plus.Tests
             foreach (ErgWertGUI wert in new[] { ErgWertGUI.AnzahPVModule, ErgWertGUI.AnzahlDerWechselrichter, ErgWertGUI.Nennleistung })
                 Assert.Equal(vorher.GetSingleWerte(wert), nachher.GetSingleWerte(wert));
             Assert.Equal(9, nachher.GetMultiWerte(ErgWertGUI.Modulanzahl, 0));
+            // the header of a V1.02 project counts among the known versions
+            Assert.True(GenauGlobal.ImportFromV1x(GenauGlobal.strImportVersion));
         }
 
         [Fact]
