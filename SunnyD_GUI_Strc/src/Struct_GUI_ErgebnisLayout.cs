@@ -89,11 +89,11 @@ namespace SunnyD_GUI_Strc {
         /// An entry of -1 means "no text", and the name is used instead.
         /// </summary>
         [XmlIgnore()]
-        public static int[] ChecklistTexteIndex = { 0, 1, 2, 3, 4, 5, 6, 7, -1, -1, -1, -1, -1, -1, 20, 8, 9, 10, 11, 12, MULTI_MAX, 14, SINGLE_MAX, 16, 17, 18, 19, -1 };
+        public static int[] ChecklistTexteIndex = { 0, 1, 2, 3, 4, 5, 6, 7, -1, -1, -1, -1, -1, -1, 20, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, -1 };
         [XmlIgnore()]
         public static int[] ErgebnisTexteIndex = { 0, 2, 3, 4, 5, -1, 1, 7, 6, 8, 9, 10, 11, 12, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
         [XmlIgnore()]
-        public static int[] BlindleistungTexteIndex = { 0, 2, 3, MULTI_MAX, 14, -1, 1, 7, 6, 8, 9, 10, 11, 12, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
+        public static int[] BlindleistungTexteIndex = { 0, 2, 3, 13, 14, -1, 1, 7, 6, 8, 9, 10, 11, 12, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
         /// <summary>
         /// These entries are indexed by Units and must stay in the same order as that enum.
         /// </summary>
