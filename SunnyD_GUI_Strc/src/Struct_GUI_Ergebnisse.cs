@@ -106,7 +106,7 @@ namespace SunnyD_GUI_Strc {
                     int i = 0;
                     foreach (double val in AdditionalInfo[index]) {
                         // A value of -999 is shown as "-" in the text.
-                        param[i] = (((double)val)).ToString();
+                        param[i] = val.ToString();
                         if (param[i] == "-999")
                             param[i] = "-";
                         ++i;
@@ -328,8 +328,8 @@ namespace SunnyD_GUI_Strc {
                 String help = "@www@";
                 for (int i = 0; i < param.Length; ++i) {
                     text = text.Replace(help, param[i]);
-                    help = help.Replace(index, (char)(((int)index) - 1));
-                    index = (char)(((int)index) - 1);
+                    help = help.Replace(index, (char)(index - 1));
+                    index = (char)(index - 1);
                     if (index < 'a')
                         throw new ArgumentException("to much parameters for '" + text + "'!!");
                 }
