@@ -155,7 +155,7 @@ namespace SunnyD_GUI_Strc {
         public String FormatText {
             // Format selects the number of decimals: 0 gives "0" and 2 gives "0.00". A value above
             // 4 throws.
-            get { return FormatTexte[(int)Format]; }
+            get { return FormatTexte[Format]; }
         }
 
         public String GetTextForChecklist() {
