@@ -197,16 +197,14 @@ namespace SunnyD_GUI_Strc {
                 String help = HelpTranslator("MetaXXX02");
                 String[] param = new String[1];
                 param[0] = GetHilfeTitel();
-                String ret = ErsetzeParameter(help, param);
-                return ret;
+                return ErsetzeParameter(help, param);
             }
 
             if (IsRSKundTL) {
                 String help = HelpTranslator("MetaXXX02");
                 String[] param = new String[1];
                 param[0] = HelpTranslator("pnlErgGrafikErklaerung6");
-                String ret = ErsetzeParameter(help, param);
-                return ret;
+                return ErsetzeParameter(help, param);
             }
 
             return null;
@@ -287,8 +285,7 @@ namespace SunnyD_GUI_Strc {
         }
 
         public String GetMultiWerte(Struct_GUI_ErgebnisLayout layout, Units unit, int index) {
-            String ret = GetMultiWerte(layout.Name, index).ToString(layout.FormatText) + Struct_GUI_ErgebnisLayout.UnitTexte[(int)unit];
-            return ret;
+            return GetMultiWerte(layout.Name, index).ToString(layout.FormatText) + Struct_GUI_ErgebnisLayout.UnitTexte[(int)unit];
         }
 
         public int GetMultiWerteFarbe(ErgWertGUI name, int index) {
