@@ -26,7 +26,7 @@ namespace GenAU_DataLibXPath
         }
 
         /// holt einzelnen Datensatz zur Standort-ID
-        public StandortInfo this[int iIndex]
+        public StandortInfo this[int standortID]
         {
             get
             {
@@ -34,7 +34,7 @@ namespace GenAU_DataLibXPath
                 // stored order stays as added. With duplicate IDs, any one of them may be found.
                 ArrayList TMPList = new ArrayList(List);
                 TMPList.Sort();
-                int idx = TMPList.BinarySearch(new StandortInfo(iIndex, "", ""));
+                int idx = TMPList.BinarySearch(new StandortInfo(standortID, "", ""));
                 // An absent ID gives a negative search result, which is returned as null.
                 if (idx > Count - 1 || idx < 0) return null;
                 return (StandortInfo)TMPList[idx];
@@ -43,7 +43,7 @@ namespace GenAU_DataLibXPath
             {
                 ArrayList TMPList = new ArrayList(List);
                 TMPList.Sort();
-                int idx = TMPList.BinarySearch(new StandortInfo(iIndex, "", ""));
+                int idx = TMPList.BinarySearch(new StandortInfo(standortID, "", ""));
                 // Writes to the entry's position in the unsorted list.
                 List[List.IndexOf(TMPList[idx])] = value;
             }
