@@ -492,7 +492,7 @@ namespace GenAU_DataLibXPath
 				XPathLiteral(region) + "]";
 		}
 		XPathNodeIterator myIt = myNav.Select(szXPathQuery);
-		ArrayList         stadtList = new ArrayList(myIt.Count);
+		ArrayList         landList = new ArrayList(myIt.Count);
 		while(myIt.MoveNext())
 		{
 			XPathNodeIterator  it;
@@ -508,12 +508,12 @@ namespace GenAU_DataLibXPath
 			// node and its whole text is taken.
 			it.MoveNext();
 			string loc = it.Current.Value;
-			if(!stadtList.Contains(loc))
+			if(!landList.Contains(loc))
 			{
-				stadtList.Add(loc);
+				landList.Add(loc);
 			}
 		}
-		return stadtList;
+		return landList;
 	}
 	 
 
