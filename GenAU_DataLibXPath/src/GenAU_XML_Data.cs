@@ -752,8 +752,8 @@ namespace GenAU_DataLibXPath
          // suffixed one, is not added twice.
          while (myIt.MoveNext())
          {
-             string strDate = myIt.Current.Value;
-             if(!HerstellerList.Contains(strDate))
+             string strData = myIt.Current.Value;
+             if(!HerstellerList.Contains(strData))
              {
                  HerstellerList.Add(myIt.Current.Value);
              }
