@@ -2274,7 +2274,7 @@ namespace GenAU_DataLibXPath
                     // same format GetVersion returns. A line with fewer than two fields leaves the
                     // previous value in place.
                     m_sModParaVersion = 
-                          Convert.ToString(rowValues[0]) + @": V" + Convert.ToString(rowValues[1]); 
+                          rowValues[0] + @": V" + rowValues[1]; 
 
                 }
             }
