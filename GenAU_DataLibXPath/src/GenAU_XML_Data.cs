@@ -641,7 +641,6 @@ namespace GenAU_DataLibXPath
             XPathLiteral(ort) + "]";
 
         XPathNodeIterator myIt = myNav.Select(szXPathQuery);
-        ArrayList stadtList = new ArrayList(myIt.Count);
         // "0" remains when no city matches, so 0 means not found. With several matches the last
         // one wins, and an empty element gives -1.
         string strNeigung = "0";
@@ -675,7 +674,6 @@ namespace GenAU_DataLibXPath
             XPathLiteral(ort) + "]";
 
         XPathNodeIterator myIt = myNav.Select(szXPathQuery);
-        ArrayList stadtList = new ArrayList(myIt.Count);
         // Same rules as GetNeigungByOrt: 0 when not found, -1 when empty, and the last match wins.
         string strAzimut = "0";
         while (myIt.MoveNext())
