@@ -492,7 +492,7 @@ namespace GenAU_DataLibXPath
 				XPathLiteral(region) + "]";
 		}
 		XPathNodeIterator myIt = myNav.Select(szXPathQuery);
-		ArrayList         stadtList = new ArrayList(myIt.Count);
+		ArrayList         landList = new ArrayList(myIt.Count);
 		while(myIt.MoveNext())
 		{
 			XPathNodeIterator  it;
@@ -508,12 +508,12 @@ namespace GenAU_DataLibXPath
 			// node and its whole text is taken.
 			it.MoveNext();
 			string loc = it.Current.Value;
-			if(!stadtList.Contains(loc))
+			if(!landList.Contains(loc))
 			{
-				stadtList.Add(loc);
+				landList.Add(loc);
 			}
 		}
-		return stadtList;
+		return landList;
 	}
 	 
 
@@ -641,7 +641,6 @@ namespace GenAU_DataLibXPath
             XPathLiteral(ort) + "]";
 
         XPathNodeIterator myIt = myNav.Select(szXPathQuery);
-        ArrayList stadtList = new ArrayList(myIt.Count);
         // "0" remains when no city matches, so 0 means not found. With several matches the last
         // one wins, and an empty element gives -1.
         string strNeigung = "0";
@@ -675,7 +674,6 @@ namespace GenAU_DataLibXPath
             XPathLiteral(ort) + "]";
 
         XPathNodeIterator myIt = myNav.Select(szXPathQuery);
-        ArrayList stadtList = new ArrayList(myIt.Count);
         // Same rules as GetNeigungByOrt: 0 when not found, -1 when empty, and the last match wins.
         string strAzimut = "0";
         while (myIt.MoveNext())
@@ -752,8 +750,8 @@ namespace GenAU_DataLibXPath
          // suffixed one, is not added twice.
          while (myIt.MoveNext())
          {
-             string strDate = myIt.Current.Value;
-             if(!HerstellerList.Contains(strDate))
+             string strData = myIt.Current.Value;
+             if(!HerstellerList.Contains(strData))
              {
                  HerstellerList.Add(myIt.Current.Value);
              }
@@ -2274,7 +2272,7 @@ namespace GenAU_DataLibXPath
                     // same format GetVersion returns. A line with fewer than two fields leaves the
                     // previous value in place.
                     m_sModParaVersion = 
-                          Convert.ToString(rowValues[0]) + @": V" + Convert.ToString(rowValues[1]); 
+                          rowValues[0] + @": V" + rowValues[1]; 
 
                 }
             }
