@@ -278,14 +278,12 @@ namespace GenAU_Plus
                 bEingabe = true;
                 Hersteller = value.Hersteller;
                 Module = value.Modulbezeichnung;
-                // The casts go through double first because the struct fields are converted from
-                // double to decimal.
-                Neigung = (decimal)(double)value.Neigung;
+                Neigung = (decimal)value.Neigung;
                 Optimierung = value.Optimiert;
-                Azimut = (decimal)(double)value.Azimut;
+                Azimut = (decimal)value.Azimut;
                 Nachfuehrung = value.Nachfuehrung;
-                AnzahlString = (decimal)(double)value.AnzahlStrings_berechnet;
-                AnzahlModule = (decimal)(double)value.AnzahlModuleproString_berechnet;
+                AnzahlString = (decimal)value.AnzahlStrings_berechnet;
+                AnzahlModule = (decimal)value.AnzahlModuleproString_berechnet;
                 bEingabe = false;
 
                 this.ResumeLayout();
