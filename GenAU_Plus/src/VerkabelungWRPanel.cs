@@ -538,7 +538,7 @@ namespace GenAU_Plus {
 					if (CallBackNeueKabelwerte != null) {
 						// Element 0 of the callback result must be a StructGUI_VK. Writing it back
 						// refreshes the results shown without raising events again.
-						object[] objTmp = (object[])CallBackNeueKabelwerte();
+						object[] objTmp = CallBackNeueKabelwerte();
 						this.Kabelwerte = (StructGUI_VK_AC_DC.StructGUI_VK)objTmp[0];
 					}
 				}
@@ -569,7 +569,7 @@ namespace GenAU_Plus {
 				// formatting the item and parsing it back.
 				NeueKabelWerteQuerschnitt(double.Parse(this.cmbQuerschnitt.Text), new EventArgs());
 				if (CallBackNeueKabelwerte != null) {
-					object[] objTmp = (object[])CallBackNeueKabelwerte();
+					object[] objTmp = CallBackNeueKabelwerte();
 					this.Kabelwerte = (StructGUI_VK_AC_DC.StructGUI_VK)objTmp[0];
 				}
 			}
@@ -580,7 +580,7 @@ namespace GenAU_Plus {
 				// here.
 				NeueKabelWerteLaenge((double)this.nudLaenge.Value, new EventArgs());
 				if (CallBackNeueKabelwerte != null) {
-					object[] objTmp = (object[])CallBackNeueKabelwerte();
+					object[] objTmp = CallBackNeueKabelwerte();
 					this.Kabelwerte = (StructGUI_VK_AC_DC.StructGUI_VK)objTmp[0];
 				}
 			}
