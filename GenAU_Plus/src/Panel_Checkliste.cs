@@ -734,7 +734,7 @@ namespace GenAU_Plus
 				{
 					ErgWertGUI loName = ch.Name;
 					if(loName == ErgWertGUI.Leistungsfaktor)
-						ergListPanel[i].SetzeMinMax(0, Convert.ToDecimal((double)werte.GetAdditionalInfo(loName, 0)), 1.0m);
+						ergListPanel[i].SetzeMinMax(0, Convert.ToDecimal(werte.GetAdditionalInfo(loName, 0)), 1.0m);
 					if (loName == ErgWertGUI.MPPSpgMin || loName == ErgWertGUI.MPPSpgArb || loName == ErgWertGUI.MPPSpgMax || loName == ErgWertGUI.MinMPPSpg || loName == ErgWertGUI.StringLeerlaufspg || loName == ErgWertGUI.MaxDCSpg || loName == ErgWertGUI.Stringanzahl || loName == ErgWertGUI.Modulanzahl)
 					{
 						ergListPanel[i].SetzeBeschreibung(werte.GetChecklistBeschreibung(ergListPanelInfo[i]));
