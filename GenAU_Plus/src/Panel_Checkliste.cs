@@ -1121,14 +1121,10 @@ namespace GenAU_Plus
 			{
 				this.Cursor = Cursors.WaitCursor;
 
-				object[] aeuob;
-
 				// The callback receives the category code first and the country flag second.
 				object[] loEingaenge = new object[2] {uiKategorieCode, bIgnoreLandAuswahl};
 
-				aeuob = loEingaenge;
-
-				object[] loRueckAZe = CallBackCmbKategorieListe.Invoke(aeuob);
+				object[] loRueckAZe = CallBackCmbKategorieListe.Invoke(loEingaenge);
 
 				// A null result leaves the current list and selection untouched.
 				if(loRueckAZe != null)
