@@ -1124,20 +1124,20 @@ namespace GenAU_Plus
 				// The callback receives the category code first and the country flag second.
 				object[] loEingaenge = new object[2] {uiKategorieCode, bIgnoreLandAuswahl};
 
-				object[] loRueckAZe = CallBackCmbKategorieListe.Invoke(loEingaenge);
+				object[] loRueckWRListe = CallBackCmbKategorieListe.Invoke(loEingaenge);
 
 				// A null result leaves the current list and selection untouched.
-				if(loRueckAZe != null)
+				if(loRueckWRListe != null)
 				{
 					cmbWRAuswahl.Items.Clear();
 
 					// Index 0 always holds a placeholder: the start text ahead of the inverters,
 					// or the no-inverter text on its own. That is why SelectedIndex > 0 is the
 					// test for a real selection throughout this class.
-					if(loRueckAZe.Length > 0)
+					if(loRueckWRListe.Length > 0)
 					{
 						cmbWRAuswahl.Items.Insert(0, GenauGlobal.StartWR);
-						cmbWRAuswahl.Items.AddRange(loRueckAZe);
+						cmbWRAuswahl.Items.AddRange(loRueckWRListe);
 					}
 					else
 					{
