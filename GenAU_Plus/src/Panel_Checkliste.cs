@@ -1246,13 +1246,13 @@ namespace GenAU_Plus
 		/// <returns></returns>
 		private bool Check_WRAuswahl()
 		{
-			bool aff = false;
+			bool bAusgewaehlt = false;
 			if(cmbWRAuswahl.SelectedIndex <= 0)
-				aff = false;
+				bAusgewaehlt = false;
 			else
-				aff = true;
+				bAusgewaehlt = true;
 	
-			return aff;
+			return bAusgewaehlt;
 		}
 
 
