@@ -824,7 +824,7 @@ namespace GenAU_Plus
 		}
 
         /// <summary>
-        /// Anzeige der Zeilen die je nach Leistungsmodus aktiv sind. s. Aufgabe 2302- W0050
+        /// Anzeige der Zeilen die je nach Leistungsmodus aktiv sind.
         /// </summary>
         /// <param name="deactiveAll">Bei true werden alle Anzeigen(zeilen) deaktiviert</param>
         private void ZeilenAnzeigen(bool deactiveAll, bool isMulti, bool isBlindleistung)
@@ -1400,7 +1400,7 @@ namespace GenAU_Plus
 					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Stringanzahl, Units.none, 0, FeldTyp.NUMERIC_UP_DOWN, new decimal [,] { {1.00m, 10000.00m}, {0.00m, 10000.00m}, {0.00m, 10000.00m}}),
 					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Modulanzahl, Units.none, 0, FeldTyp.NUMERIC_UP_DOWN, new decimal [,] { {1.00m, 10000.00m}, {0.00m, 10000.00m}, {0.00m, 10000.00m}}),
 					
-					// ge鋘dert in cos_phi_min, weil der Wert im Label angepasst wird. W0465
+					// ge鋘dert in cos_phi_min, weil der Wert im Label angepasst wird.
 					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Leistungsfaktor, Units.none, 2, FeldTyp.NUMERIC_UP_DOWN, new decimal [,] { {0.00m, 1.00m, 0.01m, 2.00m}})
 
 				};
