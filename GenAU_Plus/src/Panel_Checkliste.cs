@@ -6,38 +6,38 @@ using SunnyD_GUI_Strc;
 namespace GenAU_Plus
 {
 	/// <summary>
-	/// Die Klasse Panel_Checkliste erzeugt ein Panel in dem Ergebnisse angezeigt werden k殤nnen.
+	/// Die Klasse Panel_Checkliste erzeugt ein Panel in dem Ergebnisse angezeigt werden können.
 	/// Dabei bzieht der Panel alle Ergebnisse anhand der Eigenschaft ChecklistenWerte.
 	/// </summary>
 	public class Panel_Checkliste : System.Windows.Forms.UserControl
 	{	
 		#region delegate Deklarationen
 
-		/// <summary>CallbackNeueChecklist ist das Structur f滻ein Button Callback </summary>
+		/// <summary>CallbackNeueChecklist ist das Structur für ein Button Callback </summary>
 		public event EventHandler ChecklisteMultiBtn;
 
-		/// <summary>CallbackNeueChecklist ist das Structur f滻ein Button Callback </summary>
+		/// <summary>CallbackNeueChecklist ist das Structur für ein Button Callback </summary>
 		public event EventHandler SystemansichtReset;
 
-		/// <summary>CallbackNeueChecklist ist das Structur f滻ein Button Callback </summary>
+		/// <summary>CallbackNeueChecklist ist das Structur für ein Button Callback </summary>
 		public event EventHandler PV_PlichtfelderOK;
 
-		/// <summary>CallbackNeueChecklist ist das Structur f滻ein Button Callback </summary>
+		/// <summary>CallbackNeueChecklist ist das Structur für ein Button Callback </summary>
 		public CallBackWerte CallBackNeueCheckliste;
 		
 		/// <summary>CallBackKategorieListe ist der Callback von der Auswahl nach Kategorienliste </summary>
 		public CallBackObjectWerte CallBackCmbKategorieListe;
 
-		/// <summary>CallBackWRBild ist der Callback f滻das Bild des Wechselrichters </summary>
+		/// <summary>CallBackWRBild ist der Callback für das Bild des Wechselrichters </summary>
 		public CallBackWerte CallBackCmbWRBild;
 
-		/// <summary>CallBackWRInfoText ist der Callback f滻den Info Text des Wechselrichters </summary>
+		/// <summary>CallBackWRInfoText ist der Callback für den Info Text des Wechselrichters </summary>
 		public CallBackWerte CallBackCmbWRInfoText;
 
 		/// <summary>CallBackWRInfoText ist der Callback ob ein multi Eingang bei diesem Wechselrichter vorhanden ist </summary>
 		public CallBackCmbBox CallBackCmbWRMulti;
 
-		/// <summary>CallbackNeueChecklist ist das Structur f滻ein Button Callback </summary>
+		/// <summary>CallbackNeueChecklist ist das Structur für ein Button Callback </summary>
 		public event EventHandler WRNeuWRTyp;
 		#endregion
 
@@ -105,7 +105,7 @@ namespace GenAU_Plus
 		}
 
 		/// <summary>
-		/// Schaltet sprachabh鎗gige Combos auf andere Werte um
+		/// Schaltet sprachabhängige Combos auf andere Werte um
 		/// </summary>		
 		public void SpezielleSprachumschaltung()
 		{
@@ -219,7 +219,7 @@ namespace GenAU_Plus
 		}
 
 		/// <summary>
-		/// EventHander f滻die neuen Anzahl Wechselrichter
+		/// EventHander für die neuen Anzahl Wechselrichter
 		/// </summary>
 		public EventHandler ChecklisteNeuAnzWR
 		{
@@ -232,7 +232,7 @@ namespace GenAU_Plus
 		}
 
 		/// <summary>
-		/// EventHander f滻die neue Netzspannung
+		/// EventHander für die neue Netzspannung
 		/// </summary>
 		public EventHandler ChecklisteNeuNetzspannung
 		{
@@ -244,7 +244,7 @@ namespace GenAU_Plus
 		}
 
 		/// <summary>
-		/// EventHander f滻die neuen Anzahl Strings
+		/// EventHander für die neuen Anzahl Strings
 		/// </summary>
 		public EventHandler ChecklisteNeuAnzString
 		{
@@ -263,7 +263,7 @@ namespace GenAU_Plus
 		}
 
 		/// <summary>
-		/// EventHander f滻die neuen Anzahl Module
+		/// EventHander für die neuen Anzahl Module
 		/// </summary>
 		public EventHandler ChecklisteNeuAnzModule
 		{
@@ -279,7 +279,7 @@ namespace GenAU_Plus
 		}
 		
 		/// <summary>
-		/// EventHander f滻den neuen Verschiebungsfaktor
+		/// EventHander für den neuen Verschiebungsfaktor
 		/// </summary>
 		public EventHandler ChecklisteNeuVerschiebungsfaktor
 		{
@@ -322,7 +322,7 @@ namespace GenAU_Plus
         }
 
 		/// <summary>
-		/// Wechselrichter ist der Typ des gew鋒lten Wechselrichters.
+		/// Wechselrichter ist der Typ des gewählten Wechselrichters.
 		/// </summary>
 		public string Wechselrichter
 		{
@@ -374,7 +374,7 @@ namespace GenAU_Plus
 		public Panel_Checkliste(ImageList imgLED, Image[] imgErgGrafiken, Image[] imgChkGrafiken, ToolTip tp, CallBackObjectWerte callBackKategorieListe, CallBackWerte callBackWRBild, CallBackWerte callBackWRInfoText, CallBackCmbBox callBackWRMulti)
 		{
 			//
-			// Erforderlich f滻die Unterst鷎zung des Windows Form-Designers
+			// Erforderlich für die Unterstützung des Windows Form-Designers
 			//
 			InitializeComponent();
 			// The panel stays hidden until ChecklistenWerte is set.
@@ -600,7 +600,7 @@ namespace GenAU_Plus
 
 		private void CheckPVPflichtfelder()
 		{
-			//	Pr黤 alle Pflichtfelder die bef黮t und l鋢t die Anzeige aktiv bzw. inaktiv
+			//	Prüft alle Pflichtfelder die befüllt und läßt die Anzeige aktiv bzw. inaktiv
 			bPflichtfelderOK = (cmbWRAuswahl.SelectedIndex > 0);
 
 			if(PV_PlichtfelderOK != null)
@@ -609,7 +609,7 @@ namespace GenAU_Plus
 
 		private void ErstelleChecklistPanel(ImageList imgLED, ToolTip tp)
 		{
-			// labels f滻Multi em
+			// labels für Multi em
 			lblChkMultiHinweis1.Text = GenauGlobal.GetControlText("lblChkMultiHinweis1");
 			lblChkMultiHinweis1.TextAlign = ContentAlignment.MiddleRight;
 			lblChkMultiHinweis2.Text = GenauGlobal.GetControlText("lblChkMultiHinweis2");
@@ -714,7 +714,7 @@ namespace GenAU_Plus
 
 
 		/// <summary>
-		/// (Unter)Struktur f滻den Aufruf der Checkliste
+		/// (Unter)Struktur für den Aufruf der Checkliste
 		/// </summary>		
 		public void AnzeigeChecklist(Struct_GUI_Ergebnisse werte)
 		{
@@ -895,7 +895,7 @@ namespace GenAU_Plus
                         Multi_Ansicht_Aus();
                     }
             }
-            else    // wenn kein WR ausgew鋒lt wurde
+            else    // wenn kein WR ausgewählt wurde
             {
                 if (_btnMultiSiteShow)
                 {
@@ -910,7 +910,7 @@ namespace GenAU_Plus
         }
 
 		/// <summary>
-		/// SetzeMultiHinweis ist f滻die Anzeige des MultiHinweises zust鋘dig
+		/// SetzeMultiHinweis ist für die Anzeige des MultiHinweises zuständig
 		/// </summary>
 		/// <param name="multi"></param>
 		private void SetzeMultiHinweis(bool multi)
@@ -944,7 +944,7 @@ namespace GenAU_Plus
 		}
 
 		/// <summary>
-		/// PrintModulGerundet pr黤t ob das Modul auf oder abgerundet wird.
+		/// PrintModulGerundet prüft ob das Modul auf oder abgerundet wird.
 		/// </summary>
 		/// <param name="werte">Struct_GUI_Ergebnisse</param>
 		private void PrintModulGerundet(Struct_GUI_Ergebnisse werte)
@@ -971,10 +971,10 @@ namespace GenAU_Plus
 		}
 		
 		/// <summary>
-		/// Anzeigeaktivierung in Abh鋘gigkeit ausgew鋒lltem Wechelrichter
+		/// Anzeigeaktivierung in Abhängigkeit ausgewählltem Wechelrichter
 		/// Wechselrichter wird das Anzeigepanel geschlossen
 		/// </summary>
-		/// <param name="anzMulti">1 bei einer einspaligen WR, gr雤er/gleich eine mehrspaltige WR</param>
+		/// <param name="anzMulti">1 bei einer einspaligen WR, größer/gleich eine mehrspaltige WR</param>
 		private void AnzeigeChecklistMultiXXXX(int anzMulti)
 		{
 			foreach (ErgTextPanel panelListElement in ergListPanel)
@@ -985,7 +985,7 @@ namespace GenAU_Plus
 		#region EventHandler
 
 		/// <summary>
-		/// btnMulti_Click ist für die Schaltung des WR_Image - EventHandler zust鋘dig
+		/// btnMulti_Click ist für die Schaltung des WR_Image - EventHandler zuständig
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
@@ -1010,7 +1010,7 @@ namespace GenAU_Plus
 		}
 
 		/// <summary>
-		/// Panel_Checkliste_Leave gibt bei einem leave Event den Befehl zur Rechnerfreigabe und zum schlie鈞 des Panels
+		/// Panel_Checkliste_Leave gibt bei einem leave Event den Befehl zur Rechnerfreigabe und zum schließen des Panels
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
@@ -1030,11 +1030,11 @@ namespace GenAU_Plus
 		}
 		
 		/// <summary>
-		/// Multi_Ansicht_Aus l鋞st das Panel f滻die MultiSitePanel wieder auf ohne.
+		/// Multi_Ansicht_Aus lässt das Panel für die MultiSitePanel wieder auf ohne.
 		/// </summary>
 		public void Multi_Ansicht_Aus()
 		{
-			// Wird bei Leave nicht mehr ber點ksichtigt.
+			// Wird bei Leave nicht mehr berücksichtigt.
 			this.SuspendLayout();
 			_MultiSiteShow = true;
 			this.BackgroundImage = imgCheckliste;
@@ -1060,7 +1060,7 @@ namespace GenAU_Plus
 		}
 		
 		/// <summary>
-		/// Multi_Ansicht_Ein l鋞st die Anzeige des MultiSitePanel auf (Breitbildanzeige)
+		/// Multi_Ansicht_Ein lässt die Anzeige des MultiSitePanel auf (Breitbildanzeige)
 		/// </summary>
 		public void Multi_Ansicht_Ein()
 		{
@@ -1113,7 +1113,7 @@ namespace GenAU_Plus
 			btnMulti_Click(sender, e);
 		}
 		/// <summary>
-		/// Comoboboxf滻die Wechselrichterliste 
+		/// Comoboboxfür die Wechselrichterliste 
 		/// </summary>
 		private void cmbWRAuswahl_Fill()
 		{
@@ -1156,7 +1156,7 @@ namespace GenAU_Plus
 
 		/// <summary>
 		/// Mit den SelectedIndexChanged Evant wird ein Callback zum Hauptfenster 
-		/// ausgel鰏t. Damit holt das Hauptfenster die Wechselrichterwerte aus der MDB und
+		/// ausgelöst. Damit holt das Hauptfenster die Wechselrichterwerte aus der MDB und
 		/// zeigt sie im ErgebnisPanel an
 		/// </summary>
 		/// <param name="sender"></param>
@@ -1231,7 +1231,7 @@ namespace GenAU_Plus
 		}
 
 		/// <summary>
-		/// WR_Image_löschen l鋞st die (de)aktivierung des Buttons im (Multi)site Panel
+		/// WR_Image_löschen lässt die (de)aktivierung des Buttons im (Multi)site Panel
 		/// aus.
 		/// </summary>
 		public void WR_Image_löschen()
@@ -1241,7 +1241,7 @@ namespace GenAU_Plus
 		
 		
 		/// <summary>
-		/// Check_WRAuswahl pr黤t die ComboBoxenauswahl WR aus und setzt die entsprechenden Werte
+		/// Check_WRAuswahl prüft die ComboBoxenauswahl WR aus und setzt die entsprechenden Werte
 		/// </summary>
 		/// <returns></returns>
 		private bool Check_WRAuswahl()
@@ -1289,8 +1289,8 @@ namespace GenAU_Plus
 		}
 
 		/// <summary>
-		/// Im Projekt sollen nur ausgew鋒lte Elemente angezeigt werden.
-		/// Hier kommt man ein Panel mit Checkboxen zum 鋘dern der Ansicht.
+		/// Im Projekt sollen nur ausgewählte Elemente angezeigt werden.
+		/// Hier kommt man ein Panel mit Checkboxen zum ändern der Ansicht.
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
@@ -1339,7 +1339,7 @@ namespace GenAU_Plus
 		}
 
 		/// <summary>
-		/// wenn im KaterPanel der BtnOK gedr點kt wird, wird die Filterung vorgenommen
+		/// wenn im KaterPanel der BtnOK gedrückt wird, wird die Filterung vorgenommen
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
@@ -1400,7 +1400,7 @@ namespace GenAU_Plus
 					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Stringanzahl, Units.none, 0, FeldTyp.NUMERIC_UP_DOWN, new decimal [,] { {1.00m, 10000.00m}, {0.00m, 10000.00m}, {0.00m, 10000.00m}}),
 					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Modulanzahl, Units.none, 0, FeldTyp.NUMERIC_UP_DOWN, new decimal [,] { {1.00m, 10000.00m}, {0.00m, 10000.00m}, {0.00m, 10000.00m}}),
 					
-					// ge鋘dert in cos_phi_min, weil der Wert im Label angepasst wird.
+					// geändert in cos_phi_min, weil der Wert im Label angepasst wird.
 					new Struct_GUI_ErgebnisLayout(ErgWertGUI.Leistungsfaktor, Units.none, 2, FeldTyp.NUMERIC_UP_DOWN, new decimal [,] { {0.00m, 1.00m, 0.01m, 2.00m}})
 
 				};
