@@ -90,8 +90,8 @@ namespace GenAU_Plus
 				nudVarWerte[i].TabIndex = 1000+i*100+this.index;
 				// Validated is also hooked so a typed value reports when focus leaves, and one
 				// edit can report twice.
-				nudVarWerte[i].ValueChanged += new System.EventHandler(this.nudVarWert_Click);
-				nudVarWerte[i].Validated += new System.EventHandler(this.nudVarWert_Click);
+				nudVarWerte[i].ValueChanged += new System.EventHandler(this.nudVarWert_Changed);
+				nudVarWerte[i].Validated += new System.EventHandler(this.nudVarWert_Changed);
 			}
 			lblWert.Visible = false;
 			lblWert2.Visible = false;
@@ -113,7 +113,7 @@ namespace GenAU_Plus
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void nudVarWert_Click(object sender, System.EventArgs e)
+		private void nudVarWert_Changed(object sender, System.EventArgs e)
 		{
 			NumericUpDown nud = (NumericUpDown)sender;
 			nud.Text = nud.Value.ToString();
