@@ -7,8 +7,8 @@ using SunnyD_GUI_Strc;
 
 namespace GenAU_Plus {
 	/// <summary>
-	/// Input panel for the inverter-to-grid cable. It raises change events only for user edits;
-	/// every programmatic write sets bEingabe first so no event fires.
+	/// Input panel for one cable run, the DC or the AC side. It raises change events only for
+	/// user edits; every programmatic write sets bEingabe first so no event fires.
 	/// </summary>
 	public class VerkabelungWRPanel : UserControl {
 		/// <summary>
