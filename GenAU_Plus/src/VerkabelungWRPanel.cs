@@ -7,8 +7,8 @@ using SunnyD_GUI_Strc;
 
 namespace GenAU_Plus {
 	/// <summary>
-	/// Input panel for the inverter-to-grid cable. It raises change events only for user edits;
-	/// every programmatic write sets bEingabe first so no event fires.
+	/// Input panel for one cable run, the DC or the AC side. It raises change events only for
+	/// user edits; every programmatic write sets bEingabe first so no event fires.
 	/// </summary>
 	public class VerkabelungWRPanel : UserControl {
 		/// <summary>
@@ -538,7 +538,7 @@ namespace GenAU_Plus {
 					if (CallBackNeueKabelwerte != null) {
 						// Element 0 of the callback result must be a StructGUI_VK. Writing it back
 						// refreshes the results shown without raising events again.
-						object[] objTmp = (object[])CallBackNeueKabelwerte();
+						object[] objTmp = CallBackNeueKabelwerte();
 						this.Kabelwerte = (StructGUI_VK_AC_DC.StructGUI_VK)objTmp[0];
 					}
 				}
@@ -569,7 +569,7 @@ namespace GenAU_Plus {
 				// formatting the item and parsing it back.
 				NeueKabelWerteQuerschnitt(double.Parse(this.cmbQuerschnitt.Text), new EventArgs());
 				if (CallBackNeueKabelwerte != null) {
-					object[] objTmp = (object[])CallBackNeueKabelwerte();
+					object[] objTmp = CallBackNeueKabelwerte();
 					this.Kabelwerte = (StructGUI_VK_AC_DC.StructGUI_VK)objTmp[0];
 				}
 			}
@@ -580,7 +580,7 @@ namespace GenAU_Plus {
 				// here.
 				NeueKabelWerteLaenge((double)this.nudLaenge.Value, new EventArgs());
 				if (CallBackNeueKabelwerte != null) {
-					object[] objTmp = (object[])CallBackNeueKabelwerte();
+					object[] objTmp = CallBackNeueKabelwerte();
 					this.Kabelwerte = (StructGUI_VK_AC_DC.StructGUI_VK)objTmp[0];
 				}
 			}
