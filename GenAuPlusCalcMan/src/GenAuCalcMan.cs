@@ -1,15 +1,12 @@
 using System;
 using System.Collections;
-
-
 using GenAuPlusCalcLib;
 using GenAU_DataLibXPath;
 using SunnyD_GUI_Strc;
 using System.Threading;
-
-using System.Diagnostics;using System.Resources;
+using System.Diagnostics;
+using System.Resources;
 using System.Reflection;
-
 
 namespace GenAuPlusCalcMan
 {
