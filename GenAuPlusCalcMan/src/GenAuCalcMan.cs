@@ -578,7 +578,7 @@ namespace GenAuPlusCalcMan
 
 					// If the inverter lists no grid voltages, the lower bound of its working range
 					// is used.
-					if ( ((object[])this.GenCalc.S_WR.NetzSpannungsWerte).Length == 0 )
+					if ( this.GenCalc.S_WR.NetzSpannungsWerte.Length == 0 )
 					{
 						this.GenCalc.S_WR.Netzspannung = this.GenCalc.S_WR.ArbeitsbereichNetzspannungVon;
 					}
@@ -589,11 +589,11 @@ namespace GenAuPlusCalcMan
 						// list {230, 400} with default 400 gives 400, and default 240 gives 230.
 						if ( standard_Netz > 0 )
 						{
-							this.GenCalc.S_WR.Netzspannung = Int32.Parse(((object[])this.GenCalc.S_WR.NetzSpannungsWerte)[0].ToString() );
+							this.GenCalc.S_WR.Netzspannung = Int32.Parse(this.GenCalc.S_WR.NetzSpannungsWerte[0].ToString() );
 
-							for(int i = 0; i < ((object[])this.GenCalc.S_WR.NetzSpannungsWerte).Length; i++)
+							for(int i = 0; i < this.GenCalc.S_WR.NetzSpannungsWerte.Length; i++)
 							{
-								if( Int32.Parse(((object[])this.GenCalc.S_WR.NetzSpannungsWerte)[i].ToString() ) == standard_Netz )
+								if( Int32.Parse(this.GenCalc.S_WR.NetzSpannungsWerte[i].ToString() ) == standard_Netz )
 								{
 									this.GenCalc.S_WR.Netzspannung = standard_Netz;
 									break;
@@ -602,7 +602,7 @@ namespace GenAuPlusCalcMan
 						}
 						else
 						{
-							this.GenCalc.S_WR.Netzspannung = Int32.Parse(((object[])this.GenCalc.S_WR.NetzSpannungsWerte)[0].ToString() );
+							this.GenCalc.S_WR.Netzspannung = Int32.Parse(this.GenCalc.S_WR.NetzSpannungsWerte[0].ToString() );
 							
 						}
 					}
@@ -822,8 +822,8 @@ namespace GenAuPlusCalcMan
 			object[] o = new object[2];
 			// Module dimensions are stored in millimetres and returned in metres, for example 1650
 			// becomes 1.65.
-			o[0] = (double)this.GenCalc.S_Mod[0].ModulLaenge/1000;
-			o[1] = (double)this.GenCalc.S_Mod[0].ModulBreite/1000;
+			o[0] = this.GenCalc.S_Mod[0].ModulLaenge/1000;
+			o[1] = this.GenCalc.S_Mod[0].ModulBreite/1000;
 			return o;
 		}
 
@@ -1193,23 +1193,23 @@ namespace GenAuPlusCalcMan
 				// language. With no list or a negative index, the value is null.
 				if (this.bDeutsch && this.GenCalc.S_Wetter.RegionList != null && this.GenCalc.S_Wetter.RegionIndex >= 0)
 				{
-					struct_PV.Region = ((object[])this.GenCalc.S_Wetter.RegionList)[this.GenCalc.S_Wetter.RegionIndex].ToString();
+					struct_PV.Region = this.GenCalc.S_Wetter.RegionList[this.GenCalc.S_Wetter.RegionIndex].ToString();
 				}
 				//wenn nich in deutsch oder keine daten in den Listen --> Falsche Spracheingabe vermeiden
 				else if (!this.bDeutsch && this.GenCalc.S_Wetter.RegionListEngl != null && this.GenCalc.S_Wetter.RegionIndex >= 0)
 				{
-					struct_PV.Region = ((object[])this.GenCalc.S_Wetter.RegionListEngl)[this.GenCalc.S_Wetter.RegionIndex].ToString();
+					struct_PV.Region = this.GenCalc.S_Wetter.RegionListEngl[this.GenCalc.S_Wetter.RegionIndex].ToString();
 				}
 				else
 					struct_PV.Region = null;
 
 				if (this.bDeutsch && this.GenCalc.S_Wetter.LandList != null && this.GenCalc.S_Wetter.LandIndex >= 0)
 				{
-					struct_PV.Land = ((object[])this.GenCalc.S_Wetter.LandList)[this.GenCalc.S_Wetter.LandIndex].ToString();
+					struct_PV.Land = this.GenCalc.S_Wetter.LandList[this.GenCalc.S_Wetter.LandIndex].ToString();
 				}
 				else if (!this.bDeutsch && this.GenCalc.S_Wetter.LandListEngl != null  && this.GenCalc.S_Wetter.LandIndex >= 0)
 				{
-					struct_PV.Land = ((object[])this.GenCalc.S_Wetter.LandListEngl)[this.GenCalc.S_Wetter.LandIndex].ToString();
+					struct_PV.Land = this.GenCalc.S_Wetter.LandListEngl[this.GenCalc.S_Wetter.LandIndex].ToString();
 				}
 				else
 					struct_PV.Land = null;
@@ -1558,7 +1558,7 @@ namespace GenAuPlusCalcMan
 			for(int i = 0; i < GenCalc.S_WR.GetrennteEingaenge; i++)
 			{
 				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.Stringleistung, i, this.GenCalc.S_Ergebnis.Multi[i].Stringleistung);
-				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.Leistungsanteil, i, (double)this.GenCalc.S_Ergebnis.Multi[i].LoadingRatio_Input);
+				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.Leistungsanteil, i, this.GenCalc.S_Ergebnis.Multi[i].LoadingRatio_Input);
 				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.MPPSpgMin, i, this.GenCalc.S_Ergebnis.Multi[i].StringMPPSpannungMin);
 				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.MPPSpgArb, i, this.GenCalc.S_Ergebnis.Multi[i].StringMPPSpannungDesign);
 				struct_GUIErg.SetzeMultiWerte(SunnyD_GUI_Strc.ErgWertGUI.MPPSpgMax, i, this.GenCalc.S_Ergebnis.Multi[i].StringMPPSpannungMax);
@@ -1655,15 +1655,15 @@ namespace GenAuPlusCalcMan
 		{
 			if(this.bDeutsch && this.GenCalc.S_Wetter.LandList != null)
 			{
-				ArrayList strArrLstLand = new ArrayList( ((object[])this.GenCalc.S_Wetter.LandList).Length );  
-				strArrLstLand.AddRange( (object[])this.GenCalc.S_Wetter.LandList );
+				ArrayList strArrLstLand = new ArrayList( this.GenCalc.S_Wetter.LandList.Length );  
+				strArrLstLand.AddRange( this.GenCalc.S_Wetter.LandList );
 				strArrLstLand.Sort();  
 				return strArrLstLand.ToArray();
 			}
 			else if (!this.bDeutsch && this.GenCalc.S_Wetter.LandListEngl != null)
 			{
-				ArrayList strArrLstLand = new ArrayList( ((object[])this.GenCalc.S_Wetter.LandListEngl).Length );  
-				strArrLstLand.AddRange( (object[])this.GenCalc.S_Wetter.LandListEngl );
+				ArrayList strArrLstLand = new ArrayList( this.GenCalc.S_Wetter.LandListEngl.Length );  
+				strArrLstLand.AddRange( this.GenCalc.S_Wetter.LandListEngl );
 				strArrLstLand.Sort();  
 				return strArrLstLand.ToArray();
 			}
@@ -1684,14 +1684,14 @@ namespace GenAuPlusCalcMan
 					{
 						// The region index comes from the unsorted list in the current language
 						// and is used to look up the same region in the other language.
-						idx = FindTextInList((object[])this.GenCalc.S_Wetter.RegionList, strRegion);
+						idx = FindTextInList(this.GenCalc.S_Wetter.RegionList, strRegion);
 						this.GenCalc.S_Wetter.LandList = strArrLstLaender.ToArray();
-						this.GenCalc.S_Wetter.LandListEngl = GenAU_XML_Data.GetLandByRegion(((object[])this.GenCalc.S_Wetter.RegionListEngl)[idx].ToString(), !this.bDeutsch).ToArray();
+						this.GenCalc.S_Wetter.LandListEngl = GenAU_XML_Data.GetLandByRegion(this.GenCalc.S_Wetter.RegionListEngl[idx].ToString(), !this.bDeutsch).ToArray();
 					}
 					else
 					{
-						idx = FindTextInList((object[])this.GenCalc.S_Wetter.RegionListEngl, strRegion);
-						this.GenCalc.S_Wetter.LandList = GenAU_XML_Data.GetLandByRegion(((object[])this.GenCalc.S_Wetter.RegionList)[idx].ToString(), !this.bDeutsch).ToArray();
+						idx = FindTextInList(this.GenCalc.S_Wetter.RegionListEngl, strRegion);
+						this.GenCalc.S_Wetter.LandList = GenAU_XML_Data.GetLandByRegion(this.GenCalc.S_Wetter.RegionList[idx].ToString(), !this.bDeutsch).ToArray();
 						this.GenCalc.S_Wetter.LandListEngl = strArrLstLaender.ToArray();
 					}
 					this.GenCalc.S_Wetter.RegionIndex = idx;
@@ -1741,15 +1741,15 @@ namespace GenAuPlusCalcMan
 		{
 			if(this.bDeutsch && this.GenCalc.S_Wetter.StadtList != null)
 			{
-				ArrayList strArrLstStandorte = new ArrayList( ((object[])this.GenCalc.S_Wetter.StadtList).Length );  
-				strArrLstStandorte.AddRange( (object[])this.GenCalc.S_Wetter.StadtList );
+				ArrayList strArrLstStandorte = new ArrayList( this.GenCalc.S_Wetter.StadtList.Length );  
+				strArrLstStandorte.AddRange( this.GenCalc.S_Wetter.StadtList );
 				strArrLstStandorte.Sort();  
 				return strArrLstStandorte.ToArray();
 			}
 			else if (!this.bDeutsch && this.GenCalc.S_Wetter.StadtListEngl != null)
 			{
-				ArrayList strArrLstStandorte = new ArrayList( ((object[])this.GenCalc.S_Wetter.StadtListEngl).Length );  
-				strArrLstStandorte.AddRange( (object[])this.GenCalc.S_Wetter.StadtListEngl );
+				ArrayList strArrLstStandorte = new ArrayList( this.GenCalc.S_Wetter.StadtListEngl.Length );  
+				strArrLstStandorte.AddRange( this.GenCalc.S_Wetter.StadtListEngl );
 				strArrLstStandorte.Sort();  
 				return strArrLstStandorte.ToArray();
 			}
@@ -1770,14 +1770,14 @@ namespace GenAuPlusCalcMan
 					{
 						// Same index pairing as for regions. The country's position in the
 						// current-language list selects its name in the other language.
-						idx = FindTextInList((object[])this.GenCalc.S_Wetter.LandList, strLand);
+						idx = FindTextInList(this.GenCalc.S_Wetter.LandList, strLand);
 						this.GenCalc.S_Wetter.StadtList = strArrLstStandorte.ToArray();
-						this.GenCalc.S_Wetter.StadtListEngl = GenAU_XML_Data.GetStandortByLand(((object[])this.GenCalc.S_Wetter.LandListEngl)[idx].ToString(), !this.bDeutsch).ToArray();
+						this.GenCalc.S_Wetter.StadtListEngl = GenAU_XML_Data.GetStandortByLand(this.GenCalc.S_Wetter.LandListEngl[idx].ToString(), !this.bDeutsch).ToArray();
 					}
 					else
 					{
-						idx = FindTextInList((object[])this.GenCalc.S_Wetter.LandListEngl, strLand);
-						this.GenCalc.S_Wetter.StadtList = GenAU_XML_Data.GetStandortByLand(((object[])this.GenCalc.S_Wetter.LandList)[idx].ToString(), !this.bDeutsch).ToArray();
+						idx = FindTextInList(this.GenCalc.S_Wetter.LandListEngl, strLand);
+						this.GenCalc.S_Wetter.StadtList = GenAU_XML_Data.GetStandortByLand(this.GenCalc.S_Wetter.LandList[idx].ToString(), !this.bDeutsch).ToArray();
 						this.GenCalc.S_Wetter.StadtListEngl = strArrLstStandorte.ToArray();
 					}
 					this.GenCalc.S_Wetter.LandIndex = idx;
@@ -1826,7 +1826,7 @@ namespace GenAuPlusCalcMan
 		public object[] GetNeigungCB()
 		{
 			object[] c = new object[1];
-			c[0] = (decimal)(double)this.GenCalc.S_Wetter.OptimalerNeigungswinkel;
+			c[0] = (decimal)this.GenCalc.S_Wetter.OptimalerNeigungswinkel;
 			return c;
 		}
 		
@@ -2072,8 +2072,8 @@ namespace GenAuPlusCalcMan
 					this.GenCalc.S_Mod[0].Vorgabe_Auslegung = GenAuPlusCalcLib.VorgabeAuslegung.V_Modulanzahl;
 				}
 
-				this.GenCalc.S_Mod[0].Neigung					= (double)(double)reader.ReadDecimal();
-				this.GenCalc.S_Mod[0].Azimut					= (double)(double)reader.ReadDecimal();
+				this.GenCalc.S_Mod[0].Neigung					= (double)reader.ReadDecimal();
+				this.GenCalc.S_Mod[0].Azimut					= (double)reader.ReadDecimal();
 				this.GenCalc.S_WR.KategorieCode					= reader.ReadInt32();
 
 				this.GenCalc.S_WR.Bezeichnung					= reader.ReadString();
@@ -2082,9 +2082,9 @@ namespace GenAuPlusCalcMan
 				this.ausDatei = true;
 				this.NeuerWechselrichter(this.GenCalc.S_WR.Bezeichnung);
 				this.ausDatei = false;
-				this.GenCalc.S_Ergebnis.AnzahlDerWechselrichter	= (double)(double)reader.ReadDecimal();
-				this.GenCalc.S_Ergebnis.Multi[0].AnzahlModuleproString_berechnet = (double)(double)reader.ReadDecimal();
-				this.GenCalc.S_Ergebnis.Multi[0].AnzahlStrings_berechnet	= (double)(double)reader.ReadDecimal();
+				this.GenCalc.S_Ergebnis.AnzahlDerWechselrichter	= (double)reader.ReadDecimal();
+				this.GenCalc.S_Ergebnis.Multi[0].AnzahlModuleproString_berechnet = (double)reader.ReadDecimal();
+				this.GenCalc.S_Ergebnis.Multi[0].AnzahlStrings_berechnet	= (double)reader.ReadDecimal();
 
 				string nets = reader.ReadString();
 				// An empty grid-voltage field keeps the voltage chosen by NeuerWechselrichter.
