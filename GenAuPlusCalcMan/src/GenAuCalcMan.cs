@@ -842,14 +842,11 @@ namespace GenAuPlusCalcMan
 
 		public object[] GetVKWerte()
 		{
-			object[] strReturn;
-
 			object[] strValue = new object[1];
 			
 			strValue[0] = VKPanelWerte;
    
-			strReturn = strValue;			
-			return(strReturn);
+			return(strValue);
 		}
 
 		public int AnzMultiEingaenge
@@ -940,10 +937,9 @@ namespace GenAuPlusCalcMan
 			{
 				// The country check is a bitwise AND of LandID and the inverter's CountryCode. Any
 				// shared bit counts as certified.
-				bool b = this.GenCalc.S_WR.Bezeichnung != null
+				return this.GenCalc.S_WR.Bezeichnung != null
 					&& this.GenCalc.S_WR.Bezeichnung != string.Empty
 					&& (this.GenCalc.S_Wetter.LandID & this.GenCalc.S_WR.CountryCode) >= 1?true:false;
-				return(b);
 			}
 		}
 
