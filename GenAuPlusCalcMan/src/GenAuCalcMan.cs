@@ -653,11 +653,11 @@ namespace GenAuPlusCalcMan
 			// werte[0] must be a boxed uint and werte[1] a boxed bool. Any other type throws
 			// InvalidCastException.
 			uint uiKategorieCode = (uint)werte[0];
-			bool uiRegion = (bool)werte[1];
+			bool bNachLand = (bool)werte[1];
 			object[] o = new object[0];
 			try
 			{
-				if(!uiRegion)
+				if(!bNachLand)
 				{
 					if(uiKategorieCode >= UInt32.MaxValue)
 					{
