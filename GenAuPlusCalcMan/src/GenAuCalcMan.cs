@@ -1087,9 +1087,9 @@ namespace GenAuPlusCalcMan
 			this.SetNeueWerte();
 		}
 
-		public void NeueVKAutoBer(bool bManuel)
+		public void NeueVKAutoBer(bool bAutoBerechn)
 		{
-			this.GenCalc.S_Kabel[0].AutoBerechn = bManuel;
+			this.GenCalc.S_Kabel[0].AutoBerechn = bAutoBerechn;
 		}
 
 		public void NeueVKDCrelevant(bool dCrelevant)
