@@ -236,10 +236,10 @@ namespace GenAU_Plus
         private RENMENONumericUpDownBox nudModMPPStrom;
         private RENMENONumericUpDownBox nudModLeerlaufspg;
         private RENMENONumericUpDownBox nudModKurzschlussstrom;
-        private RENMENONumericUpDownBox nudModTKMPPSpgC;			// #383
-        private RENMENONumericUpDownBox nudModTKMPPSpgmV;			// #383
-        private RENMENONumericUpDownBox nudModTKKurzschlussstromC;	// #383
-        private RENMENONumericUpDownBox nudModTKKurzschlussstrommV;	// #383
+        private RENMENONumericUpDownBox nudModTKMPPSpgC;
+        private RENMENONumericUpDownBox nudModTKMPPSpgmV;
+        private RENMENONumericUpDownBox nudModTKKurzschlussstromC;
+        private RENMENONumericUpDownBox nudModTKKurzschlussstrommV;
         private RENMENONumericUpDownBox nudModLaenge;
         private RENMENONumericUpDownBox nudModBreite;
         private RENMENONumericUpDownBox nudModZulSystemSpg;
