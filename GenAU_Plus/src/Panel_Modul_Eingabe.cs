@@ -161,11 +161,10 @@ namespace GenAU_Plus
 
                 #region 
                 // Bit 1 (2) is GeneratorErdung, bit 2 (4) negative grounding and bit 3 (8)
-                // positive grounding. They match the ModulKategorie values, so Kategorie 7 checks
-                // RSK and the negative button.
-                cbRsk.Checked = (((1 << 1) & value.Kategorie) == (1 << 1));
-                rdbModErdungNeg.Checked = (((1 << 2) & value.Kategorie) == (1 << 2));
-                rdbModErdungPos.Checked = (((1 << 3) & value.Kategorie) == (1 << 3));
+                // positive grounding, so Kategorie 7 checks RSK and the negative button.
+                cbRsk.Checked = (((int)ModulKategorie.GeneratorErdung & value.Kategorie) == (int)ModulKategorie.GeneratorErdung);
+                rdbModErdungNeg.Checked = (((int)ModulKategorie.GeneratorErdungNeg & value.Kategorie) == (int)ModulKategorie.GeneratorErdungNeg);
+                rdbModErdungPos.Checked = (((int)ModulKategorie.GeneratorErdungPos & value.Kategorie) == (int)ModulKategorie.GeneratorErdungPos);
                 #endregion
 
                 btnModDBCheck.Visible = false;
