@@ -131,17 +131,17 @@ namespace GenAU_Plus
 			// replace the string Tags set in InitializeComponent, and the (uint) casts in
 			// KategorieAendern and KategorieEintragen depend on that. chbWRLand has 0, so it never
 			// adds to or reads from the code.
-			chbWRArchiv.Tag = 512u;
-			chbWRBlind.Tag = 4096u;
-			chbWRIndoor.Tag = 1024u;
-			chbWRMultistringWR.Tag = 4u;
-			chbWROutdoor.Tag = 2048u;
-			chbWRSunnyBoy.Tag = 2u;
-			chbWRSCentral.Tag = 256u;
-			chbWRSMiniCentral.Tag = 128u;
-			chbWRTrafoloseWR.Tag = 16u;
-			chbWRTrafoWR.Tag = 8u;
-			chbWRTriPower.Tag = 8192u;
+			chbWRArchiv.Tag = (uint)GenauGlobal.WR_Kategorie.Archiv;
+			chbWRBlind.Tag = (uint)GenauGlobal.WR_Kategorie.Blindleistung;
+			chbWRIndoor.Tag = (uint)GenauGlobal.WR_Kategorie.Indoor;
+			chbWRMultistringWR.Tag = (uint)GenauGlobal.WR_Kategorie.MultiString;
+			chbWROutdoor.Tag = (uint)GenauGlobal.WR_Kategorie.Outdoor;
+			chbWRSunnyBoy.Tag = (uint)GenauGlobal.WR_Kategorie.String;
+			chbWRSCentral.Tag = (uint)GenauGlobal.WR_Kategorie.SunnyCentral;
+			chbWRSMiniCentral.Tag = (uint)GenauGlobal.WR_Kategorie.SunnyMiniCentral;
+			chbWRTrafoloseWR.Tag = (uint)GenauGlobal.WR_Kategorie.Trafolos;
+			chbWRTrafoWR.Tag = (uint)GenauGlobal.WR_Kategorie.Trafo;
+			chbWRTriPower.Tag = (uint)GenauGlobal.WR_Kategorie.TriPower;
 
 			AuswahllisteGenerieren();
 		}
