@@ -1880,7 +1880,7 @@ namespace GenAU_Plus
                 double[] arrLeistung = new double[2];
                 arrLeistung[0] = (double)nudPVLeistung.Value;
                 // Index 1 carries the unit as the combo index: 0 for kWp, 1 for MWp.
-                arrLeistung[1] = (double)cmbPVLeistung.SelectedIndex;
+                arrLeistung[1] = cmbPVLeistung.SelectedIndex;
                 this.PVNeuLeistung(arrLeistung, new EventArgs());
             }
             else if (this.rdbPVFlaeche.Checked)
