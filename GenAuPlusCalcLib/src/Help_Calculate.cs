@@ -179,7 +179,7 @@ namespace GenAuPlusCalcLib
             }
             else
             {
-                tempkoeffMPPSpannung = Convert.ToDouble(s_Mod.TemperaturkoeffizientMppSpannung);
+                tempkoeffMPPSpannung = s_Mod.TemperaturkoeffizientMppSpannung;
             }
             // For example, 41.2 V × (1 + (-0.3/100) × (-10 - 25)) = 41.2 × 1.105 ≈ 45.5 V.
             moduleLeerlaufSpannung = vocWert * (1 + (s_Mod.TemperaturkoeffizientLeerlaufspannung / 100) * (s_Ergebnis.ModuleMinTemp - 25));
