@@ -65,7 +65,6 @@ namespace GenAuPlusCalcLib
             double alfa;
             int i;
             double Delta;
-            double g_verhaeltnis;
 
             alfa = s_Mod.Neigung * pi / 180;
             rad_PV_surface = new double[s_Angles.h.Length];
@@ -80,8 +79,7 @@ namespace GenAuPlusCalcLib
             {
                 // Global irradiance is divided by 1000 before the split, so the 1368 solar
                 // constant and the 1368 cap below apply to this scaled value.
-                g_verhaeltnis = s_Wetter.Global[i] / 1000;
-                GlobalRadNormalize = g_verhaeltnis;
+                GlobalRadNormalize = s_Wetter.Global[i] / 1000;
                 if (GlobalRadNormalize > 0)
                 {
                     if (s_Angles.h[i] > 0)
