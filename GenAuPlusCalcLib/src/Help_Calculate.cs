@@ -21,7 +21,7 @@ namespace GenAuPlusCalcLib
         {
             double alfa;
             double gamma;
-            int h;
+            int i;
 
             cospsi = new double[s_Angles.omega.Length];
 
@@ -31,27 +31,27 @@ namespace GenAuPlusCalcLib
 
             gamma = s_Mod.Azimut * (pi / 180);
             if (s_Mod.Optimiert) alfa = alpha_optimum;
-            for (h = 0; h < s_Angles.h.Length; h++)
+            for (i = 0; i < s_Angles.h.Length; i++)
             {
                 // With tracking, the module azimuth follows the sun azimuth of each step, so gamma
                 // changes inside the loop.
-                if (s_Mod.Nachfuehrung) gamma = s_Angles.a[h];
-                cospsi[h] = 0;
-                // t_au[h] must be positive and at least |omega|. A step with t_au of 0 or less
+                if (s_Mod.Nachfuehrung) gamma = s_Angles.a[i];
+                cospsi[i] = 0;
+                // t_au[i] must be positive and at least |omega|. A step with t_au of 0 or less
                 // always gives 0, even if the sun height is positive.
-                if ((Math.Abs(s_Angles.omega[h]) <= t_au[h]) && (t_au[h] > 0))
+                if ((Math.Abs(s_Angles.omega[i]) <= t_au[i]) && (t_au[i] > 0))
                 {
-                    cospsi[h] = Math.Max(0, Math.Cos(s_Angles.h[h]) * Math.Cos(s_Angles.a[h]) * Math.Sin(alfa) * Math.Cos(gamma) + Math.Cos(s_Angles.h[h]) * Math.Sin(s_Angles.a[h]) * Math.Sin(alfa) * Math.Sin(gamma) + Math.Sin(s_Angles.h[h]) * Math.Cos(alfa));
+                    cospsi[i] = Math.Max(0, Math.Cos(s_Angles.h[i]) * Math.Cos(s_Angles.a[i]) * Math.Sin(alfa) * Math.Cos(gamma) + Math.Cos(s_Angles.h[i]) * Math.Sin(s_Angles.a[i]) * Math.Sin(alfa) * Math.Sin(gamma) + Math.Sin(s_Angles.h[i]) * Math.Cos(alfa));
                 }
                 else
-                    cospsi[h] = 0.0;
+                    cospsi[i] = 0.0;
 
 
-                if (Double.IsNaN(cospsi[h]))
+                if (Double.IsNaN(cospsi[i]))
                 {
                     throw new CalcException("Fehler: 1.19.1");
                 }
-                if (Double.IsInfinity(cospsi[h]))
+                if (Double.IsInfinity(cospsi[i]))
                 {
                     throw new CalcException("Fehler: 2.19.1");
                 }
