@@ -70,8 +70,8 @@ namespace GenAuPlusCalcLib
             rad_PV_surface = new double[s_Angles.h.Length];
 
             double GlobalRadNormalize;
-            double BeamRad;
             double DiffusRad;
+            double BeamRad;
 
             // The loop is bounded by h.Length. Global, cospsi and rad_PV_surface must have at
             // least that many entries.
@@ -89,18 +89,18 @@ namespace GenAuPlusCalcLib
                         // 0.5 / 684 ≈ 0.00073.
                         Delta = GlobalRadNormalize / (1368 * Math.Sin(s_Angles.h[i]));
                         if (Delta <= 0.22)
-                            BeamRad = GlobalRadNormalize * (1 - 0.09 * Delta);
+                            DiffusRad = GlobalRadNormalize * (1 - 0.09 * Delta);
                         else if ((Delta > 0.22) & (Delta <= 0.8))
-                            BeamRad = GlobalRadNormalize * (0.9511 - 0.1604 * Delta + 4.388 * Math.Pow(Delta, 2) - 16.638 * Math.Pow(Delta, 3) + 12.336 * Math.Pow(Delta, 4));
+                            DiffusRad = GlobalRadNormalize * (0.9511 - 0.1604 * Delta + 4.388 * Math.Pow(Delta, 2) - 16.638 * Math.Pow(Delta, 3) + 12.336 * Math.Pow(Delta, 4));
                         else
-                            BeamRad = GlobalRadNormalize * 0.165;
+                            DiffusRad = GlobalRadNormalize * 0.165;
 
-                        DiffusRad = GlobalRadNormalize - BeamRad;
+                        BeamRad = GlobalRadNormalize - DiffusRad;
                     }
                     else
                     {
-                        BeamRad = 0;
                         DiffusRad = 0;
+                        BeamRad = 0;
                     }
 
                     double ratio;
@@ -112,18 +112,18 @@ namespace GenAuPlusCalcLib
                         ratio = 13;
 
                     double Def;
-                    // Although the names say otherwise, the DiffusRad part is the one scaled by
-                    // the geometric ratio, and BeamRad goes into the sky model below.
-                    Def = DiffusRad * ratio;
+                    // The BeamRad part is scaled by the geometric ratio, and DiffusRad goes into
+                    // the sky model below.
+                    Def = BeamRad * ratio;
                     //1ST IMPROVEMENT
                     double Df_v4;
                     double ratio_k;
                     if (GlobalRadNormalize > 0)
                     {
-                        // ratio_k is 1 − (BeamRad/Global)². For example, BeamRad = 0.165 × G gives
+                        // ratio_k is 1 − (DiffusRad/Global)². For example, DiffusRad = 0.165 × G gives
                         // 1 − 0.027 = 0.973.
-                        ratio_k = 1 - Math.Pow((BeamRad / GlobalRadNormalize), 2);
-                        Df_v4 = BeamRad * (0.5 * (1 + Math.Cos(alfa)) * (1 + ratio_k * Math.Pow(Math.Sin(alfa / 2), 3)) * (1 + ratio_k * Math.Pow(s_MultiAngles.cospsi[i], 2) * Math.Pow(Math.Cos(s_Angles.h[i]), 3)));
+                        ratio_k = 1 - Math.Pow((DiffusRad / GlobalRadNormalize), 2);
+                        Df_v4 = DiffusRad * (0.5 * (1 + Math.Cos(alfa)) * (1 + ratio_k * Math.Pow(Math.Sin(alfa / 2), 3)) * (1 + ratio_k * Math.Pow(s_MultiAngles.cospsi[i], 2) * Math.Pow(Math.Cos(s_Angles.h[i]), 3)));
                         // Rad_Factor scales the result after the model. The value is then capped
                         // at 1368.
                         rad_PV_surface[i] = (Def + Df_v4) * s_Angles.Rad_Factor;
@@ -145,8 +145,8 @@ namespace GenAuPlusCalcLib
                 }
                 else
                 {
-                    BeamRad = 0;
                     DiffusRad = 0;
+                    BeamRad = 0;
                 }
             }
             return Result.RESULT_OK;
