@@ -243,10 +243,10 @@ namespace GenAuPlusCalcLib
             double vmppdesign_string;
 
             //hilfsvariablen
-            Check check1;
-            Check check2;
-            Check check3;
-            Check check4;
+            Check checkLeerlauf;
+            Check checkMppMin;
+            Check checkMppMax;
+            Check checkMppDesign;
 
 
 
@@ -265,7 +265,7 @@ namespace GenAuPlusCalcLib
 
             vmppdesign_string = Math.Round(s_MultiAngles.ModuleMPPSpannung_Design * anzahlmodule, 0);
 
-            check1 = Check.CHECK_NONE;
+            checkLeerlauf = Check.CHECK_NONE;
             // max_system_Spannung Ergaenzung um die maximale Systemspannung des Moduls
             max_system_Spannung = s_WR.MaxDcSpannung;
             maxDCVoltageWR_Text = 0;
@@ -276,67 +276,67 @@ namespace GenAuPlusCalcLib
             {
                 max_system_Spannung = s_Mod.ZulaessigeSystemspannungModul;
                 maxDCVoltageWR_Text = 1;  // 1 WR_DC Spannung wurde durch den Modulwert ersetzt
-                max_system_Spannung_Text = 1;   // 1 es wird Modulgrenzwert in der LB und im Pruefergebnis verwendet (check1)
+                max_system_Spannung_Text = 1;   // 1 es wird Modulgrenzwert in der LB und im Pruefergebnis verwendet (checkLeerlauf)
             }
             //Check Leerlaufspannung
             if (voclimit <= max_system_Spannung)
             {
-                check1 = Check.CHECK_OK;
+                checkLeerlauf = Check.CHECK_OK;
                 figure_output = 1;
             }
             else
             {
-                check1 = Check.CHECK_NOK;
+                checkLeerlauf = Check.CHECK_NOK;
                 figure_output = 5;
             }
 
 
 
             stringLeerlaufSpannungMax = Math.Round(voclimit, 0);
-            stringLeerlaufSpannungMax_Check = check1;
+            stringLeerlaufSpannungMax_Check = checkLeerlauf;
 
             //Check MinMppSpannung
-            check2 = Check.CHECK_NONE;
+            checkMppMin = Check.CHECK_NONE;
             if (vmppmin_string < vmppmin_inv)
             {
-                check2 = Check.CHECK_HINT;
+                checkMppMin = Check.CHECK_HINT;
 
                 // A figure of 5 is never downgraded by MPP hints.
                 if (figure_output != 5) figure_output = 2;
             }
             else
             {
-                check2 = Check.CHECK_OK;
+                checkMppMin = Check.CHECK_OK;
             }
             stringMPPSpannungMin = Math.Round(vmppmin_string, 0);
 
             //Check MaxMppSpannung
-            check3 = Check.CHECK_NONE;
+            checkMppMax = Check.CHECK_NONE;
             if (vmppmax_string < vmppmin_inv)
             {
-                check3 = Check.CHECK_HINT;       // 1.20    NOK fuer Erzeugung des Warnhinweises jetzt  HINT da MPP-Leistung nach Inbetriebnahme der Anlage sich ueber Temperatur aendern wird.
+                checkMppMax = Check.CHECK_HINT;       // 1.20    NOK fuer Erzeugung des Warnhinweises jetzt  HINT da MPP-Leistung nach Inbetriebnahme der Anlage sich ueber Temperatur aendern wird.
             }
             else
             {
-                check3 = Check.CHECK_OK;
+                checkMppMax = Check.CHECK_OK;
             }
             stringMPPSpannungMax = Math.Round(vmppmax_string, 0);
-            stringMPPSpannungMax_Check = check3;
+            stringMPPSpannungMax_Check = checkMppMax;
 
             //Check Design Spannung
 
-            check4 = Check.CHECK_NONE;
+            checkMppDesign = Check.CHECK_NONE;
             if (vmppdesign_string < vmppmin_inv)
             {
-                check4 = Check.CHECK_HINT;
+                checkMppDesign = Check.CHECK_HINT;
                 if (figure_output != 5) figure_output = 2;
             }
             else
             {
-                check4 = Check.CHECK_OK;
+                checkMppDesign = Check.CHECK_OK;
             }
             stringMPPSpannungDesign = Math.Round(vmppdesign_string, 0);
-            stringMPPSpannungDesign_Check = check4;
+            stringMPPSpannungDesign_Check = checkMppDesign;
 
             int catWRGr;
 
@@ -349,25 +349,25 @@ namespace GenAuPlusCalcLib
             {
                 if (vmppmin_string < s_WR.EmpfohleneMinSpannung)
                 {
-                    check2 = Check.CHECK_HINT;
+                    checkMppMin = Check.CHECK_HINT;
                     if (figure_output == 1) figure_output = 9; // 13.03.   WR GR hat keine Mpp Angabe und ueberschreitet MPPmin
                 }
                 if (vmppmax_string < s_WR.EmpfohleneMinSpannung)
                 {
-                    check3 = Check.CHECK_HINT;                // 1.20    NOK fuer Erzeugung des Warnhinweises jetzt  HINT da sich MPP in Inbetrieb ueber Temp aendern wird.
+                    checkMppMax = Check.CHECK_HINT;                // 1.20    NOK fuer Erzeugung des Warnhinweises jetzt  HINT da sich MPP in Inbetrieb ueber Temp aendern wird.
                     if (figure_output == 1) figure_output = 9; // 13.03.   WR GR hat keine Mpp Angabe und ueberschreitet MPPmax
                 }
                 if (vmppdesign_string < s_WR.EmpfohleneMinSpannung)
                 {
-                    check4 = Check.CHECK_HINT;
+                    checkMppDesign = Check.CHECK_HINT;
                     if (figure_output == 1) figure_output = 9; // 13.03.   WR GR hat keine Mpp Angabe und ueberschreitet MPPmax Design
                 }
 
             }
 
-            stringMPPSpannungMin_Check = check2;
-            stringMPPSpannungDesign_Check = check4;
-            stringMPPSpannungMax_Check = check3;
+            stringMPPSpannungMin_Check = checkMppMin;
+            stringMPPSpannungDesign_Check = checkMppDesign;
+            stringMPPSpannungMax_Check = checkMppMax;
 
 
             maxMoeglGeneratorstrom = anzahlgruppen * s_Mod.MppStrom;
