@@ -34,24 +34,4 @@ namespace GenAuPlusCalcLib
         V_Flaeche
     }
     #endregion
-    #region Structs
-
-
-    public struct StructModulParameter
-    {
-        public string[] Duennschicht;
-        public string[] Material;
-        public double[] Es;
-        public double[] Ukorr;
-        public double[] Cr;
-    }
-    public struct StructSingleModulParameter
-    {
-        public bool IsAvailable;
-        public string Material;
-        public double Es;
-        public double Ukorr;
-        public double Cr;
-    }
-    #endregion
 }
