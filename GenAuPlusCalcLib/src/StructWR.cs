@@ -2,9 +2,6 @@ namespace GenAuPlusCalcLib
 {
     #region Wechselrichter
     /// <summary>
-    ///  Wechselrichter  
-    /// </summary>
-    /// <summary>
     /// Struktur zur Erfassung der Wechselrichterinformationen.Diese Struktur beinhaltet alle Informationen, welche weitergereicht bzw.verarbeitet werden sollen.
     /// </summary>
     public struct StructWR
