@@ -21,7 +21,7 @@ namespace GenAuPlusCalcLib
         {
             double alfa;
             double gamma;
-            int h;
+            int i;
 
             cospsi = new double[s_Angles.omega.Length];
 
@@ -31,27 +31,27 @@ namespace GenAuPlusCalcLib
 
             gamma = s_Mod.Azimut * (pi / 180);
             if (s_Mod.Optimiert) alfa = alpha_optimum;
-            for (h = 0; h < s_Angles.h.Length; h++)
+            for (i = 0; i < s_Angles.h.Length; i++)
             {
                 // With tracking, the module azimuth follows the sun azimuth of each step, so gamma
                 // changes inside the loop.
-                if (s_Mod.Nachfuehrung) gamma = s_Angles.a[h];
-                cospsi[h] = 0;
-                // t_au[h] must be positive and at least |omega|. A step with t_au of 0 or less
+                if (s_Mod.Nachfuehrung) gamma = s_Angles.a[i];
+                cospsi[i] = 0;
+                // t_au[i] must be positive and at least |omega|. A step with t_au of 0 or less
                 // always gives 0, even if the sun height is positive.
-                if ((Math.Abs(s_Angles.omega[h]) <= t_au[h]) && (t_au[h] > 0))
+                if ((Math.Abs(s_Angles.omega[i]) <= t_au[i]) && (t_au[i] > 0))
                 {
-                    cospsi[h] = Math.Max(0, Math.Cos(s_Angles.h[h]) * Math.Cos(s_Angles.a[h]) * Math.Sin(alfa) * Math.Cos(gamma) + Math.Cos(s_Angles.h[h]) * Math.Sin(s_Angles.a[h]) * Math.Sin(alfa) * Math.Sin(gamma) + Math.Sin(s_Angles.h[h]) * Math.Cos(alfa));
+                    cospsi[i] = Math.Max(0, Math.Cos(s_Angles.h[i]) * Math.Cos(s_Angles.a[i]) * Math.Sin(alfa) * Math.Cos(gamma) + Math.Cos(s_Angles.h[i]) * Math.Sin(s_Angles.a[i]) * Math.Sin(alfa) * Math.Sin(gamma) + Math.Sin(s_Angles.h[i]) * Math.Cos(alfa));
                 }
                 else
-                    cospsi[h] = 0.0;
+                    cospsi[i] = 0.0;
 
 
-                if (Double.IsNaN(cospsi[h]))
+                if (Double.IsNaN(cospsi[i]))
                 {
                     throw new CalcException("Fehler: 1.19.1");
                 }
-                if (Double.IsInfinity(cospsi[h]))
+                if (Double.IsInfinity(cospsi[i]))
                 {
                     throw new CalcException("Fehler: 2.19.1");
                 }
@@ -65,14 +65,13 @@ namespace GenAuPlusCalcLib
             double alfa;
             int i;
             double Delta;
-            double g_verhaeltnis;
 
             alfa = s_Mod.Neigung * pi / 180;
             rad_PV_surface = new double[s_Angles.h.Length];
 
             double GlobalRadNormalize;
-            double BeamRad;
             double DiffusRad;
+            double BeamRad;
 
             // The loop is bounded by h.Length. Global, cospsi and rad_PV_surface must have at
             // least that many entries.
@@ -80,8 +79,7 @@ namespace GenAuPlusCalcLib
             {
                 // Global irradiance is divided by 1000 before the split, so the 1368 solar
                 // constant and the 1368 cap below apply to this scaled value.
-                g_verhaeltnis = s_Wetter.Global[i] / 1000;
-                GlobalRadNormalize = g_verhaeltnis;
+                GlobalRadNormalize = s_Wetter.Global[i] / 1000;
                 if (GlobalRadNormalize > 0)
                 {
                     if (s_Angles.h[i] > 0)
@@ -91,18 +89,18 @@ namespace GenAuPlusCalcLib
                         // 0.5 / 684 ≈ 0.00073.
                         Delta = GlobalRadNormalize / (1368 * Math.Sin(s_Angles.h[i]));
                         if (Delta <= 0.22)
-                            BeamRad = GlobalRadNormalize * (1 - 0.09 * Delta);
+                            DiffusRad = GlobalRadNormalize * (1 - 0.09 * Delta);
                         else if ((Delta > 0.22) & (Delta <= 0.8))
-                            BeamRad = GlobalRadNormalize * (0.9511 - 0.1604 * Delta + 4.388 * Math.Pow(Delta, 2) - 16.638 * Math.Pow(Delta, 3) + 12.336 * Math.Pow(Delta, 4));
+                            DiffusRad = GlobalRadNormalize * (0.9511 - 0.1604 * Delta + 4.388 * Math.Pow(Delta, 2) - 16.638 * Math.Pow(Delta, 3) + 12.336 * Math.Pow(Delta, 4));
                         else
-                            BeamRad = GlobalRadNormalize * 0.165;
+                            DiffusRad = GlobalRadNormalize * 0.165;
 
-                        DiffusRad = GlobalRadNormalize - BeamRad;
+                        BeamRad = GlobalRadNormalize - DiffusRad;
                     }
                     else
                     {
-                        BeamRad = 0;
                         DiffusRad = 0;
+                        BeamRad = 0;
                     }
 
                     double ratio;
@@ -114,18 +112,18 @@ namespace GenAuPlusCalcLib
                         ratio = 13;
 
                     double Def;
-                    // Although the names say otherwise, the DiffusRad part is the one scaled by
-                    // the geometric ratio, and BeamRad goes into the sky model below.
-                    Def = DiffusRad * ratio;
+                    // The BeamRad part is scaled by the geometric ratio, and DiffusRad goes into
+                    // the sky model below.
+                    Def = BeamRad * ratio;
                     //1ST IMPROVEMENT
                     double Df_v4;
                     double ratio_k;
                     if (GlobalRadNormalize > 0)
                     {
-                        // ratio_k is 1 − (BeamRad/Global)². For example, BeamRad = 0.165 × G gives
+                        // ratio_k is 1 − (DiffusRad/Global)². For example, DiffusRad = 0.165 × G gives
                         // 1 − 0.027 = 0.973.
-                        ratio_k = 1 - Math.Pow((BeamRad / GlobalRadNormalize), 2);
-                        Df_v4 = BeamRad * (0.5 * (1 + Math.Cos(alfa)) * (1 + ratio_k * Math.Pow(Math.Sin(alfa / 2), 3)) * (1 + ratio_k * Math.Pow(s_MultiAngles.cospsi[i], 2) * Math.Pow(Math.Cos(s_Angles.h[i]), 3)));
+                        ratio_k = 1 - Math.Pow((DiffusRad / GlobalRadNormalize), 2);
+                        Df_v4 = DiffusRad * (0.5 * (1 + Math.Cos(alfa)) * (1 + ratio_k * Math.Pow(Math.Sin(alfa / 2), 3)) * (1 + ratio_k * Math.Pow(s_MultiAngles.cospsi[i], 2) * Math.Pow(Math.Cos(s_Angles.h[i]), 3)));
                         // Rad_Factor scales the result after the model. The value is then capped
                         // at 1368.
                         rad_PV_surface[i] = (Def + Df_v4) * s_Angles.Rad_Factor;
@@ -147,8 +145,8 @@ namespace GenAuPlusCalcLib
                 }
                 else
                 {
-                    BeamRad = 0;
                     DiffusRad = 0;
+                    BeamRad = 0;
                 }
             }
             return Result.RESULT_OK;
@@ -179,7 +177,7 @@ namespace GenAuPlusCalcLib
             }
             else
             {
-                tempkoeffMPPSpannung = Convert.ToDouble(s_Mod.TemperaturkoeffizientMppSpannung);
+                tempkoeffMPPSpannung = s_Mod.TemperaturkoeffizientMppSpannung;
             }
             // For example, 41.2 V × (1 + (-0.3/100) × (-10 - 25)) = 41.2 × 1.105 ≈ 45.5 V.
             moduleLeerlaufSpannung = vocWert * (1 + (s_Mod.TemperaturkoeffizientLeerlaufspannung / 100) * (s_Ergebnis.ModuleMinTemp - 25));
@@ -245,10 +243,10 @@ namespace GenAuPlusCalcLib
             double vmppdesign_string;
 
             //hilfsvariablen
-            Check check1;
-            Check check2;
-            Check check3;
-            Check check4;
+            Check checkLeerlauf;
+            Check checkMppMin;
+            Check checkMppMax;
+            Check checkMppDesign;
 
 
 
@@ -267,7 +265,7 @@ namespace GenAuPlusCalcLib
 
             vmppdesign_string = Math.Round(s_MultiAngles.ModuleMPPSpannung_Design * anzahlmodule, 0);
 
-            check1 = Check.CHECK_NONE;
+            checkLeerlauf = Check.CHECK_NONE;
             // max_system_Spannung Ergaenzung um die maximale Systemspannung des Moduls
             max_system_Spannung = s_WR.MaxDcSpannung;
             maxDCVoltageWR_Text = 0;
@@ -278,67 +276,67 @@ namespace GenAuPlusCalcLib
             {
                 max_system_Spannung = s_Mod.ZulaessigeSystemspannungModul;
                 maxDCVoltageWR_Text = 1;  // 1 WR_DC Spannung wurde durch den Modulwert ersetzt
-                max_system_Spannung_Text = 1;   // 1 es wird Modulgrenzwert in der LB und im Pruefergebnis verwendet (check1)
+                max_system_Spannung_Text = 1;   // 1 es wird Modulgrenzwert in der LB und im Pruefergebnis verwendet (checkLeerlauf)
             }
             //Check Leerlaufspannung
             if (voclimit <= max_system_Spannung)
             {
-                check1 = Check.CHECK_OK;
+                checkLeerlauf = Check.CHECK_OK;
                 figure_output = 1;
             }
             else
             {
-                check1 = Check.CHECK_NOK;
+                checkLeerlauf = Check.CHECK_NOK;
                 figure_output = 5;
             }
 
 
 
             stringLeerlaufSpannungMax = Math.Round(voclimit, 0);
-            stringLeerlaufSpannungMax_Check = check1;
+            stringLeerlaufSpannungMax_Check = checkLeerlauf;
 
             //Check MinMppSpannung
-            check2 = Check.CHECK_NONE;
+            checkMppMin = Check.CHECK_NONE;
             if (vmppmin_string < vmppmin_inv)
             {
-                check2 = Check.CHECK_HINT;
+                checkMppMin = Check.CHECK_HINT;
 
                 // A figure of 5 is never downgraded by MPP hints.
                 if (figure_output != 5) figure_output = 2;
             }
             else
             {
-                check2 = Check.CHECK_OK;
+                checkMppMin = Check.CHECK_OK;
             }
             stringMPPSpannungMin = Math.Round(vmppmin_string, 0);
 
             //Check MaxMppSpannung
-            check3 = Check.CHECK_NONE;
+            checkMppMax = Check.CHECK_NONE;
             if (vmppmax_string < vmppmin_inv)
             {
-                check3 = Check.CHECK_HINT;       // 1.20    NOK fuer Erzeugung des Warnhinweises jetzt  HINT da MPP-Leistung nach Inbetriebnahme der Anlage sich ueber Temperatur aendern wird.
+                checkMppMax = Check.CHECK_HINT;       // 1.20    NOK fuer Erzeugung des Warnhinweises jetzt  HINT da MPP-Leistung nach Inbetriebnahme der Anlage sich ueber Temperatur aendern wird.
             }
             else
             {
-                check3 = Check.CHECK_OK;
+                checkMppMax = Check.CHECK_OK;
             }
             stringMPPSpannungMax = Math.Round(vmppmax_string, 0);
-            stringMPPSpannungMax_Check = check3;
+            stringMPPSpannungMax_Check = checkMppMax;
 
             //Check Design Spannung
 
-            check4 = Check.CHECK_NONE;
+            checkMppDesign = Check.CHECK_NONE;
             if (vmppdesign_string < vmppmin_inv)
             {
-                check4 = Check.CHECK_HINT;
+                checkMppDesign = Check.CHECK_HINT;
                 if (figure_output != 5) figure_output = 2;
             }
             else
             {
-                check4 = Check.CHECK_OK;
+                checkMppDesign = Check.CHECK_OK;
             }
             stringMPPSpannungDesign = Math.Round(vmppdesign_string, 0);
-            stringMPPSpannungDesign_Check = check4;
+            stringMPPSpannungDesign_Check = checkMppDesign;
 
             int catWRGr;
 
@@ -351,25 +349,25 @@ namespace GenAuPlusCalcLib
             {
                 if (vmppmin_string < s_WR.EmpfohleneMinSpannung)
                 {
-                    check2 = Check.CHECK_HINT;
+                    checkMppMin = Check.CHECK_HINT;
                     if (figure_output == 1) figure_output = 9; // 13.03.   WR GR hat keine Mpp Angabe und ueberschreitet MPPmin
                 }
                 if (vmppmax_string < s_WR.EmpfohleneMinSpannung)
                 {
-                    check3 = Check.CHECK_HINT;                // 1.20    NOK fuer Erzeugung des Warnhinweises jetzt  HINT da sich MPP in Inbetrieb ueber Temp aendern wird.
+                    checkMppMax = Check.CHECK_HINT;                // 1.20    NOK fuer Erzeugung des Warnhinweises jetzt  HINT da sich MPP in Inbetrieb ueber Temp aendern wird.
                     if (figure_output == 1) figure_output = 9; // 13.03.   WR GR hat keine Mpp Angabe und ueberschreitet MPPmax
                 }
                 if (vmppdesign_string < s_WR.EmpfohleneMinSpannung)
                 {
-                    check4 = Check.CHECK_HINT;
+                    checkMppDesign = Check.CHECK_HINT;
                     if (figure_output == 1) figure_output = 9; // 13.03.   WR GR hat keine Mpp Angabe und ueberschreitet MPPmax Design
                 }
 
             }
 
-            stringMPPSpannungMin_Check = check2;
-            stringMPPSpannungDesign_Check = check4;
-            stringMPPSpannungMax_Check = check3;
+            stringMPPSpannungMin_Check = checkMppMin;
+            stringMPPSpannungDesign_Check = checkMppDesign;
+            stringMPPSpannungMax_Check = checkMppMax;
 
 
             maxMoeglGeneratorstrom = anzahlgruppen * s_Mod.MppStrom;
