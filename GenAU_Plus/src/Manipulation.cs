@@ -9,7 +9,3 @@ namespace CalculateLibMan
     Loeschen
   }
 }
-
-namespace CalculateLib
-{
-}
