@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CalriNix;
-using CalculateLibMan;
 using SunnyD_GUI_Strc;
 
 namespace GenAU_Plus
