@@ -121,7 +121,7 @@ namespace GenAU_Plus
         SetToolTip(ctrl, tp);
 
       string strTip = GetTooltip(c.Name);
-      if ((strTip != null) && (strTip != null) && (strTip.Length != 0))
+      if ((strTip != null) && (strTip.Length != 0))
       {
         // Panels and group boxes carry no tip themselves, but their direct children show the
         // container's tip.
