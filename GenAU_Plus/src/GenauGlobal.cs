@@ -267,20 +267,20 @@ namespace GenAU_Plus
     public static Image SetPicture(int iPicNumber, string strGifName)
     {
       Image iImg = null;
-      Bitmap strPicGif = null;
+      Bitmap bmpGif = null;
       try
       {
-        strPicGif = new Bitmap(strGifName);
-        FrameDimension dim = new FrameDimension(strPicGif.FrameDimensionsList[0]);
-        int iTotalFrames = strPicGif.GetFrameCount(dim);
+        bmpGif = new Bitmap(strGifName);
+        FrameDimension dim = new FrameDimension(bmpGif.FrameDimensionsList[0]);
+        int iTotalFrames = bmpGif.GetFrameCount(dim);
         // A frame index outside 0 to frames minus 1 returns null.
         if ((iPicNumber < 0) || (iPicNumber > (iTotalFrames - 1)))
           return null;
-        strPicGif.SelectActiveFrame(dim, iPicNumber);
+        bmpGif.SelectActiveFrame(dim, iPicNumber);
         MemoryStream MemStr = new MemoryStream();
         // Copying the selected frame into a stream gives an image of that frame alone. The stream
         // stays open because an Image from FromStream needs it for its lifetime.
-        strPicGif.Save(MemStr, ImageFormat.Bmp);
+        bmpGif.Save(MemStr, ImageFormat.Bmp);
         iImg = Image.FromStream(MemStr);
       }
       catch (Exception ex)
@@ -289,8 +289,8 @@ namespace GenAU_Plus
       finally
       {
         // The frame copy lives in the stream; the bitmap of the file is no longer needed.
-        if (strPicGif != null)
-          strPicGif.Dispose();
+        if (bmpGif != null)
+          bmpGif.Dispose();
       }
       return iImg;
     }
