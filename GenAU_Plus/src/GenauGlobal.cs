@@ -341,14 +341,14 @@ namespace GenAU_Plus
     public static void GetAssemblyInfo()
     {
       FieldInfo[] myFieldInfo;
-      // Get the type of 'FieldInfoClass'.
+      // Get the type of StructWR.
       Type myType = (typeof(GenAuPlusCalcLib.StructWR));
 
-      // Get the fields of 'FieldInfoClass'.
+      // Get the fields of StructWR.
       myFieldInfo = myType.GetFields(BindingFlags.NonPublic |
                                      BindingFlags.Instance | BindingFlags.Public);
       Console.WriteLine("\nThe fields of FieldInfoClass are \n");
-      // Display the field information of 'FieldInfoClass'.
+      // Print a SysTooltip resource line pair for each field.
       for (int i = 0; i < myFieldInfo.Length; i++)
       {
         Console.WriteLine(myFieldInfo[i].Name + "SysTooltipPV = " + myFieldInfo[i].Name);
