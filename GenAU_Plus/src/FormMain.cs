@@ -553,8 +553,8 @@ namespace GenAU_Plus
 
     #region Drucken
     /// <summary>
-    /// The print data as gui.md fills them: the result value is set last, because its setter
-    /// builds the printed arrays from the others.
+    /// The print data. The result value is set last, because its setter builds the printed
+    /// arrays from the others.
     /// </summary>
     internal GenauPrintDaten ErstellePrintDaten(bool endergebnis)
     {
