@@ -116,7 +116,7 @@ namespace GenAU_Plus
                 // null when not relevant.
                 if (!_resultValue.IsBlindleistung)
                 {
-                    string[] appInfo = { 
+                    return new string[] { 
 									   TitelModul,                                                //Typ
 									   Modultyp,
 									   Winkel,                                                    //Neigungswinkel
@@ -129,11 +129,10 @@ namespace GenAU_Plus
 									   Netz,
                                        ACKabel
                                     };
-                    return appInfo;
                 }
                 else
                 {
-                    string[] appInfo = { 
+                    return new string[] { 
 									   TitelModul,                                                 //Typ
 									   Modultyp,                                                   
 									   Winkel,                                                     //Neigungswinkel
@@ -148,7 +147,6 @@ namespace GenAU_Plus
 									   Netz,
                                        ACKabel
                                     };
-                    return appInfo;
                 }
             }
         }
@@ -172,11 +170,9 @@ namespace GenAU_Plus
         {
             if (modultyp != null && modultyp[index] != null)
             {
-                string s = modultyp[index];
                 // The entry is expected to be "manufacturer\ntype". Index 1 requires the newline.
                 // A single-line entry makes the type lookup throw.
-                string[] rr = s.Split('\n');
-                return rr[0];
+                return modultyp[index].Split('\n')[0];
             }
             else
                 return string.Empty;
@@ -185,9 +181,7 @@ namespace GenAU_Plus
         {
             if (modultyp != null && modultyp[index] != null)
             {
-                string s = modultyp[index];
-                string[] rr = s.Split('\n');
-                return rr[1];
+                return modultyp[index].Split('\n')[1];
             }
             else
                 return string.Empty;
