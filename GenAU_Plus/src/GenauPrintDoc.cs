@@ -292,7 +292,7 @@ namespace GenAU_Plus
                 // A notice moves the whole system block up by 8 mm. The notice itself is centred
                 // 150 mm wide at y 129 + 42 = 171 mm, just above the results.
                 y_System = new int[] { 80, 92, 129 };
-                r = new RectangleF((float)x_System[1], (float)(y_System[2] + 42), 150f, 20F);
+                r = new RectangleF(x_System[1], y_System[2] + 42, 150f, 20F);
                 fmt = new StringFormat();
                 fmt.Alignment = StringAlignment.Center;
                 g.DrawString(GenData.HinweisErgebnisTxt, this.titelFontFett, Brushes.Red, r, fmt);
@@ -314,7 +314,7 @@ namespace GenAU_Plus
             GenauDruckTextKlein(g, x_System[1] + 3, y_System[2] - 7, GenData.ModTemp);
 
             float x = x_System[2];
-            float y = (float)y_System[2];
+            float y = y_System[2];
             for (int i = 0; i < GenData.strSystemUebersicht.Length; i++)
             {
                 if ((GenData.strSystemUebersicht[i] != null) && (GenData.strSystemUebersicht[i] != string.Empty))
@@ -343,7 +343,7 @@ namespace GenAU_Plus
                 if (i == 4)
                 {
                     x = x_System[4];
-                    y = (float)y_System[2];
+                    y = y_System[2];
                 }
             }
         }
@@ -395,8 +395,7 @@ namespace GenAU_Plus
             {
                 string strErgName = GenData.ErgebnisEntries[i].Name + " :";
 
-                SizeF strSize = new SizeF();
-                strSize = g.MeasureString(strErgName, textFont);
+                SizeF strSize = g.MeasureString(strErgName, textFont);
                 if (strSize.Width * 0.97F > maxWidth[sp])
                 {
                     // The stored width is 97 % of the measured width, so the value column starts
@@ -452,7 +451,7 @@ namespace GenAU_Plus
                 if (i == anzZeilenProTabelle - 1 && GenData.ErgebnisEntries.Length > 1)
                 {
                     GenauDruckImage(g, x_Ergebnisse[0], ertr_y, imgDruck[4]);
-                    GenauDruckImage(g, (float)x_Ergebnisse[1], (float)y_Ergebnisse[0], imgDruck[2]);
+                    GenauDruckImage(g, x_Ergebnisse[1], y_Ergebnisse[0], imgDruck[2]);
                     j = 1;
                     spalte = 1;
                     ertr_y = ertr_oben;
@@ -483,7 +482,7 @@ namespace GenAU_Plus
             StringFormat strformat = new StringFormat();
             strformat.Alignment = StringAlignment.Near;
             // DrawString(Text,Font,BrushForegroundColor,RectangleF,StringFormat)
-            RectangleF r = new RectangleF(x_RandLinks + fSize.Width, ((float)y_Comments[1] + (float)0.5), 163 - fSize.Width, (float)17);
+            RectangleF r = new RectangleF(x_RandLinks + fSize.Width, (y_Comments[1] + (float)0.5), 163 - fSize.Width, 17);
             // The text starts right after the measured "Notizen" title. It is limited to 163 mm
             // minus that title width and 17 mm height, so longer comments are cut off at the
             // frame.
