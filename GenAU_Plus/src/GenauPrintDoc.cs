@@ -143,9 +143,9 @@ namespace GenAU_Plus
             // PageBounds comes in hundredths of an inch. Multiplying by 10 gives thousandths so
             // the int overload of PrinterUnitConvert can return tenths of a millimetre. For A4,
             // 1169 becomes 11690, which converts to about 2969 tenths and then 296 mm.
-            int y_BtmInTausenstel = r.Bottom;
+            int y_BtmInHundertstel = r.Bottom;
             // Konvertierungsmethode muss als int32 übergeben werden!
-            y_RandUnten = PrinterUnitConvert.Convert(y_BtmInTausenstel * 10, PrinterUnit.ThousandthsOfAnInch, PrinterUnit.TenthsOfAMillimeter);
+            y_RandUnten = PrinterUnitConvert.Convert(y_BtmInHundertstel * 10, PrinterUnit.ThousandthsOfAnInch, PrinterUnit.TenthsOfAMillimeter);
             // The integer division truncates to whole millimetres, so y_RandUnten is at most one
             // millimetre above the true page bottom.
             y_RandUnten = y_RandUnten / 10;
