@@ -33,9 +33,9 @@ namespace GenAU_Plus
         
         // Schriftgrössen
 
-        private float FontSize_ueberschriften = (float)11;
-        private float FontSize_gross = (float)10;
-        private float FontSize_klein = (float)7;
+        private float FontSize_ueberschriften = 11;
+        private float FontSize_gross = 10;
+        private float FontSize_klein = 7;
 
         // Koordinaten der Angaben für den Installateur
         private readonly int x_UserInfo1 = 67;
@@ -267,7 +267,7 @@ namespace GenAU_Plus
 
                 #region Überschrift
 
-                Phrase phrase = new Phrase(GenauGlobal.GetText("PrintChecklistText"), new Font(bf, (float)20, Font.BOLD));
+                Phrase phrase = new Phrase(GenauGlobal.GetText("PrintChecklistText"), new Font(bf, 20, Font.BOLD));
                 PdfPTable table = new PdfPTable(1);   // Tabelle Überschriften
                 table.DefaultCell.Border = Rectangle.NO_BORDER;
 
@@ -532,7 +532,7 @@ namespace GenAU_Plus
                 // The ratio is height/width, so the aspect is kept. Height is limited first and
                 // width second. For a 200x100 image: ratio 0.5, height limit 57 gives 114x57,
                 // which is within the width of 142.
-                float ratio = (float)img.Height/(float)img.Width;
+                float ratio = img.Height/img.Width;
 
                 // Images smaller than the box are left unscaled.
                 if (new_height > h_Logo)
@@ -618,7 +618,7 @@ namespace GenAU_Plus
                 cb.SetFontAndSize(bf_fett, FontSize_gross);
                 cb.SetColorFill(iTextSharp.text.BaseColor.Red);
                 Phrase hint = new Phrase(GenData.HinweisErgebnisTxt, new Font(bf_fett, FontSize_gross));
-                ct.SetSimpleColumn((float)x_System[2], (float)(y_System[0] - 30), (float)(x_System[2] + 400), (float)y_System[0], (float)zeilenabstand, Element.ALIGN_CENTER);
+                ct.SetSimpleColumn(x_System[2], y_System[0] - 30, x_System[2] + 400, y_System[0], zeilenabstand, Element.ALIGN_CENTER);
                 ct.AddText(hint);
                 ct.Go();
             }
