@@ -753,7 +753,7 @@ namespace GenAU_Plus
             // Dann kann die Spalte rechts ausgerichtet werden (auch bei Schriften ohne feste Breite)
 
             float[] LenErg = { 0f, 0f };
-            int AbschnittGroesse = 0;
+            int Abschnitt = 0;
             // This pass must use the same font and size as the drawing loop below, or the values
             // will not line up with the labels.
             for (int i = 0; i < GenData.ErgebnisEntries.Length; i++)
@@ -766,16 +766,16 @@ namespace GenAU_Plus
                 // Keeps the widest "Name : " per column so that all values in that column start at
                 // the same x. If the left labels measure 80 and 95 points, the left values start
                 // 95 points after the label start.
-                if (iLen > LenErg[AbschnittGroesse])
+                if (iLen > LenErg[Abschnitt])
                 {
-                    LenErg[AbschnittGroesse] = iLen;
+                    LenErg[Abschnitt] = iLen;
                 }
 
                 // The switch happens after the last left-column entry and only with more than one
                 // entry, so that a single entry stays in the left column alone.
                 if (i == len - 1 && GenData.ErgebnisEntries.Length > 1)   // 2ter Ergebnisabschnitt rechts auf der Seite
                 {
-                    AbschnittGroesse = 1;
+                    Abschnitt = 1;
                 }
             }
             
