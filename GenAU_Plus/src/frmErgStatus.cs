@@ -7,7 +7,7 @@ namespace GenAU_Plus
 	public class frmErgStatus : System.Windows.Forms.Form
 	{
 		private System.Windows.Forms.ProgressBar prgStatus;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label lblStatus;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -87,7 +87,7 @@ namespace GenAU_Plus
 		private void InitializeComponent()
 		{
 			this.prgStatus = new System.Windows.Forms.ProgressBar();
-			this.label1 = new System.Windows.Forms.Label();
+			this.lblStatus = new System.Windows.Forms.Label();
 			this.SuspendLayout();
 			// 
 			// prgStatus
@@ -98,20 +98,20 @@ namespace GenAU_Plus
 			this.prgStatus.Step = 1;
 			this.prgStatus.TabIndex = 0;
 			// 
-			// label1
+			// lblStatus
 			// 
-			this.label1.Location = new System.Drawing.Point(16, 16);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(216, 23);
-			this.label1.TabIndex = 1;
-			this.label1.Text = "Ergebnis wird berechnet ... bitte warten!";
+			this.lblStatus.Location = new System.Drawing.Point(16, 16);
+			this.lblStatus.Name = "lblStatus";
+			this.lblStatus.Size = new System.Drawing.Size(216, 23);
+			this.lblStatus.TabIndex = 1;
+			this.lblStatus.Text = "Ergebnis wird berechnet ... bitte warten!";
 			// 
 			// frmErgStatus
 			// 
 			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(392, 109);
-			this.Controls.Add(this.label1);
+			this.Controls.Add(this.lblStatus);
 			this.Controls.Add(this.prgStatus);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;
 			this.MaximizeBox = false;
