@@ -239,8 +239,8 @@ namespace GenAU_Plus
                 img = Image.FromFile(GenData.LogoName);
                 // Converting pixels to mm uses 25.4 / dpi. For example, 600x300 px at 96 dpi gives
                 // about 159 x 79 mm.
-                float hi = img.Height * 25.4F / img.VerticalResolution;
-                float wi = img.Width * 25.4F / img.HorizontalResolution;
+                float hi = img.Height * MmProZoll / img.VerticalResolution;
+                float wi = img.Width * MmProZoll / img.HorizontalResolution;
                 float ratio = (float)img.Height / (float)img.Width;
 
                 // The height is clamped first and then the width, keeping the aspect ratio. The
@@ -380,7 +380,7 @@ namespace GenAU_Plus
                 // The row height is the strip's pixel height converted to mm at its own
                 // resolution. At 150 dpi that is 5.9 px/mm, so a 37 px strip gives rows of about
                 // 6.27 mm.
-                pixelProMm = imgDruck[3].HorizontalResolution / 25.4F;
+                pixelProMm = imgDruck[3].HorizontalResolution / MmProZoll;
                 ertr_y_max = imgDruck[3].Height / pixelProMm;
                 // The first row starts where the header strip ends, minus one row height, because
                 // ertr_y is advanced before each row is drawn.
