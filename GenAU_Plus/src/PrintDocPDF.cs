@@ -739,8 +739,8 @@ namespace GenAU_Plus
             cb.ShowTextAligned(Element.ALIGN_LEFT, GenData.TitelTechDat, x_Ergebnisse[0]+x_ErgLinkerRand, y_Ergebnisse[1], 0f);
             cb.SetCmykColorFill(0xFF, 0xFF, 0xFF, 0xFF);
 
-            // Spalte is 1 while the next row is the first one of its column.
-            int Spalte = 1;
+            // ErsteZeile is 1 while the next row is the first one of its column.
+            int ErsteZeile = 1;
             int iIndex = 0;
             cb.SetFontAndSize(bf, FontSize_gross);
             string name;
@@ -784,7 +784,7 @@ namespace GenAU_Plus
                 name = GenData.ErgebnisEntries[i].Name + " : " + GenData.ErgebnisEntries[i].Value;
                 // The first row of each column is drawn on the header image d_r2. Every later row
                 // first places the intermediate image d_r3 under itself.
-                if (Spalte > 0)
+                if (ErsteZeile > 0)
                 {
                     // Ergebniszeilen in die Tabelle schreiben
                     if (GenData.Sprache == "fr")
@@ -795,7 +795,7 @@ namespace GenAU_Plus
                         cb.ShowTextAligned(Element.ALIGN_LEFT, GenData.ErgebnisEntries[i].Value, x_Ergebnisse[iIndex] + x_ErgLinkerRand_klein + LenErg[iIndex], y_Ergebnisse[0] - yOff + 4, 0f);        
                     }
                     
-                    Spalte--;
+                    ErsteZeile--;
                     yOff += skipLen;
                 }
                 // weitere Zeilen mit Zwischenbild
@@ -823,7 +823,7 @@ namespace GenAU_Plus
                     document.Add(d_r2);
                     
                     iIndex = 1;
-                    Spalte = 1;
+                    ErsteZeile = 1;
                     yOff = 0;
                 }
             }
