@@ -33,9 +33,9 @@ namespace GenAU_Plus
         
         // Schriftgrössen
 
-        private float FontSize_ueberschriften = (float)11;
-        private float FontSize_gross = (float)10;
-        private float FontSize_klein = (float)7;
+        private float FontSize_ueberschriften = 11;
+        private float FontSize_gross = 10;
+        private float FontSize_klein = 7;
 
         // Koordinaten der Angaben für den Installateur
         private readonly int x_UserInfo1 = 67;
@@ -267,7 +267,7 @@ namespace GenAU_Plus
 
                 #region Überschrift
 
-                Phrase phrase = new Phrase(GenauGlobal.GetText("PrintChecklistText"), new Font(bf, (float)20, Font.BOLD));
+                Phrase phrase = new Phrase(GenauGlobal.GetText("PrintChecklistText"), new Font(bf, 20, Font.BOLD));
                 PdfPTable table = new PdfPTable(1);   // Tabelle Überschriften
                 table.DefaultCell.Border = Rectangle.NO_BORDER;
 
@@ -532,7 +532,7 @@ namespace GenAU_Plus
                 // The ratio is height/width, so the aspect is kept. Height is limited first and
                 // width second. For a 200x100 image: ratio 0.5, height limit 57 gives 114x57,
                 // which is within the width of 142.
-                float ratio = (float)img.Height/(float)img.Width;
+                float ratio = img.Height/img.Width;
 
                 // Images smaller than the box are left unscaled.
                 if (new_height > h_Logo)
@@ -618,7 +618,7 @@ namespace GenAU_Plus
                 cb.SetFontAndSize(bf_fett, FontSize_gross);
                 cb.SetColorFill(iTextSharp.text.BaseColor.Red);
                 Phrase hint = new Phrase(GenData.HinweisErgebnisTxt, new Font(bf_fett, FontSize_gross));
-                ct.SetSimpleColumn((float)x_System[2], (float)(y_System[0] - 30), (float)(x_System[2] + 400), (float)y_System[0], (float)zeilenabstand, Element.ALIGN_CENTER);
+                ct.SetSimpleColumn(x_System[2], y_System[0] - 30, x_System[2] + 400, y_System[0], zeilenabstand, Element.ALIGN_CENTER);
                 ct.AddText(hint);
                 ct.Go();
             }
@@ -739,8 +739,8 @@ namespace GenAU_Plus
             cb.ShowTextAligned(Element.ALIGN_LEFT, GenData.TitelTechDat, x_Ergebnisse[0]+x_ErgLinkerRand, y_Ergebnisse[1], 0f);
             cb.SetCmykColorFill(0xFF, 0xFF, 0xFF, 0xFF);
 
-            // Spalte is 1 while the next row is the first one of its column.
-            int Spalte = 1;
+            // ErsteZeile is 1 while the next row is the first one of its column.
+            int ErsteZeile = 1;
             int iIndex = 0;
             cb.SetFontAndSize(bf, FontSize_gross);
             string name;
@@ -753,7 +753,7 @@ namespace GenAU_Plus
             // Dann kann die Spalte rechts ausgerichtet werden (auch bei Schriften ohne feste Breite)
 
             float[] LenErg = { 0f, 0f };
-            int AbschnittGroesse = 0;
+            int Abschnitt = 0;
             // This pass must use the same font and size as the drawing loop below, or the values
             // will not line up with the labels.
             for (int i = 0; i < GenData.ErgebnisEntries.Length; i++)
@@ -766,16 +766,16 @@ namespace GenAU_Plus
                 // Keeps the widest "Name : " per column so that all values in that column start at
                 // the same x. If the left labels measure 80 and 95 points, the left values start
                 // 95 points after the label start.
-                if (iLen > LenErg[AbschnittGroesse])
+                if (iLen > LenErg[Abschnitt])
                 {
-                    LenErg[AbschnittGroesse] = iLen;
+                    LenErg[Abschnitt] = iLen;
                 }
 
                 // The switch happens after the last left-column entry and only with more than one
                 // entry, so that a single entry stays in the left column alone.
                 if (i == len - 1 && GenData.ErgebnisEntries.Length > 1)   // 2ter Ergebnisabschnitt rechts auf der Seite
                 {
-                    AbschnittGroesse = 1;
+                    Abschnitt = 1;
                 }
             }
             
@@ -784,7 +784,7 @@ namespace GenAU_Plus
                 name = GenData.ErgebnisEntries[i].Name + " : " + GenData.ErgebnisEntries[i].Value;
                 // The first row of each column is drawn on the header image d_r2. Every later row
                 // first places the intermediate image d_r3 under itself.
-                if (Spalte > 0)
+                if (ErsteZeile > 0)
                 {
                     // Ergebniszeilen in die Tabelle schreiben
                     if (GenData.Sprache == "fr")
@@ -795,7 +795,7 @@ namespace GenAU_Plus
                         cb.ShowTextAligned(Element.ALIGN_LEFT, GenData.ErgebnisEntries[i].Value, x_Ergebnisse[iIndex] + x_ErgLinkerRand_klein + LenErg[iIndex], y_Ergebnisse[0] - yOff + 4, 0f);        
                     }
                     
-                    Spalte--;
+                    ErsteZeile--;
                     yOff += skipLen;
                 }
                 // weitere Zeilen mit Zwischenbild
@@ -823,7 +823,7 @@ namespace GenAU_Plus
                     document.Add(d_r2);
                     
                     iIndex = 1;
-                    Spalte = 1;
+                    ErsteZeile = 1;
                     yOff = 0;
                 }
             }
