@@ -187,11 +187,12 @@ namespace GenAU_Plus
 						bIgnoreLandAuswahl = false;
 					}
 
-					// Bit 512 is removed from the filter only when both the inverter's category
-					// and the filter carry it. For example, a filter of 1536 becomes 1024.
-					if(((value.WR_Kategorie & 512u) == 512u) && ((uiKategorieCode & 512u) == 512u))
+					// The archive bit (512) is removed from the filter only when both the inverter's
+					// category and the filter carry it. For example, a filter of 1536 becomes 1024.
+					if(((value.WR_Kategorie & (uint)GenauGlobal.WR_Kategorie.Archiv) == (uint)GenauGlobal.WR_Kategorie.Archiv)
+						&& ((uiKategorieCode & (uint)GenauGlobal.WR_Kategorie.Archiv) == (uint)GenauGlobal.WR_Kategorie.Archiv))
 					{
-						uiKategorieCode -= 512u;
+						uiKategorieCode -= (uint)GenauGlobal.WR_Kategorie.Archiv;
 					}
 
 					cmbWRAuswahl_Fill();
